@@ -1,0 +1,6 @@
+namespace QTranslation
+{
+    class ImageComboBox
+    {
+    }
+}

@@ -1,0 +1,76 @@
+using System;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+
+namespace BriteDor
+{
+    public static class StringTools
+    {
+        public static String byteArrayToString(byte[] data)
+        {
+            String coverted = string.Empty;
+            foreach (byte b in data)
+            {
+                coverted += Convert.ToChar(b);
+            }
+            return coverted;
+        }
+
+        public static string byteToString(byte sign)
+        {
+            return Convert.ToChar(sign).ToString();
+        }
+
+        public static Byte[] stringToByteArray(string data)
+        {
+            byte[] coverted = new byte[data.Length];
+            for(int i = 0; i<data.Length;i++)
+            {
+                coverted[i] = Convert.ToByte(data[i]);
+            }
+            return coverted;
+        }
+
+        public static string ByteArrayToHexString(byte[] data)
+        {
+            StringBuilder sb = new StringBuilder(data.Length * 3);
+            foreach (byte b in data)
+            {
+                sb.Append(Convert.ToString(b, 16).PadLeft(2, '0').PadRight(3, ' '));
+            }
+            return sb.ToString().ToUpper();
+        }
+
+        public static string ByteArrayToHexStringShort(byte[] data)
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (byte b in data)
+            {
+                sb.Append(Convert.ToString(b, 16));
+            }
+            return sb.ToString().ToUpper();
+        }
+
+        public static Byte[] convertToByteArray(char[] array)
+        {
+            Byte[] converted = new Byte[array.Length];
+
+            for (int i = 0; i < array.Length; i++)
+            {
+                converted[i] = (Byte)array[i];
+            }
+
+            return converted;
+        }
+
+        public static bool checkEmailGuilty(string email)
+        {
+            if (Regex.IsMatch(email, @"\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*"))
+            {
+                return true;
+            }
+            return false;
+        }
+    }
+}

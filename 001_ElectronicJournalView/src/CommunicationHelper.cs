@@ -376,7 +376,7 @@ namespace ElectronicJournalView {
         private static ElectronicJournalConverter.RegisterTimeFormat parseRegisterTimeFormat(Dictionary<uint, bool> options, ElectronicJournalConverter.RegisterTimeFormat defaultValue) {
             //Flag nr. 3 is used for selecting format of time (hh:mm) and (hh.mm)...
             if (options.ContainsKey(3))
-                return options[3] ? ElectronicJournalConverter.RegisterTimeFormat.hh_dot_mm : ElectronicJournalConverter.RegisterTimeFormat.hh_colon_mm;
+                return options[3] ? ElectronicJournalConverter.RegisterTimeFormat.hh_dot_mm : ElectronicJournalConverter.RegisterTimeFormat.hh_mm_ss;
             else
                 return defaultValue;
         }
@@ -614,7 +614,7 @@ namespace ElectronicJournalView {
             comStatusSync.ComLineReceiving = false;
         }
 
-        private void obviRo_OnIncomingData(object sender, QCommunicationEventArgs e) {
+        private void obviRo_OnIncomingData(object sender, TellaTraEventArgs e) {
             string message = StringTools.changeStringEncoding(inputEncoding, unicodeEncoding, e.ReceiveMessageString);
             // Lines that start with four zero fields are header or footer lines; they are logged
             // here and then rejected by the converter.
@@ -631,7 +631,7 @@ namespace ElectronicJournalView {
             sendReplyAndFindEndMessage(message);
         }
 
-        private void obviRo_OnIncomingSystemData(object sender, QCommunicationEventArgs e) {
+        private void obviRo_OnIncomingSystemData(object sender, TellaTraEventArgs e) {
             string message = StringTools.changeStringEncoding(inputEncoding, unicodeEncoding, e.ReceiveMessageString);
             logger.Debug("Incoming system data: " + message);
             foreach (string line in message.Split('\n')) {
@@ -640,7 +640,7 @@ namespace ElectronicJournalView {
             sendReplyAndFindEndMessage(message);
         }
 
-        private void obviRo_OnIncomingSystemOptionData(object sender, QCommunicationEventArgs e) {
+        private void obviRo_OnIncomingSystemOptionData(object sender, TellaTraEventArgs e) {
             string message = StringTools.changeStringEncoding(inputEncoding, unicodeEncoding, e.ReceiveMessageString);
             logger.Debug("Incoming system option data: " + message);
             foreach (string line in message.Split('\n')) {

@@ -1,4 +1,3 @@
-using ElectronicJournalView.Properties;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;

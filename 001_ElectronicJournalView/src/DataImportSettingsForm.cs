@@ -2,10 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using ElectronicJournalConverter;
+using static ElectronicJournalView.ElectronicJournalConverter;
 using QTranslator;
 using System.Collections.Generic;
-using ElectronicJournalView.Properties;
 
 namespace ElectronicJournalView
 {

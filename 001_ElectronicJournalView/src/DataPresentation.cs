@@ -2,12 +2,8 @@ using System;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using DalteLin.Communication;
-using DalteLin.EJournal;
-using DalteLin.Checking;
 using MaskedTextBox;
 using ZedGraph;
-using ExcelImport;
 
 namespace ElectronicJournalView
 {

@@ -1,12 +1,8 @@
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using DalteLin.Communication;
-using DalteLin.EJournal;
-using DalteLin.Checking;
 using MaskedTextBox;
 using ZedGraph;
-using ExcelImport;
 
 namespace ElectronicJournalView {
 	/// <summary>

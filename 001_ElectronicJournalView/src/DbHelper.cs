@@ -867,7 +867,7 @@ namespace ElectronicJournalView
                     insertReceiptLineAmountParameter.Value = line.amount;
 
                     //update the receipt invoice type if necessary
-                    if (line.invoiceType != readInvoiceType)
+                    if ((int)line.invoiceType != readInvoiceType)
                     {
                         updateReceiptInvoiceTypeParameter.Value = line.invoiceType;
                         updateReceiptReceiptIdParameter.Value = receiptId;

@@ -374,6 +374,9 @@ namespace ElectronicJournalView
                 case RegisterTimeFormat.hh_mm_ss_AM_PM:
                     converted = parseTime_hh_mm_ss_AM_PM(timeString, out hour, out minute, out second);
                     break;
+                case RegisterTimeFormat.hh_dot_mm:
+                    converted = parseTime_hh_mm_ss(timeString.Replace('.', ':'), out hour, out minute, out second);
+                    break;
                 default:
                     throw new ElectronicJournalConverterException("RegisterTimeFormat '" + registerTimeFormat + "' is unknown!");
             }
@@ -748,7 +751,8 @@ namespace ElectronicJournalView
         public enum RegisterTimeFormat
         {
             hh_mm_ss,
-            hh_mm_ss_AM_PM
+            hh_mm_ss_AM_PM,
+            hh_dot_mm
         }
 
         #endregion

@@ -13,7 +13,6 @@ using System.Text;
 using log4net;
 using System.Data.SQLite;
 
-using QCommunication;
 using QTranslator;
 using BriteDor;
 
@@ -121,8 +120,6 @@ namespace ElectronicJournalView
                 while (Interlocked.CompareExchange(ref registerReadProcessUpdate, newDelegate, oldDelegate) != oldDelegate);
             }
         }
-
-        private System.ComponentModel.IContainer components = null;
 
         /// <summary>
         /// the encoding which shall be used for exporting csv files

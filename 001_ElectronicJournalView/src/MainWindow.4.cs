@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using QTranslator;
 
-using ElectronicJournalView.Etc;
 
 namespace ElectronicJournalView {
   public partial class MainWindow : Form {

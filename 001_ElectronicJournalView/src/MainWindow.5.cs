@@ -26,25 +26,7 @@ namespace ElectronicJournalView {
         #region inner classes
 
         #region BackgroundWorker_getRecordFromDb
-        private class BackgroundWorker_getRecordFromDb_Input
-        {
-            public SQLiteConnection connection;
-            public string filterString;
-            public string miniStatisticsFilterString;
-        }
 
-        private class BackgroundWorker_getRecordFromDb_Output
-        {
-            public DataTable dataTable;
-            public long sumLines;
-            public double avgQuantity;
-            public double avgAmount;
-            public int sumReceipts;
-            public double avgQuantityPerReceipt;
-            public double avgAmountPerReceipt;
-            public double sumQuantity;
-            public double sumAmount;
-        }
 
         private void backgroundWorker_getRecordFromDb_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
@@ -183,16 +165,6 @@ namespace ElectronicJournalView {
         #endregion
 
         #region BackgroundWorker_putRecordIntoDb
-        private class BackgroundWorker_putRecordIntoDb_Input
-        {
-            public SQLiteConnection connection;
-            public string fileName;
-            public string functionNumberOnReceiptCancel;
-            public string registerSerialNumber;
-            public bool useCommaAsDecimalSeparator;
-            public string registerDateFormat;
-            public string registerTimeFormat;
-        }
 
         private void backgroundWorker_putRecordIntoDb_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
@@ -258,11 +230,6 @@ namespace ElectronicJournalView {
         #endregion
 
         #region BackgroundWorker_exportRecordData
-        private class BackgroundWorker_exportRecordData_Input
-        {
-            public string fileName;
-            public DataTable table;
-        }
 
         private void backgroundWorker_exportRecordData_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
@@ -293,25 +260,6 @@ namespace ElectronicJournalView {
         #endregion
 
         #region BackgroundWorker_loadFromRegister
-        private class BackgroundWorker_loadFromRegister_Input
-        {
-            public ConfigurationWrapper.RegisterConnectionType registerConnectionType;
-            public string comPortName;
-            public int baudRate;
-            public string hostname;
-            public string ipAddress;
-            public bool[] lanWanRegisterNumbers;
-            public bool deleteRecordOnRegister;
-            public SQLiteConnection connection;
-            public string functionNumberOnReceiptCancel;
-            public bool ignoreConflictsOnDbImport;
-            public bool manualRegisterSerialNumberInput;
-            public string password;
-            public CommunicationHelper comHelper;
-            public bool useCommaAsDecimalSeparator;
-            public string registerDateFormat;
-            public string registerTimeFormat;
-        }
 
 
         private void backgroundWorker_loadFromRegister_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
@@ -365,7 +313,7 @@ namespace ElectronicJournalView {
 
                     // Progress is reported twice per register: first with false before reading,
                     // then with true after.
-                    u.Invoke(registerNumber, registerNumberList, false);
+                    registerReadProcessUpdate(registerNumber, registerNumberList, false);
                     if (argument.registerConnectionType == ConfigurationWrapper.RegisterConnectionType.WAN)
                         comReturnValue = argument.comHelper.loadFromRegister(argument.hostname, CommunicationHelper.calculateRealPortNumber(REGISTER_CONNECTION_UDP_PORT_NUMBER, registerNumber), REGISTER_CONNECTION_TIMEOUT, argument.deleteRecordOnRegister, useThisRegisterSerialNumber, argument.password);
                     else if (argument.registerConnectionType == ConfigurationWrapper.RegisterConnectionType.LAN)
@@ -397,7 +345,7 @@ namespace ElectronicJournalView {
                             }
                         }
                     }
-                    u.Invoke(registerNumber, registerNumberList, true);
+                    registerReadProcessUpdate(registerNumber, registerNumberList, true);
 
                     // Message stuff!!!
                     for (int i = 0; i < comReturnValue.errorMessageList.Count; i++)
@@ -509,7 +457,6 @@ namespace ElectronicJournalView {
         #endregion
 
         #region profile handling code
-        private delegate void InvokeProfileChange(MainWindow.MainWindowProfiles.Profile theProfile);
         /// <summary>
         /// Applies filter, mini-statistics and table settings in that order, then syncs the column
         /// checkboxes with the grid's new column visibility.

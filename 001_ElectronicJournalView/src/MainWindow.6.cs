@@ -3,7 +3,6 @@ using System.IO;
 using System.Windows.Forms;
 using System.Resources;
 using log4net;
-using QCommunication;
 using BriteDor;
 using QTranslator;
 

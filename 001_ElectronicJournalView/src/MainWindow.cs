@@ -5,15 +5,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using log4net;
 
-using OPT.Communication;
-using OPT.Communication.EJ;
-using OPT.ComWrapper;
-using OPT.DataWrapper.ExportDataStructures;
-using OPT.DataWrapper.ReceiptCountStatisticsStructures;
-using OPT.DataWrapper.TopsFlopsStatisticsStructures;
-using OPT.DataWrapper.WorkingWithDb;
-using OPT.Translator;
-using OPT.Utilities.System;
 
 namespace ElectronicJournalView
 {
@@ -88,9 +79,9 @@ namespace ElectronicJournalView
         /// than held per window. Assigning one from a second instance replaces the handler seen by
         /// the first.
         /// </summary>
-        static private DataUpdate dataUpdateHandler;
-        static private LanguageUpdate languageUpdateHandler;
-        static private RegisterReadProcessUpdate registerReadProcessUpdateHandler;
+        static private DataUpdate dataUpdate;
+        static private LanguageUpdate languageUpdate;
+        static private RegisterReadProcessUpdate registerReadProcessUpdate;
         /// <summary>
         /// A single SQLite connection kept by the window. The background workers that read from and
         /// write to the database are declared alongside it, so they run off the UI thread.

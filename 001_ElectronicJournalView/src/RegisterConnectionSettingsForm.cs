@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using System.IO.Ports;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using ConfigurationWrapper;
-using ObviRo.QCommunication;
+using static ElectronicJournalView.ConfigurationWrapper;
+using static ObviRo.QCommunication;
 using QTranslator;
 
 namespace ElectronicJournalView

@@ -10,7 +10,7 @@ namespace ObviRo
     class NetworkCom :IDisposable
     {
         #region Fields
-        public delegate void ReadingRecordEventHandler(object sender, ReceivedDataEventArgs e);
+        public delegate void ReadingRecordEventHandler(object sender, TellaTraEventArgs e);
         public event ReadingRecordEventHandler DataReceived;
         public event EventHandler TimeOut;
         /// <summary>
@@ -287,7 +287,7 @@ namespace ObviRo
 
                 if (DataReceived != null)
                 {
-                    DataReceived(this, new ReceivedDataEventArgs(tempResult, (byte[])e.Result));
+                    DataReceived(this, new TellaTraEventArgs(tempResult, (byte[])e.Result));
 
                 }
             }

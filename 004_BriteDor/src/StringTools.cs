@@ -64,6 +64,16 @@ namespace BriteDor
             return converted;
         }
 
+        /// <summary>
+        /// Reads text that holds one byte per char (as byteArrayToString makes it) as bytes of the
+        /// encoding 'from' and returns the same text decoded through the encoding 'to'.
+        /// </summary>
+        public static string changeStringEncoding(Encoding from, Encoding to, string text)
+        {
+            byte[] converted = Encoding.Convert(from, to, convertToByteArray(text.ToCharArray()));
+            return to.GetString(converted);
+        }
+
         public static bool checkEmailGuilty(string email)
         {
             if (Regex.IsMatch(email, @"\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*"))

@@ -94,7 +94,7 @@ namespace ElectronicJournalView {
           filterSettings.invoiceOnly = false;
           // With OR linking a row needs to match only one of the two filters below; with AND only
           // rows holding both would remain.
-          filterSettings.logicalLinking = QCommunication.LogicalLinking.OR;
+          filterSettings.logicalLinking = LogicalLinking.OR;
           filterSettings.correctionNumberGeqFilter = 0;
           filterSettings.quantityLeqFilter = 0.0;
         }

@@ -47,7 +47,7 @@ namespace BriteDor
             StringBuilder sb = new StringBuilder();
             foreach (byte b in data)
             {
-                sb.Append(Convert.ToString(b, 16));
+                sb.Append(Convert.ToString(b, 16).PadLeft(2, '0'));
             }
             return sb.ToString().ToUpper();
         }

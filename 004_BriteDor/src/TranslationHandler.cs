@@ -138,6 +138,9 @@ namespace BriteDor
                                 case "text":
                                     xLevel.Type = TextType.Text;
                                     break;
+                                case "message":
+                                    xLevel.Type = TextType.Message;
+                                    break;
                                 default:
                                     xLevel.Type = TextType.Standard;
                                     break;

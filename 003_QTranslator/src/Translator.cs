@@ -443,11 +443,12 @@ namespace QTranslator
                     localDict = new Dictionary<string, string>();
                 }
 
-                while (subtreeReader.ReadToFollowing("lang"))
+                // ReadElementContentAsString leaves the reader on the node after the element; when
+                // that is already the next "lang" (no whitespace between), it is taken as it is,
+                // because ReadToFollowing would step over it.
+                while ((subtreeReader.NodeType == XmlNodeType.Element && subtreeReader.Name == "lang") || subtreeReader.ReadToFollowing("lang"))
                 {
                     String langKey = subtreeReader.GetAttribute("key").ToString();
-                    // ReadElementContentAsString moves past the element, so the following
-                    // ReadToFollowing starts at the next sibling.
                     String text = subtreeReader.ReadElementContentAsString();
 
                     // Empty texts never replace existing ones, so loading a stub file back leaves

@@ -26,7 +26,7 @@ namespace ElectronicJournalView
         /// The last opened database files, the newest first.
         /// </summary>
         public List<string> databaseFileNameHistory = new List<string>();
-        public string selectedProfileName = null;
+        public string selectedProfileName = "Default";
         public bool showHintBoxAtStartup = true;
         public int toolTipDisplayTimeMs = 10000;
         public string language = "en";

@@ -1091,6 +1091,9 @@ namespace ElectronicJournalView
                         }
                     }
                 }
+                // A reader left open keeps its statement, and with it a read lock on the file,
+                // after the connection is closed; later writes would find the database locked.
+                readerMiniStatistics.Close();
 
                 //prepare a new command for the main table
                 command = connection.CreateCommand();

@@ -59,11 +59,10 @@ namespace ElectronicJournalView
             // 
             this.hintLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.hintLabel.AutoSize = true;
             this.hintLabel.Location = new System.Drawing.Point(12, 9);
             this.hintLabel.MaximumSize = new System.Drawing.Size(410, 0);
             this.hintLabel.Name = "hintLabel";
-            this.hintLabel.Size = new System.Drawing.Size(33, 13);
+            this.hintLabel.Size = new System.Drawing.Size(410, 90);
             this.hintLabel.TabIndex = 0;
             this.hintLabel.Text = "hint...";
             // 

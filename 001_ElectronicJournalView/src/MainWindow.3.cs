@@ -98,6 +98,12 @@ namespace ElectronicJournalView {
             if( dR == DialogResult.OK ) {
                 string file = fileDialog.FileName;
 
+                // The serial number is asked for only when the import settings say so, as for
+                // the load from a register.
+                if( !config.importSettings.manualRegisterSerialNumberInput ) {
+                    putRecordIntoDbAndUpdateDataGrid( file, dbConnection, DEFAULT_REGISTER_SERIAL_NUMBER );
+                    return;
+                }
                 if( registerSerialNumberInputForm == null || registerSerialNumberInputForm.IsDisposed ) registerSerialNumberInputForm = new RegisterSerialNumberInputForm();
                 registerSerialNumberInputForm.RegisterSerialNumber = String.Empty;
                 registerSerialNumberInputForm.ShowDialog();
@@ -327,9 +333,13 @@ namespace ElectronicJournalView {
             if( table != null ) {
                 // Each header click computes a new sort string from the current one and the
                 // clicked column. The sort is applied to the DataView, so the data itself is not
-                // reordered.
-                string newSortValue = calculateNewSortOrder( table.DefaultView.Sort, table.Columns[e.ColumnIndex].ColumnName );
+                // reordered. The grid's columns are not in the table's order (BalanceTypeEnum is
+                // the table's last column), so the clicked column is found by its bound name; the
+                // grid is told the sort as well, so its sort glyph, SortedColumn and SortOrder
+                // (which a reload and the profiles keep) follow.
+                string newSortValue = calculateNewSortOrder( table.DefaultView.Sort, dataGridView.Columns[e.ColumnIndex].DataPropertyName );
                 table.DefaultView.Sort = newSortValue;
+                restoreDataGridViewSortation( newSortValue.EndsWith( " DESC" ) ? SortOrder.Descending : SortOrder.Ascending, dataGridView.Columns[e.ColumnIndex].Name );
             }
             
         }

@@ -434,7 +434,7 @@ namespace ElectronicJournalView
             this.mainWindowControlsSplitContainer.Panel2.Controls.Add(this.dataGridView);
             this.mainWindowControlsSplitContainer.Panel2.Controls.Add(this.statisticsAndProfilesTableLayoutPanel);
             this.mainWindowControlsSplitContainer.Size = new System.Drawing.Size(984, 715);
-            this.mainWindowControlsSplitContainer.SplitterDistance = 390;
+            this.mainWindowControlsSplitContainer.SplitterDistance = 410;
             this.mainWindowControlsSplitContainer.TabIndex = 2;
             // 
             // panel1
@@ -444,7 +444,7 @@ namespace ElectronicJournalView
             this.panel1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.panel1.Location = new System.Drawing.Point(0, 0);
             this.panel1.Name = "panel1";
-            this.panel1.Size = new System.Drawing.Size(984, 390);
+            this.panel1.Size = new System.Drawing.Size(984, 410);
             this.panel1.TabIndex = 3;
             // 
             // tableLayoutPanel1
@@ -458,24 +458,24 @@ namespace ElectronicJournalView
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.tableLayoutPanel1.Controls.Add(this.registerSerialGroupBox, 0, 0);
             this.tableLayoutPanel1.Controls.Add(this.registerNumberGroupBox, 1, 0);
-            this.tableLayoutPanel1.Controls.Add(this.TimestampGroupBox, 2, 0);
-            this.tableLayoutPanel1.Controls.Add(this.receiptNumberGroupBox, 3, 0);
-            this.tableLayoutPanel1.Controls.Add(this.balanceInvoiceNumberGroupBox, 4, 0);
-            this.tableLayoutPanel1.Controls.Add(this.balanceTypeGroupBox, 0, 1);
-            this.tableLayoutPanel1.Controls.Add(this.balanceNumberGroupBox, 1, 1);
+            this.tableLayoutPanel1.Controls.Add(this.receiptNumberGroupBox, 2, 0);
+            this.tableLayoutPanel1.Controls.Add(this.balanceInvoiceNumberGroupBox, 3, 0);
+            this.tableLayoutPanel1.Controls.Add(this.balanceNumberGroupBox, 4, 0);
+            this.tableLayoutPanel1.Controls.Add(this.TimestampGroupBox, 0, 1);
+            this.tableLayoutPanel1.Controls.Add(this.balanceTypeGroupBox, 1, 1);
             this.tableLayoutPanel1.Controls.Add(this.clerkNumberGroupBox, 2, 1);
             this.tableLayoutPanel1.Controls.Add(this.salespersonNumberGroupBox, 3, 1);
-            this.tableLayoutPanel1.Controls.Add(this.functionTextGroupBox, 4, 1);
-            this.tableLayoutPanel1.Controls.Add(this.articleNumberGroupBox, 0, 2);
-            this.tableLayoutPanel1.Controls.Add(this.departmentNumberGroupBox, 1, 2);
-            this.tableLayoutPanel1.Controls.Add(this.modifierNumberGroupBox, 2, 2);
-            this.tableLayoutPanel1.Controls.Add(this.discountNumberGroupBox, 3, 2);
-            this.tableLayoutPanel1.Controls.Add(this.correctionNumberGroupBox, 4, 2);
-            this.tableLayoutPanel1.Controls.Add(this.tenderNumberGroupBox, 0, 3);
-            this.tableLayoutPanel1.Controls.Add(this.poRaNumberGroupBox, 1, 3);
-            this.tableLayoutPanel1.Controls.Add(this.quantityGroupBox, 2, 3);
-            this.tableLayoutPanel1.Controls.Add(this.amountGroupBox, 3, 3);
-            this.tableLayoutPanel1.Controls.Add(this.secondFilterTableLayoutPanel, 4, 3);
+            this.tableLayoutPanel1.Controls.Add(this.secondFilterTableLayoutPanel, 4, 1);
+            this.tableLayoutPanel1.Controls.Add(this.functionTextGroupBox, 0, 2);
+            this.tableLayoutPanel1.Controls.Add(this.articleNumberGroupBox, 1, 2);
+            this.tableLayoutPanel1.Controls.Add(this.departmentNumberGroupBox, 2, 2);
+            this.tableLayoutPanel1.Controls.Add(this.modifierNumberGroupBox, 3, 2);
+            this.tableLayoutPanel1.Controls.Add(this.discountNumberGroupBox, 4, 2);
+            this.tableLayoutPanel1.Controls.Add(this.quantityGroupBox, 0, 3);
+            this.tableLayoutPanel1.Controls.Add(this.amountGroupBox, 1, 3);
+            this.tableLayoutPanel1.Controls.Add(this.correctionNumberGroupBox, 2, 3);
+            this.tableLayoutPanel1.Controls.Add(this.tenderNumberGroupBox, 3, 3);
+            this.tableLayoutPanel1.Controls.Add(this.poRaNumberGroupBox, 4, 3);
             this.tableLayoutPanel1.Location = new System.Drawing.Point(0, 0);
             this.tableLayoutPanel1.Name = "tableLayoutPanel1";
             this.tableLayoutPanel1.RowCount = 4;
@@ -483,14 +483,14 @@ namespace ElectronicJournalView
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle());
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle());
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle());
-            this.tableLayoutPanel1.Size = new System.Drawing.Size(930, 384);
+            this.tableLayoutPanel1.Size = new System.Drawing.Size(810, 369);
             this.tableLayoutPanel1.TabIndex = 4;
             // 
             // registerSerialFilterTextBox
             // 
             this.registerSerialFilterTextBox.Location = new System.Drawing.Point(6, 19);
             this.registerSerialFilterTextBox.Name = "registerSerialFilterTextBox";
-            this.registerSerialFilterTextBox.Size = new System.Drawing.Size(168, 20);
+            this.registerSerialFilterTextBox.Size = new System.Drawing.Size(144, 20);
             this.registerSerialFilterTextBox.TabIndex = 5;
             this.registerSerialFilterTextBox.TextChanged += new System.EventHandler(this.filterInputField_ValueChanged);
             // 
@@ -512,7 +512,7 @@ namespace ElectronicJournalView
             this.registerSerialGroupBox.Controls.Add(this.registerSerialVisibleCheckBox);
             this.registerSerialGroupBox.Location = new System.Drawing.Point(3, 3);
             this.registerSerialGroupBox.Name = "registerSerialGroupBox";
-            this.registerSerialGroupBox.Size = new System.Drawing.Size(180, 90);
+            this.registerSerialGroupBox.Size = new System.Drawing.Size(156, 66);
             this.registerSerialGroupBox.TabIndex = 7;
             this.registerSerialGroupBox.TabStop = false;
             this.registerSerialGroupBox.Text = "Register SN Filter";
@@ -521,7 +521,7 @@ namespace ElectronicJournalView
             // 
             this.registerNumberTextBox.Location = new System.Drawing.Point(6, 19);
             this.registerNumberTextBox.Name = "registerNumberTextBox";
-            this.registerNumberTextBox.Size = new System.Drawing.Size(168, 20);
+            this.registerNumberTextBox.Size = new System.Drawing.Size(144, 20);
             this.registerNumberTextBox.TabIndex = 8;
             this.registerNumberTextBox.TextChanged += new System.EventHandler(this.filterInputField_ValueChanged);
             // 
@@ -541,9 +541,9 @@ namespace ElectronicJournalView
             // 
             this.registerNumberGroupBox.Controls.Add(this.registerNumberTextBox);
             this.registerNumberGroupBox.Controls.Add(this.registerNumberVisibleCheckBox);
-            this.registerNumberGroupBox.Location = new System.Drawing.Point(189, 3);
+            this.registerNumberGroupBox.Location = new System.Drawing.Point(165, 3);
             this.registerNumberGroupBox.Name = "registerNumberGroupBox";
-            this.registerNumberGroupBox.Size = new System.Drawing.Size(180, 90);
+            this.registerNumberGroupBox.Size = new System.Drawing.Size(156, 66);
             this.registerNumberGroupBox.TabIndex = 10;
             this.registerNumberGroupBox.TabStop = false;
             this.registerNumberGroupBox.Text = "Register No. Filter";
@@ -554,7 +554,7 @@ namespace ElectronicJournalView
             this.timestampLowDateTimePicker.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
             this.timestampLowDateTimePicker.Location = new System.Drawing.Point(6, 19);
             this.timestampLowDateTimePicker.Name = "timestampLowDateTimePicker";
-            this.timestampLowDateTimePicker.Size = new System.Drawing.Size(168, 20);
+            this.timestampLowDateTimePicker.Size = new System.Drawing.Size(144, 20);
             this.timestampLowDateTimePicker.TabIndex = 11;
             this.timestampLowDateTimePicker.ValueChanged += new System.EventHandler(this.filterInputField_ValueChanged);
             // 
@@ -562,16 +562,16 @@ namespace ElectronicJournalView
             // 
             this.timestampUpDateTimePicker.CustomFormat = "yyyy-MM-dd HH:mm";
             this.timestampUpDateTimePicker.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
-            this.timestampUpDateTimePicker.Location = new System.Drawing.Point(6, 42);
+            this.timestampUpDateTimePicker.Location = new System.Drawing.Point(6, 41);
             this.timestampUpDateTimePicker.Name = "timestampUpDateTimePicker";
-            this.timestampUpDateTimePicker.Size = new System.Drawing.Size(168, 20);
+            this.timestampUpDateTimePicker.Size = new System.Drawing.Size(144, 20);
             this.timestampUpDateTimePicker.TabIndex = 12;
             this.timestampUpDateTimePicker.ValueChanged += new System.EventHandler(this.filterInputField_ValueChanged);
             // 
             // timestampFilterActive
             // 
             this.timestampFilterActive.AutoSize = true;
-            this.timestampFilterActive.Location = new System.Drawing.Point(6, 66);
+            this.timestampFilterActive.Location = new System.Drawing.Point(6, 64);
             this.timestampFilterActive.Name = "timestampFilterActive";
             this.timestampFilterActive.TabIndex = 13;
             this.timestampFilterActive.Text = "active";
@@ -583,7 +583,7 @@ namespace ElectronicJournalView
             this.timestampVisibleCheckBox.AutoSize = true;
             this.timestampVisibleCheckBox.Checked = true;
             this.timestampVisibleCheckBox.CheckState = System.Windows.Forms.CheckState.Checked;
-            this.timestampVisibleCheckBox.Location = new System.Drawing.Point(92, 66);
+            this.timestampVisibleCheckBox.Location = new System.Drawing.Point(6, 82);
             this.timestampVisibleCheckBox.Name = "timestampVisibleCheckBox";
             this.timestampVisibleCheckBox.TabIndex = 14;
             this.timestampVisibleCheckBox.Text = "Visible";
@@ -596,9 +596,9 @@ namespace ElectronicJournalView
             this.TimestampGroupBox.Controls.Add(this.timestampUpDateTimePicker);
             this.TimestampGroupBox.Controls.Add(this.timestampFilterActive);
             this.TimestampGroupBox.Controls.Add(this.timestampVisibleCheckBox);
-            this.TimestampGroupBox.Location = new System.Drawing.Point(375, 3);
+            this.TimestampGroupBox.Location = new System.Drawing.Point(3, 75);
             this.TimestampGroupBox.Name = "TimestampGroupBox";
-            this.TimestampGroupBox.Size = new System.Drawing.Size(180, 90);
+            this.TimestampGroupBox.Size = new System.Drawing.Size(156, 104);
             this.TimestampGroupBox.TabIndex = 15;
             this.TimestampGroupBox.TabStop = false;
             this.TimestampGroupBox.Text = "Timestamp Filter";
@@ -607,15 +607,15 @@ namespace ElectronicJournalView
             // 
             this.receiptNumberLowTextBox.Location = new System.Drawing.Point(6, 19);
             this.receiptNumberLowTextBox.Name = "receiptNumberLowTextBox";
-            this.receiptNumberLowTextBox.Size = new System.Drawing.Size(81, 20);
+            this.receiptNumberLowTextBox.Size = new System.Drawing.Size(69, 20);
             this.receiptNumberLowTextBox.TabIndex = 16;
             this.receiptNumberLowTextBox.TextChanged += new System.EventHandler(this.filterInputField_ValueChanged);
             // 
             // receiptNumberUpTextBox
             // 
-            this.receiptNumberUpTextBox.Location = new System.Drawing.Point(93, 19);
+            this.receiptNumberUpTextBox.Location = new System.Drawing.Point(81, 19);
             this.receiptNumberUpTextBox.Name = "receiptNumberUpTextBox";
-            this.receiptNumberUpTextBox.Size = new System.Drawing.Size(81, 20);
+            this.receiptNumberUpTextBox.Size = new System.Drawing.Size(69, 20);
             this.receiptNumberUpTextBox.TabIndex = 17;
             this.receiptNumberUpTextBox.TextChanged += new System.EventHandler(this.filterInputField_ValueChanged);
             // 
@@ -636,9 +636,9 @@ namespace ElectronicJournalView
             this.receiptNumberGroupBox.Controls.Add(this.receiptNumberLowTextBox);
             this.receiptNumberGroupBox.Controls.Add(this.receiptNumberUpTextBox);
             this.receiptNumberGroupBox.Controls.Add(this.receiptNumberVisibleCheckBox);
-            this.receiptNumberGroupBox.Location = new System.Drawing.Point(561, 3);
+            this.receiptNumberGroupBox.Location = new System.Drawing.Point(327, 3);
             this.receiptNumberGroupBox.Name = "receiptNumberGroupBox";
-            this.receiptNumberGroupBox.Size = new System.Drawing.Size(180, 90);
+            this.receiptNumberGroupBox.Size = new System.Drawing.Size(156, 66);
             this.receiptNumberGroupBox.TabIndex = 19;
             this.receiptNumberGroupBox.TabStop = false;
             this.receiptNumberGroupBox.Text = "Receipt No. Filter";
@@ -647,15 +647,15 @@ namespace ElectronicJournalView
             // 
             this.balanceInvoiceNumberLowTextBox.Location = new System.Drawing.Point(6, 19);
             this.balanceInvoiceNumberLowTextBox.Name = "balanceInvoiceNumberLowTextBox";
-            this.balanceInvoiceNumberLowTextBox.Size = new System.Drawing.Size(81, 20);
+            this.balanceInvoiceNumberLowTextBox.Size = new System.Drawing.Size(69, 20);
             this.balanceInvoiceNumberLowTextBox.TabIndex = 20;
             this.balanceInvoiceNumberLowTextBox.TextChanged += new System.EventHandler(this.filterInputField_ValueChanged);
             // 
             // balanceInvoiceNumberUpTextBox
             // 
-            this.balanceInvoiceNumberUpTextBox.Location = new System.Drawing.Point(93, 19);
+            this.balanceInvoiceNumberUpTextBox.Location = new System.Drawing.Point(81, 19);
             this.balanceInvoiceNumberUpTextBox.Name = "balanceInvoiceNumberUpTextBox";
-            this.balanceInvoiceNumberUpTextBox.Size = new System.Drawing.Size(81, 20);
+            this.balanceInvoiceNumberUpTextBox.Size = new System.Drawing.Size(69, 20);
             this.balanceInvoiceNumberUpTextBox.TabIndex = 21;
             this.balanceInvoiceNumberUpTextBox.TextChanged += new System.EventHandler(this.filterInputField_ValueChanged);
             // 
@@ -676,9 +676,9 @@ namespace ElectronicJournalView
             this.balanceInvoiceNumberGroupBox.Controls.Add(this.balanceInvoiceNumberLowTextBox);
             this.balanceInvoiceNumberGroupBox.Controls.Add(this.balanceInvoiceNumberUpTextBox);
             this.balanceInvoiceNumberGroupBox.Controls.Add(this.balanceInvoiceNumberVisibleCheckBox);
-            this.balanceInvoiceNumberGroupBox.Location = new System.Drawing.Point(747, 3);
+            this.balanceInvoiceNumberGroupBox.Location = new System.Drawing.Point(489, 3);
             this.balanceInvoiceNumberGroupBox.Name = "balanceInvoiceNumberGroupBox";
-            this.balanceInvoiceNumberGroupBox.Size = new System.Drawing.Size(180, 90);
+            this.balanceInvoiceNumberGroupBox.Size = new System.Drawing.Size(156, 66);
             this.balanceInvoiceNumberGroupBox.TabIndex = 23;
             this.balanceInvoiceNumberGroupBox.TabStop = false;
             this.balanceInvoiceNumberGroupBox.Text = "Balance Invoice No. Filter";
@@ -697,7 +697,7 @@ namespace ElectronicJournalView
             this.balanceTypeCheckboxesTableLayoutPanel.RowCount = 2;
             this.balanceTypeCheckboxesTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 50F));
             this.balanceTypeCheckboxesTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 50F));
-            this.balanceTypeCheckboxesTableLayoutPanel.Size = new System.Drawing.Size(174, 46);
+            this.balanceTypeCheckboxesTableLayoutPanel.Size = new System.Drawing.Size(150, 44);
             this.balanceTypeCheckboxesTableLayoutPanel.TabIndex = 24;
             // 
             // balanceTypeUnknownCheckBox
@@ -741,7 +741,7 @@ namespace ElectronicJournalView
             this.balanceTypeVisibleCheckBox.AutoSize = true;
             this.balanceTypeVisibleCheckBox.Checked = true;
             this.balanceTypeVisibleCheckBox.CheckState = System.Windows.Forms.CheckState.Checked;
-            this.balanceTypeVisibleCheckBox.Location = new System.Drawing.Point(6, 66);
+            this.balanceTypeVisibleCheckBox.Location = new System.Drawing.Point(6, 64);
             this.balanceTypeVisibleCheckBox.Name = "balanceTypeVisibleCheckBox";
             this.balanceTypeVisibleCheckBox.TabIndex = 29;
             this.balanceTypeVisibleCheckBox.Text = "Visible";
@@ -752,9 +752,9 @@ namespace ElectronicJournalView
             // 
             this.balanceTypeGroupBox.Controls.Add(this.balanceTypeCheckboxesTableLayoutPanel);
             this.balanceTypeGroupBox.Controls.Add(this.balanceTypeVisibleCheckBox);
-            this.balanceTypeGroupBox.Location = new System.Drawing.Point(3, 99);
+            this.balanceTypeGroupBox.Location = new System.Drawing.Point(165, 75);
             this.balanceTypeGroupBox.Name = "balanceTypeGroupBox";
-            this.balanceTypeGroupBox.Size = new System.Drawing.Size(180, 90);
+            this.balanceTypeGroupBox.Size = new System.Drawing.Size(156, 86);
             this.balanceTypeGroupBox.TabIndex = 30;
             this.balanceTypeGroupBox.TabStop = false;
             this.balanceTypeGroupBox.Text = "Balance Type Filter";
@@ -763,7 +763,7 @@ namespace ElectronicJournalView
             // 
             this.balanceNumberTextBox.Location = new System.Drawing.Point(6, 19);
             this.balanceNumberTextBox.Name = "balanceNumberTextBox";
-            this.balanceNumberTextBox.Size = new System.Drawing.Size(168, 20);
+            this.balanceNumberTextBox.Size = new System.Drawing.Size(144, 20);
             this.balanceNumberTextBox.TabIndex = 31;
             this.balanceNumberTextBox.TextChanged += new System.EventHandler(this.filterInputField_ValueChanged);
             // 
@@ -783,9 +783,9 @@ namespace ElectronicJournalView
             // 
             this.balanceNumberGroupBox.Controls.Add(this.balanceNumberTextBox);
             this.balanceNumberGroupBox.Controls.Add(this.balanceNumberVisibleCheckBox);
-            this.balanceNumberGroupBox.Location = new System.Drawing.Point(189, 99);
+            this.balanceNumberGroupBox.Location = new System.Drawing.Point(651, 3);
             this.balanceNumberGroupBox.Name = "balanceNumberGroupBox";
-            this.balanceNumberGroupBox.Size = new System.Drawing.Size(180, 90);
+            this.balanceNumberGroupBox.Size = new System.Drawing.Size(156, 66);
             this.balanceNumberGroupBox.TabIndex = 33;
             this.balanceNumberGroupBox.TabStop = false;
             this.balanceNumberGroupBox.Text = "Balance No. Filter";
@@ -794,7 +794,7 @@ namespace ElectronicJournalView
             // 
             this.clerkNumberTextBox.Location = new System.Drawing.Point(6, 19);
             this.clerkNumberTextBox.Name = "clerkNumberTextBox";
-            this.clerkNumberTextBox.Size = new System.Drawing.Size(168, 20);
+            this.clerkNumberTextBox.Size = new System.Drawing.Size(144, 20);
             this.clerkNumberTextBox.TabIndex = 34;
             this.clerkNumberTextBox.TextChanged += new System.EventHandler(this.filterInputField_ValueChanged);
             // 
@@ -814,9 +814,9 @@ namespace ElectronicJournalView
             // 
             this.clerkNumberGroupBox.Controls.Add(this.clerkNumberTextBox);
             this.clerkNumberGroupBox.Controls.Add(this.clerkNumberVisibleCheckBox);
-            this.clerkNumberGroupBox.Location = new System.Drawing.Point(375, 99);
+            this.clerkNumberGroupBox.Location = new System.Drawing.Point(327, 75);
             this.clerkNumberGroupBox.Name = "clerkNumberGroupBox";
-            this.clerkNumberGroupBox.Size = new System.Drawing.Size(180, 90);
+            this.clerkNumberGroupBox.Size = new System.Drawing.Size(156, 66);
             this.clerkNumberGroupBox.TabIndex = 36;
             this.clerkNumberGroupBox.TabStop = false;
             this.clerkNumberGroupBox.Text = "Clerk No. Filter";
@@ -825,7 +825,7 @@ namespace ElectronicJournalView
             // 
             this.salespersonNumberTextBox.Location = new System.Drawing.Point(6, 19);
             this.salespersonNumberTextBox.Name = "salespersonNumberTextBox";
-            this.salespersonNumberTextBox.Size = new System.Drawing.Size(168, 20);
+            this.salespersonNumberTextBox.Size = new System.Drawing.Size(144, 20);
             this.salespersonNumberTextBox.TabIndex = 37;
             this.salespersonNumberTextBox.TextChanged += new System.EventHandler(this.filterInputField_ValueChanged);
             // 
@@ -845,9 +845,9 @@ namespace ElectronicJournalView
             // 
             this.salespersonNumberGroupBox.Controls.Add(this.salespersonNumberTextBox);
             this.salespersonNumberGroupBox.Controls.Add(this.salespersonNumberVisibleCheckBox);
-            this.salespersonNumberGroupBox.Location = new System.Drawing.Point(561, 99);
+            this.salespersonNumberGroupBox.Location = new System.Drawing.Point(489, 75);
             this.salespersonNumberGroupBox.Name = "salespersonNumberGroupBox";
-            this.salespersonNumberGroupBox.Size = new System.Drawing.Size(180, 90);
+            this.salespersonNumberGroupBox.Size = new System.Drawing.Size(156, 66);
             this.salespersonNumberGroupBox.TabIndex = 39;
             this.salespersonNumberGroupBox.TabStop = false;
             this.salespersonNumberGroupBox.Text = "Salesperson No. Filter";
@@ -856,7 +856,7 @@ namespace ElectronicJournalView
             // 
             this.functionTextTextBox.Location = new System.Drawing.Point(6, 19);
             this.functionTextTextBox.Name = "functionTextTextBox";
-            this.functionTextTextBox.Size = new System.Drawing.Size(168, 20);
+            this.functionTextTextBox.Size = new System.Drawing.Size(144, 20);
             this.functionTextTextBox.TabIndex = 40;
             this.functionTextTextBox.TextChanged += new System.EventHandler(this.filterInputField_ValueChanged);
             // 
@@ -876,9 +876,9 @@ namespace ElectronicJournalView
             // 
             this.functionTextGroupBox.Controls.Add(this.functionTextTextBox);
             this.functionTextGroupBox.Controls.Add(this.functionTextVisibleCheckBox);
-            this.functionTextGroupBox.Location = new System.Drawing.Point(747, 99);
+            this.functionTextGroupBox.Location = new System.Drawing.Point(3, 185);
             this.functionTextGroupBox.Name = "functionTextGroupBox";
-            this.functionTextGroupBox.Size = new System.Drawing.Size(180, 90);
+            this.functionTextGroupBox.Size = new System.Drawing.Size(156, 66);
             this.functionTextGroupBox.TabIndex = 42;
             this.functionTextGroupBox.TabStop = false;
             this.functionTextGroupBox.Text = "Description Filter";
@@ -887,15 +887,15 @@ namespace ElectronicJournalView
             // 
             this.articleNumberLowTextBox.Location = new System.Drawing.Point(6, 19);
             this.articleNumberLowTextBox.Name = "articleNumberLowTextBox";
-            this.articleNumberLowTextBox.Size = new System.Drawing.Size(81, 20);
+            this.articleNumberLowTextBox.Size = new System.Drawing.Size(69, 20);
             this.articleNumberLowTextBox.TabIndex = 43;
             this.articleNumberLowTextBox.TextChanged += new System.EventHandler(this.filterInputField_ValueChanged);
             // 
             // articleNumberUpTextBox
             // 
-            this.articleNumberUpTextBox.Location = new System.Drawing.Point(93, 19);
+            this.articleNumberUpTextBox.Location = new System.Drawing.Point(81, 19);
             this.articleNumberUpTextBox.Name = "articleNumberUpTextBox";
-            this.articleNumberUpTextBox.Size = new System.Drawing.Size(81, 20);
+            this.articleNumberUpTextBox.Size = new System.Drawing.Size(69, 20);
             this.articleNumberUpTextBox.TabIndex = 44;
             this.articleNumberUpTextBox.TextChanged += new System.EventHandler(this.filterInputField_ValueChanged);
             // 
@@ -916,7 +916,7 @@ namespace ElectronicJournalView
             this.articleNumberUsedOnStatisticsCheckBox.AutoSize = true;
             this.articleNumberUsedOnStatisticsCheckBox.Checked = true;
             this.articleNumberUsedOnStatisticsCheckBox.CheckState = System.Windows.Forms.CheckState.Checked;
-            this.articleNumberUsedOnStatisticsCheckBox.Location = new System.Drawing.Point(6, 66);
+            this.articleNumberUsedOnStatisticsCheckBox.Location = new System.Drawing.Point(6, 64);
             this.articleNumberUsedOnStatisticsCheckBox.Name = "articleNumberUsedOnStatisticsCheckBox";
             this.articleNumberUsedOnStatisticsCheckBox.TabIndex = 46;
             this.articleNumberUsedOnStatisticsCheckBox.Text = "Statistics";
@@ -929,9 +929,9 @@ namespace ElectronicJournalView
             this.articleNumberGroupBox.Controls.Add(this.articleNumberUpTextBox);
             this.articleNumberGroupBox.Controls.Add(this.articleNumberVisibleCheckBox);
             this.articleNumberGroupBox.Controls.Add(this.articleNumberUsedOnStatisticsCheckBox);
-            this.articleNumberGroupBox.Location = new System.Drawing.Point(3, 195);
+            this.articleNumberGroupBox.Location = new System.Drawing.Point(165, 185);
             this.articleNumberGroupBox.Name = "articleNumberGroupBox";
-            this.articleNumberGroupBox.Size = new System.Drawing.Size(180, 90);
+            this.articleNumberGroupBox.Size = new System.Drawing.Size(156, 86);
             this.articleNumberGroupBox.TabIndex = 47;
             this.articleNumberGroupBox.TabStop = false;
             this.articleNumberGroupBox.Text = "Article No. Filter";
@@ -940,15 +940,15 @@ namespace ElectronicJournalView
             // 
             this.departmentNumberLowTextBox.Location = new System.Drawing.Point(6, 19);
             this.departmentNumberLowTextBox.Name = "departmentNumberLowTextBox";
-            this.departmentNumberLowTextBox.Size = new System.Drawing.Size(81, 20);
+            this.departmentNumberLowTextBox.Size = new System.Drawing.Size(69, 20);
             this.departmentNumberLowTextBox.TabIndex = 48;
             this.departmentNumberLowTextBox.TextChanged += new System.EventHandler(this.filterInputField_ValueChanged);
             // 
             // departmentNumberUpTextBox
             // 
-            this.departmentNumberUpTextBox.Location = new System.Drawing.Point(93, 19);
+            this.departmentNumberUpTextBox.Location = new System.Drawing.Point(81, 19);
             this.departmentNumberUpTextBox.Name = "departmentNumberUpTextBox";
-            this.departmentNumberUpTextBox.Size = new System.Drawing.Size(81, 20);
+            this.departmentNumberUpTextBox.Size = new System.Drawing.Size(69, 20);
             this.departmentNumberUpTextBox.TabIndex = 49;
             this.departmentNumberUpTextBox.TextChanged += new System.EventHandler(this.filterInputField_ValueChanged);
             // 
@@ -969,7 +969,7 @@ namespace ElectronicJournalView
             this.departmentNumberUsedOnStatisticsCheckBox.AutoSize = true;
             this.departmentNumberUsedOnStatisticsCheckBox.Checked = true;
             this.departmentNumberUsedOnStatisticsCheckBox.CheckState = System.Windows.Forms.CheckState.Checked;
-            this.departmentNumberUsedOnStatisticsCheckBox.Location = new System.Drawing.Point(6, 66);
+            this.departmentNumberUsedOnStatisticsCheckBox.Location = new System.Drawing.Point(6, 64);
             this.departmentNumberUsedOnStatisticsCheckBox.Name = "departmentNumberUsedOnStatisticsCheckBox";
             this.departmentNumberUsedOnStatisticsCheckBox.TabIndex = 51;
             this.departmentNumberUsedOnStatisticsCheckBox.Text = "Statistics";
@@ -982,9 +982,9 @@ namespace ElectronicJournalView
             this.departmentNumberGroupBox.Controls.Add(this.departmentNumberUpTextBox);
             this.departmentNumberGroupBox.Controls.Add(this.departmentNumberVisibleCheckBox);
             this.departmentNumberGroupBox.Controls.Add(this.departmentNumberUsedOnStatisticsCheckBox);
-            this.departmentNumberGroupBox.Location = new System.Drawing.Point(189, 195);
+            this.departmentNumberGroupBox.Location = new System.Drawing.Point(327, 185);
             this.departmentNumberGroupBox.Name = "departmentNumberGroupBox";
-            this.departmentNumberGroupBox.Size = new System.Drawing.Size(180, 90);
+            this.departmentNumberGroupBox.Size = new System.Drawing.Size(156, 86);
             this.departmentNumberGroupBox.TabIndex = 52;
             this.departmentNumberGroupBox.TabStop = false;
             this.departmentNumberGroupBox.Text = "Department No. Filter";
@@ -993,15 +993,15 @@ namespace ElectronicJournalView
             // 
             this.modifierNumberLowTextBox.Location = new System.Drawing.Point(6, 19);
             this.modifierNumberLowTextBox.Name = "modifierNumberLowTextBox";
-            this.modifierNumberLowTextBox.Size = new System.Drawing.Size(81, 20);
+            this.modifierNumberLowTextBox.Size = new System.Drawing.Size(69, 20);
             this.modifierNumberLowTextBox.TabIndex = 53;
             this.modifierNumberLowTextBox.TextChanged += new System.EventHandler(this.filterInputField_ValueChanged);
             // 
             // modifierNumberUpTextBox
             // 
-            this.modifierNumberUpTextBox.Location = new System.Drawing.Point(93, 19);
+            this.modifierNumberUpTextBox.Location = new System.Drawing.Point(81, 19);
             this.modifierNumberUpTextBox.Name = "modifierNumberUpTextBox";
-            this.modifierNumberUpTextBox.Size = new System.Drawing.Size(81, 20);
+            this.modifierNumberUpTextBox.Size = new System.Drawing.Size(69, 20);
             this.modifierNumberUpTextBox.TabIndex = 54;
             this.modifierNumberUpTextBox.TextChanged += new System.EventHandler(this.filterInputField_ValueChanged);
             // 
@@ -1022,7 +1022,7 @@ namespace ElectronicJournalView
             this.modifierNumberUsedOnStatisticsCheckBox.AutoSize = true;
             this.modifierNumberUsedOnStatisticsCheckBox.Checked = true;
             this.modifierNumberUsedOnStatisticsCheckBox.CheckState = System.Windows.Forms.CheckState.Checked;
-            this.modifierNumberUsedOnStatisticsCheckBox.Location = new System.Drawing.Point(6, 66);
+            this.modifierNumberUsedOnStatisticsCheckBox.Location = new System.Drawing.Point(6, 64);
             this.modifierNumberUsedOnStatisticsCheckBox.Name = "modifierNumberUsedOnStatisticsCheckBox";
             this.modifierNumberUsedOnStatisticsCheckBox.TabIndex = 56;
             this.modifierNumberUsedOnStatisticsCheckBox.Text = "Statistics";
@@ -1035,9 +1035,9 @@ namespace ElectronicJournalView
             this.modifierNumberGroupBox.Controls.Add(this.modifierNumberUpTextBox);
             this.modifierNumberGroupBox.Controls.Add(this.modifierNumberVisibleCheckBox);
             this.modifierNumberGroupBox.Controls.Add(this.modifierNumberUsedOnStatisticsCheckBox);
-            this.modifierNumberGroupBox.Location = new System.Drawing.Point(375, 195);
+            this.modifierNumberGroupBox.Location = new System.Drawing.Point(489, 185);
             this.modifierNumberGroupBox.Name = "modifierNumberGroupBox";
-            this.modifierNumberGroupBox.Size = new System.Drawing.Size(180, 90);
+            this.modifierNumberGroupBox.Size = new System.Drawing.Size(156, 86);
             this.modifierNumberGroupBox.TabIndex = 57;
             this.modifierNumberGroupBox.TabStop = false;
             this.modifierNumberGroupBox.Text = "Modifier No. Filter";
@@ -1046,15 +1046,15 @@ namespace ElectronicJournalView
             // 
             this.discountNumberLowTextBox.Location = new System.Drawing.Point(6, 19);
             this.discountNumberLowTextBox.Name = "discountNumberLowTextBox";
-            this.discountNumberLowTextBox.Size = new System.Drawing.Size(81, 20);
+            this.discountNumberLowTextBox.Size = new System.Drawing.Size(69, 20);
             this.discountNumberLowTextBox.TabIndex = 58;
             this.discountNumberLowTextBox.TextChanged += new System.EventHandler(this.filterInputField_ValueChanged);
             // 
             // discountNumberUpTextBox
             // 
-            this.discountNumberUpTextBox.Location = new System.Drawing.Point(93, 19);
+            this.discountNumberUpTextBox.Location = new System.Drawing.Point(81, 19);
             this.discountNumberUpTextBox.Name = "discountNumberUpTextBox";
-            this.discountNumberUpTextBox.Size = new System.Drawing.Size(81, 20);
+            this.discountNumberUpTextBox.Size = new System.Drawing.Size(69, 20);
             this.discountNumberUpTextBox.TabIndex = 59;
             this.discountNumberUpTextBox.TextChanged += new System.EventHandler(this.filterInputField_ValueChanged);
             // 
@@ -1075,7 +1075,7 @@ namespace ElectronicJournalView
             this.discountNumberUsedOnStatisticsCheckBox.AutoSize = true;
             this.discountNumberUsedOnStatisticsCheckBox.Checked = true;
             this.discountNumberUsedOnStatisticsCheckBox.CheckState = System.Windows.Forms.CheckState.Checked;
-            this.discountNumberUsedOnStatisticsCheckBox.Location = new System.Drawing.Point(6, 66);
+            this.discountNumberUsedOnStatisticsCheckBox.Location = new System.Drawing.Point(6, 64);
             this.discountNumberUsedOnStatisticsCheckBox.Name = "discountNumberUsedOnStatisticsCheckBox";
             this.discountNumberUsedOnStatisticsCheckBox.TabIndex = 61;
             this.discountNumberUsedOnStatisticsCheckBox.Text = "Statistics";
@@ -1088,9 +1088,9 @@ namespace ElectronicJournalView
             this.discountNumberGroupBox.Controls.Add(this.discountNumberUpTextBox);
             this.discountNumberGroupBox.Controls.Add(this.discountNumberVisibleCheckBox);
             this.discountNumberGroupBox.Controls.Add(this.discountNumberUsedOnStatisticsCheckBox);
-            this.discountNumberGroupBox.Location = new System.Drawing.Point(561, 195);
+            this.discountNumberGroupBox.Location = new System.Drawing.Point(651, 185);
             this.discountNumberGroupBox.Name = "discountNumberGroupBox";
-            this.discountNumberGroupBox.Size = new System.Drawing.Size(180, 90);
+            this.discountNumberGroupBox.Size = new System.Drawing.Size(156, 86);
             this.discountNumberGroupBox.TabIndex = 62;
             this.discountNumberGroupBox.TabStop = false;
             this.discountNumberGroupBox.Text = "Discount No. Filter";
@@ -1099,15 +1099,15 @@ namespace ElectronicJournalView
             // 
             this.correctionNumberLowTextBox.Location = new System.Drawing.Point(6, 19);
             this.correctionNumberLowTextBox.Name = "correctionNumberLowTextBox";
-            this.correctionNumberLowTextBox.Size = new System.Drawing.Size(81, 20);
+            this.correctionNumberLowTextBox.Size = new System.Drawing.Size(69, 20);
             this.correctionNumberLowTextBox.TabIndex = 63;
             this.correctionNumberLowTextBox.TextChanged += new System.EventHandler(this.filterInputField_ValueChanged);
             // 
             // correctionNumberUpTextBox
             // 
-            this.correctionNumberUpTextBox.Location = new System.Drawing.Point(93, 19);
+            this.correctionNumberUpTextBox.Location = new System.Drawing.Point(81, 19);
             this.correctionNumberUpTextBox.Name = "correctionNumberUpTextBox";
-            this.correctionNumberUpTextBox.Size = new System.Drawing.Size(81, 20);
+            this.correctionNumberUpTextBox.Size = new System.Drawing.Size(69, 20);
             this.correctionNumberUpTextBox.TabIndex = 64;
             this.correctionNumberUpTextBox.TextChanged += new System.EventHandler(this.filterInputField_ValueChanged);
             // 
@@ -1128,7 +1128,7 @@ namespace ElectronicJournalView
             this.correctionNumberUsedOnStatisticsCheckBox.AutoSize = true;
             this.correctionNumberUsedOnStatisticsCheckBox.Checked = true;
             this.correctionNumberUsedOnStatisticsCheckBox.CheckState = System.Windows.Forms.CheckState.Checked;
-            this.correctionNumberUsedOnStatisticsCheckBox.Location = new System.Drawing.Point(6, 66);
+            this.correctionNumberUsedOnStatisticsCheckBox.Location = new System.Drawing.Point(6, 64);
             this.correctionNumberUsedOnStatisticsCheckBox.Name = "correctionNumberUsedOnStatisticsCheckBox";
             this.correctionNumberUsedOnStatisticsCheckBox.TabIndex = 66;
             this.correctionNumberUsedOnStatisticsCheckBox.Text = "Statistics";
@@ -1141,9 +1141,9 @@ namespace ElectronicJournalView
             this.correctionNumberGroupBox.Controls.Add(this.correctionNumberUpTextBox);
             this.correctionNumberGroupBox.Controls.Add(this.correctionNumberVisibleCheckBox);
             this.correctionNumberGroupBox.Controls.Add(this.correctionNumberUsedOnStatisticsCheckBox);
-            this.correctionNumberGroupBox.Location = new System.Drawing.Point(747, 195);
+            this.correctionNumberGroupBox.Location = new System.Drawing.Point(327, 277);
             this.correctionNumberGroupBox.Name = "correctionNumberGroupBox";
-            this.correctionNumberGroupBox.Size = new System.Drawing.Size(180, 90);
+            this.correctionNumberGroupBox.Size = new System.Drawing.Size(156, 86);
             this.correctionNumberGroupBox.TabIndex = 67;
             this.correctionNumberGroupBox.TabStop = false;
             this.correctionNumberGroupBox.Text = "Correction No. Filter";
@@ -1152,15 +1152,15 @@ namespace ElectronicJournalView
             // 
             this.tenderNumberLowTextBox.Location = new System.Drawing.Point(6, 19);
             this.tenderNumberLowTextBox.Name = "tenderNumberLowTextBox";
-            this.tenderNumberLowTextBox.Size = new System.Drawing.Size(81, 20);
+            this.tenderNumberLowTextBox.Size = new System.Drawing.Size(69, 20);
             this.tenderNumberLowTextBox.TabIndex = 68;
             this.tenderNumberLowTextBox.TextChanged += new System.EventHandler(this.filterInputField_ValueChanged);
             // 
             // tenderNumberUpTextBox
             // 
-            this.tenderNumberUpTextBox.Location = new System.Drawing.Point(93, 19);
+            this.tenderNumberUpTextBox.Location = new System.Drawing.Point(81, 19);
             this.tenderNumberUpTextBox.Name = "tenderNumberUpTextBox";
-            this.tenderNumberUpTextBox.Size = new System.Drawing.Size(81, 20);
+            this.tenderNumberUpTextBox.Size = new System.Drawing.Size(69, 20);
             this.tenderNumberUpTextBox.TabIndex = 69;
             this.tenderNumberUpTextBox.TextChanged += new System.EventHandler(this.filterInputField_ValueChanged);
             // 
@@ -1179,7 +1179,7 @@ namespace ElectronicJournalView
             // tenderNumberUsedOnStatisticsCheckBox
             // 
             this.tenderNumberUsedOnStatisticsCheckBox.AutoSize = true;
-            this.tenderNumberUsedOnStatisticsCheckBox.Location = new System.Drawing.Point(6, 66);
+            this.tenderNumberUsedOnStatisticsCheckBox.Location = new System.Drawing.Point(6, 64);
             this.tenderNumberUsedOnStatisticsCheckBox.Name = "tenderNumberUsedOnStatisticsCheckBox";
             this.tenderNumberUsedOnStatisticsCheckBox.TabIndex = 71;
             this.tenderNumberUsedOnStatisticsCheckBox.Text = "Statistics";
@@ -1192,9 +1192,9 @@ namespace ElectronicJournalView
             this.tenderNumberGroupBox.Controls.Add(this.tenderNumberUpTextBox);
             this.tenderNumberGroupBox.Controls.Add(this.tenderNumberVisibleCheckBox);
             this.tenderNumberGroupBox.Controls.Add(this.tenderNumberUsedOnStatisticsCheckBox);
-            this.tenderNumberGroupBox.Location = new System.Drawing.Point(3, 291);
+            this.tenderNumberGroupBox.Location = new System.Drawing.Point(489, 277);
             this.tenderNumberGroupBox.Name = "tenderNumberGroupBox";
-            this.tenderNumberGroupBox.Size = new System.Drawing.Size(180, 90);
+            this.tenderNumberGroupBox.Size = new System.Drawing.Size(156, 86);
             this.tenderNumberGroupBox.TabIndex = 72;
             this.tenderNumberGroupBox.TabStop = false;
             this.tenderNumberGroupBox.Text = "Tender No. Filter";
@@ -1203,15 +1203,15 @@ namespace ElectronicJournalView
             // 
             this.poRaNumberLowTextBox.Location = new System.Drawing.Point(6, 19);
             this.poRaNumberLowTextBox.Name = "poRaNumberLowTextBox";
-            this.poRaNumberLowTextBox.Size = new System.Drawing.Size(81, 20);
+            this.poRaNumberLowTextBox.Size = new System.Drawing.Size(69, 20);
             this.poRaNumberLowTextBox.TabIndex = 73;
             this.poRaNumberLowTextBox.TextChanged += new System.EventHandler(this.filterInputField_ValueChanged);
             // 
             // poRaNumberUpTextBox
             // 
-            this.poRaNumberUpTextBox.Location = new System.Drawing.Point(93, 19);
+            this.poRaNumberUpTextBox.Location = new System.Drawing.Point(81, 19);
             this.poRaNumberUpTextBox.Name = "poRaNumberUpTextBox";
-            this.poRaNumberUpTextBox.Size = new System.Drawing.Size(81, 20);
+            this.poRaNumberUpTextBox.Size = new System.Drawing.Size(69, 20);
             this.poRaNumberUpTextBox.TabIndex = 74;
             this.poRaNumberUpTextBox.TextChanged += new System.EventHandler(this.filterInputField_ValueChanged);
             // 
@@ -1230,7 +1230,7 @@ namespace ElectronicJournalView
             // poRaNumberUsedOnStatisticsCheckBox
             // 
             this.poRaNumberUsedOnStatisticsCheckBox.AutoSize = true;
-            this.poRaNumberUsedOnStatisticsCheckBox.Location = new System.Drawing.Point(6, 66);
+            this.poRaNumberUsedOnStatisticsCheckBox.Location = new System.Drawing.Point(6, 64);
             this.poRaNumberUsedOnStatisticsCheckBox.Name = "poRaNumberUsedOnStatisticsCheckBox";
             this.poRaNumberUsedOnStatisticsCheckBox.TabIndex = 76;
             this.poRaNumberUsedOnStatisticsCheckBox.Text = "Statistics";
@@ -1243,9 +1243,9 @@ namespace ElectronicJournalView
             this.poRaNumberGroupBox.Controls.Add(this.poRaNumberUpTextBox);
             this.poRaNumberGroupBox.Controls.Add(this.poRaNumberVisibleCheckBox);
             this.poRaNumberGroupBox.Controls.Add(this.poRaNumberUsedOnStatisticsCheckBox);
-            this.poRaNumberGroupBox.Location = new System.Drawing.Point(189, 291);
+            this.poRaNumberGroupBox.Location = new System.Drawing.Point(651, 277);
             this.poRaNumberGroupBox.Name = "poRaNumberGroupBox";
-            this.poRaNumberGroupBox.Size = new System.Drawing.Size(180, 90);
+            this.poRaNumberGroupBox.Size = new System.Drawing.Size(156, 86);
             this.poRaNumberGroupBox.TabIndex = 77;
             this.poRaNumberGroupBox.TabStop = false;
             this.poRaNumberGroupBox.Text = "PO RA No. Filter";
@@ -1254,15 +1254,15 @@ namespace ElectronicJournalView
             // 
             this.quantityLowTextBox.Location = new System.Drawing.Point(6, 19);
             this.quantityLowTextBox.Name = "quantityLowTextBox";
-            this.quantityLowTextBox.Size = new System.Drawing.Size(81, 20);
+            this.quantityLowTextBox.Size = new System.Drawing.Size(69, 20);
             this.quantityLowTextBox.TabIndex = 78;
             this.quantityLowTextBox.TextChanged += new System.EventHandler(this.filterInputField_ValueChanged);
             // 
             // quantityUpTextBox
             // 
-            this.quantityUpTextBox.Location = new System.Drawing.Point(93, 19);
+            this.quantityUpTextBox.Location = new System.Drawing.Point(81, 19);
             this.quantityUpTextBox.Name = "quantityUpTextBox";
-            this.quantityUpTextBox.Size = new System.Drawing.Size(81, 20);
+            this.quantityUpTextBox.Size = new System.Drawing.Size(69, 20);
             this.quantityUpTextBox.TabIndex = 79;
             this.quantityUpTextBox.TextChanged += new System.EventHandler(this.filterInputField_ValueChanged);
             // 
@@ -1283,9 +1283,9 @@ namespace ElectronicJournalView
             this.quantityGroupBox.Controls.Add(this.quantityLowTextBox);
             this.quantityGroupBox.Controls.Add(this.quantityUpTextBox);
             this.quantityGroupBox.Controls.Add(this.quantityVisibleCheckBox);
-            this.quantityGroupBox.Location = new System.Drawing.Point(375, 291);
+            this.quantityGroupBox.Location = new System.Drawing.Point(3, 277);
             this.quantityGroupBox.Name = "quantityGroupBox";
-            this.quantityGroupBox.Size = new System.Drawing.Size(180, 90);
+            this.quantityGroupBox.Size = new System.Drawing.Size(156, 66);
             this.quantityGroupBox.TabIndex = 81;
             this.quantityGroupBox.TabStop = false;
             this.quantityGroupBox.Text = "Quantity Filter";
@@ -1294,15 +1294,15 @@ namespace ElectronicJournalView
             // 
             this.amountLowTextBox.Location = new System.Drawing.Point(6, 19);
             this.amountLowTextBox.Name = "amountLowTextBox";
-            this.amountLowTextBox.Size = new System.Drawing.Size(81, 20);
+            this.amountLowTextBox.Size = new System.Drawing.Size(69, 20);
             this.amountLowTextBox.TabIndex = 82;
             this.amountLowTextBox.TextChanged += new System.EventHandler(this.filterInputField_ValueChanged);
             // 
             // amountUpTextBox
             // 
-            this.amountUpTextBox.Location = new System.Drawing.Point(93, 19);
+            this.amountUpTextBox.Location = new System.Drawing.Point(81, 19);
             this.amountUpTextBox.Name = "amountUpTextBox";
-            this.amountUpTextBox.Size = new System.Drawing.Size(81, 20);
+            this.amountUpTextBox.Size = new System.Drawing.Size(69, 20);
             this.amountUpTextBox.TabIndex = 83;
             this.amountUpTextBox.TextChanged += new System.EventHandler(this.filterInputField_ValueChanged);
             // 
@@ -1323,9 +1323,9 @@ namespace ElectronicJournalView
             this.amountGroupBox.Controls.Add(this.amountLowTextBox);
             this.amountGroupBox.Controls.Add(this.amountUpTextBox);
             this.amountGroupBox.Controls.Add(this.amountVisibleCheckBox);
-            this.amountGroupBox.Location = new System.Drawing.Point(561, 291);
+            this.amountGroupBox.Location = new System.Drawing.Point(165, 277);
             this.amountGroupBox.Name = "amountGroupBox";
-            this.amountGroupBox.Size = new System.Drawing.Size(180, 90);
+            this.amountGroupBox.Size = new System.Drawing.Size(156, 66);
             this.amountGroupBox.TabIndex = 85;
             this.amountGroupBox.TabStop = false;
             this.amountGroupBox.Text = "Amount Filter";
@@ -1337,14 +1337,14 @@ namespace ElectronicJournalView
             this.secondFilterTableLayoutPanel.Controls.Add(this.invoiceOnlyCheckBox, 0, 0);
             this.secondFilterTableLayoutPanel.Controls.Add(this.filterLinkingTypeGroupBox, 0, 1);
             this.secondFilterTableLayoutPanel.Controls.Add(this.buttonsTableLayoutPanel, 0, 2);
-            this.secondFilterTableLayoutPanel.Location = new System.Drawing.Point(747, 291);
+            this.secondFilterTableLayoutPanel.Location = new System.Drawing.Point(651, 75);
             this.secondFilterTableLayoutPanel.Margin = new System.Windows.Forms.Padding(3, 0, 3, 0);
             this.secondFilterTableLayoutPanel.Name = "secondFilterTableLayoutPanel";
             this.secondFilterTableLayoutPanel.RowCount = 3;
             this.secondFilterTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 22F));
-            this.secondFilterTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 40F));
+            this.secondFilterTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 54F));
             this.secondFilterTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.secondFilterTableLayoutPanel.Size = new System.Drawing.Size(180, 96);
+            this.secondFilterTableLayoutPanel.Size = new System.Drawing.Size(156, 104);
             this.secondFilterTableLayoutPanel.TabIndex = 86;
             // 
             // invoiceOnlyCheckBox
@@ -1363,7 +1363,7 @@ namespace ElectronicJournalView
             // 
             this.andLinkingRadioButton.AutoSize = true;
             this.andLinkingRadioButton.Checked = true;
-            this.andLinkingRadioButton.Location = new System.Drawing.Point(6, 15);
+            this.andLinkingRadioButton.Location = new System.Drawing.Point(6, 14);
             this.andLinkingRadioButton.Name = "andLinkingRadioButton";
             this.andLinkingRadioButton.TabIndex = 88;
             this.andLinkingRadioButton.TabStop = true;
@@ -1374,7 +1374,7 @@ namespace ElectronicJournalView
             // orLinkingRadioButton
             // 
             this.orLinkingRadioButton.AutoSize = true;
-            this.orLinkingRadioButton.Location = new System.Drawing.Point(90, 15);
+            this.orLinkingRadioButton.Location = new System.Drawing.Point(6, 32);
             this.orLinkingRadioButton.Name = "orLinkingRadioButton";
             this.orLinkingRadioButton.TabIndex = 89;
             this.orLinkingRadioButton.Text = "OR linking";
@@ -1442,7 +1442,7 @@ namespace ElectronicJournalView
             // 
             this.dataGridView.AllowUserToAddRows = false;
             this.dataGridView.AllowUserToDeleteRows = false;
-            this.dataGridView.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
+            this.dataGridView.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.DisplayedCells;
             this.dataGridView.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.dataGridView.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dataGridView.Location = new System.Drawing.Point(0, 0);
@@ -1450,7 +1450,7 @@ namespace ElectronicJournalView
             this.dataGridView.ReadOnly = true;
             this.dataGridView.RowHeadersVisible = false;
             this.dataGridView.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
-            this.dataGridView.Size = new System.Drawing.Size(724, 321);
+            this.dataGridView.Size = new System.Drawing.Size(744, 281);
             this.dataGridView.TabIndex = 95;
             this.dataGridView.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.dataGridView_CellFormatting);
             this.dataGridView.CellPainting += new System.Windows.Forms.DataGridViewCellPaintingEventHandler(this.dataGridView_CellPainting);
@@ -1464,12 +1464,12 @@ namespace ElectronicJournalView
             this.statisticsAndProfilesTableLayoutPanel.Controls.Add(this.statisticsGroupBox, 0, 0);
             this.statisticsAndProfilesTableLayoutPanel.Controls.Add(this.profilesGroupBox, 0, 1);
             this.statisticsAndProfilesTableLayoutPanel.Dock = System.Windows.Forms.DockStyle.Right;
-            this.statisticsAndProfilesTableLayoutPanel.Location = new System.Drawing.Point(724, 0);
+            this.statisticsAndProfilesTableLayoutPanel.Location = new System.Drawing.Point(744, 0);
             this.statisticsAndProfilesTableLayoutPanel.Name = "statisticsAndProfilesTableLayoutPanel";
             this.statisticsAndProfilesTableLayoutPanel.RowCount = 2;
-            this.statisticsAndProfilesTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 226F));
-            this.statisticsAndProfilesTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 80F));
-            this.statisticsAndProfilesTableLayoutPanel.Size = new System.Drawing.Size(260, 321);
+            this.statisticsAndProfilesTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 190F));
+            this.statisticsAndProfilesTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 62F));
+            this.statisticsAndProfilesTableLayoutPanel.Size = new System.Drawing.Size(240, 281);
             this.statisticsAndProfilesTableLayoutPanel.TabIndex = 96;
             // 
             // statisticsGroupBox
@@ -1505,14 +1505,14 @@ namespace ElectronicJournalView
             this.statisticsTableLayoutPanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.statisticsTableLayoutPanel.Name = "statisticsTableLayoutPanel";
             this.statisticsTableLayoutPanel.RowCount = 8;
-            this.statisticsTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 25F));
-            this.statisticsTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 25F));
-            this.statisticsTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 25F));
-            this.statisticsTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 25F));
-            this.statisticsTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 25F));
-            this.statisticsTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 25F));
-            this.statisticsTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 25F));
-            this.statisticsTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 25F));
+            this.statisticsTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 21F));
+            this.statisticsTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 21F));
+            this.statisticsTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 21F));
+            this.statisticsTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 21F));
+            this.statisticsTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 21F));
+            this.statisticsTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 21F));
+            this.statisticsTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 21F));
+            this.statisticsTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 21F));
             this.statisticsTableLayoutPanel.TabIndex = 98;
             // 
             // sumLinesLabel

@@ -1,0 +1,158 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using ObviRo;
+using Xunit;
+
+namespace ElectronicJournalView.Tests
+{
+    /// <summary>
+    /// Reading a register through CommunicationHelper against the stand-in register
+    /// (stubs/FakeRegister, a copy of its sample journal per test): over UDP on loopback and over
+    /// a socat pty pair.
+    /// </summary>
+    public class CommunicationTests : IDisposable
+    {
+        private static readonly string stubDir = typeof(CommunicationTests).Assembly
+            .GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == "FakeRegisterDir").Value;
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "ejv-com-" + Guid.NewGuid().ToString("N"));
+        private readonly string journal;
+        private readonly List<Process> processes = new List<Process>();
+
+        /// <summary>
+        /// The test host keeps the thread pool's minimum of threads busy, and Mono adds one only
+        /// about every half second beyond it; each exchange of a read needs a pool thread.
+        /// </summary>
+        static CommunicationTests()
+        {
+            ThreadPool.SetMinThreads(32, 32);
+        }
+
+        public CommunicationTests()
+        {
+            Directory.CreateDirectory(dir);
+            journal = Path.Combine(dir, "journal.txt");
+            File.Copy(stubDir + "journal.txt", journal);
+        }
+
+        public void Dispose()
+        {
+            foreach (Process process in processes)
+            {
+                if (!process.HasExited)
+                    process.Kill();
+                process.Dispose();
+            }
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void UdpReadGivesTheJournalWithSerialNumberAndFormatsFromTheRegister()
+        {
+            int port = startRegister("--udp 127.0.0.1:0");
+
+            CommunicationHelper.ComReturnValue result = load(helper => helper.loadFromRegister("127.0.0.1", port, 1000, false, "", ""));
+
+            Assert.Empty(result.errorMessageList);
+            Assert.Equal(6, result.eJournalElementList.Count);
+            EJournalElement element = result.eJournalElementList[2];
+            Assert.Equal("20240117", element.registerSerialNumber);
+            Assert.Equal(new DateTime(2024, 3, 15, 11, 2, 0), element.date);
+            Assert.Equal(1234.5, element.amount);
+        }
+
+        [Fact]
+        public void RuzLeavesTheRegisterJournalEmpty()
+        {
+            int port = startRegister("--udp 127.0.0.1:0 --password 1234");
+
+            Assert.Equal(6, load(helper => helper.loadFromRegister("127.0.0.1", port, 1000, true, "", "1234")).eJournalElementList.Count);
+            CommunicationHelper.ComReturnValue again = load(helper => helper.loadFromRegister("127.0.0.1", port, 1000, false, "", "1234"));
+
+            Assert.Empty(again.errorMessageList);
+            Assert.Empty(again.eJournalElementList);
+        }
+
+        [Fact]
+        public void WrongPasswordGivesTheLoginError()
+        {
+            int port = startRegister("--udp 127.0.0.1:0 --password 1234");
+
+            CommunicationHelper.ComReturnValue result = load(helper => helper.loadFromRegister("127.0.0.1", port, 1000, false, "", "4321"));
+
+            Assert.Contains("Communication ended with error code 58 (Login error)", result.errorMessageList);
+            Assert.Empty(result.eJournalElementList);
+        }
+
+        [Fact]
+        public void NoRegisterListeningGivesTheTimeoutError()
+        {
+            int port;
+            using (UdpClient unused = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+                port = ((IPEndPoint)unused.Client.LocalEndPoint).Port;
+
+            CommunicationHelper.ComReturnValue result = load(helper => helper.loadFromRegister("127.0.0.1", port, 300, false, "", ""));
+
+            Assert.Contains("Timeout while trying to access the register", result.errorMessageList);
+        }
+
+        [Fact]
+        public void SerialReadGivesTheJournal()
+        {
+            string programSide = Path.Combine(dir, "ttyUSB0");
+            string registerSide = Path.Combine(dir, "ttyUSB1");
+            start("socat", "pty,raw,echo=0,link=" + programSide + " pty,raw,echo=0,link=" + registerSide);
+            for (int i = 0; i < 50 && !(File.Exists(programSide) && File.Exists(registerSide)); i++)
+                Thread.Sleep(100);
+            startRegister("--serial " + registerSide);
+
+            CommunicationHelper.ComReturnValue result = load(helper => helper.loadFromRegister(programSide, QCommunication.BaudRate.BAUD_RATE_9600, 1000, false, "", ""));
+
+            Assert.Empty(result.errorMessageList);
+            Assert.Equal(6, result.eJournalElementList.Count);
+            Assert.Equal("20240117", result.eJournalElementList[0].registerSerialNumber);
+        }
+
+        /// <summary>
+        /// Reads as MainWindow does: on a worker thread, with the user's formats (which the
+        /// register's options replace); bounded in time.
+        /// </summary>
+        private static CommunicationHelper.ComReturnValue load(Func<CommunicationHelper, CommunicationHelper.ComReturnValue> read)
+        {
+            CommunicationHelper helper = new CommunicationHelper(true, 5, ".", ",",
+                ElectronicJournalConverter.RegisterDateFormat.dd_mm_yyyy, ElectronicJournalConverter.RegisterTimeFormat.hh_mm_ss, Encoding.Default);
+            Task<CommunicationHelper.ComReturnValue> task = Task.Run(() => read(helper));
+            Assert.True(task.Wait(20000), "The read did not end.");
+            return task.Result;
+        }
+
+        /// <summary>
+        /// Starts the stand-in register on the journal copy and returns the port it listens on
+        /// (0 for a serial line).
+        /// </summary>
+        private int startRegister(string arguments)
+        {
+            Process register = start("mono", "\"" + stubDir + "FakeRegister.exe\" --journal \"" + journal + "\" " + arguments);
+            string listening = register.StandardOutput.ReadLine();
+            Assert.StartsWith("Listening on", listening);
+            return listening.Contains("UDP") ? int.Parse(listening.Substring(listening.LastIndexOf(':') + 1)) : 0;
+        }
+
+        private Process start(string file, string arguments)
+        {
+            ProcessStartInfo info = new ProcessStartInfo(file, arguments) { UseShellExecute = false, RedirectStandardOutput = true };
+            info.EnvironmentVariables["LD_PRELOAD"] = stubDir + "ptymodem.so";
+            Process process = Process.Start(info);
+            processes.Add(process);
+            return process;
+        }
+    }
+}

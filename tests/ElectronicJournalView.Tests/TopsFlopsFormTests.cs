@@ -15,7 +15,6 @@ namespace ElectronicJournalView.Tests
     /// <summary>
     /// The Tops/Flops window on a small database made from journal lines, as the import makes it.
     /// </summary>
-    [Collection("Windows")]
     public class TopsFlopsFormTests
     {
         /// <summary>

@@ -15,7 +15,6 @@ namespace ElectronicJournalView.Tests
     /// The program's smaller windows under Xvfb, driven through their own controls. The modal
     /// dialogs they open are answered by Dialogs.answer, so no test waits for a user.
     /// </summary>
-    [Collection("Windows")]
     public class WindowsTests
     {
         [Fact]
@@ -159,11 +158,6 @@ namespace ElectronicJournalView.Tests
             Dialogs.find(form, "countryTextBox").Text = "Germany";
             return form;
         }
-    }
-
-    [CollectionDefinition("Windows", DisableParallelization = true)]
-    public class WindowsCollection
-    {
     }
 
     /// <summary>

@@ -38,41 +38,34 @@ namespace ElectronicJournalView
             this.quantityOrAmountComboBox = new System.Windows.Forms.ComboBox();
             this.maxArticlesLabel = new System.Windows.Forms.Label();
             this.maxArticlesNumericUpDown = new System.Windows.Forms.NumericUpDown();
+            this.settingsPanel = new System.Windows.Forms.Panel();
             this.statusStrip = new System.Windows.Forms.StatusStrip();
             this.toolStripStatusLabel = new System.Windows.Forms.ToolStripStatusLabel();
             this.toolStripProgressBar = new System.Windows.Forms.ToolStripProgressBar();
             this.backgroundWorker_readTopsFlopsFromDb = new System.ComponentModel.BackgroundWorker();
             ((System.ComponentModel.ISupportInitialize)(this.maxArticlesNumericUpDown)).BeginInit();
+            this.settingsPanel.SuspendLayout();
             this.statusStrip.SuspendLayout();
             this.SuspendLayout();
             // 
             // zedGraphControl
             // 
-            this.zedGraphControl.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
-            | System.Windows.Forms.AnchorStyles.Left)
-            | System.Windows.Forms.AnchorStyles.Right)));
-            this.zedGraphControl.Location = new System.Drawing.Point(12, 12);
+            this.zedGraphControl.Dock = System.Windows.Forms.DockStyle.Fill;
             this.zedGraphControl.Name = "zedGraphControl";
-            this.zedGraphControl.Size = new System.Drawing.Size(760, 470);
             this.zedGraphControl.TabIndex = 0;
             // 
             // noGraphicsLabel
             // 
-            this.noGraphicsLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
-            | System.Windows.Forms.AnchorStyles.Left)
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.noGraphicsLabel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.noGraphicsLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 16F);
-            this.noGraphicsLabel.Location = new System.Drawing.Point(12, 12);
             this.noGraphicsLabel.Name = "noGraphicsLabel";
-            this.noGraphicsLabel.Size = new System.Drawing.Size(760, 470);
             this.noGraphicsLabel.TabIndex = 0;
             this.noGraphicsLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.noGraphicsLabel.Visible = false;
             // 
             // timeIndexLabel
             // 
-            this.timeIndexLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.timeIndexLabel.Location = new System.Drawing.Point(9, 495);
+            this.timeIndexLabel.Location = new System.Drawing.Point(9, 13);
             this.timeIndexLabel.Name = "timeIndexLabel";
             this.timeIndexLabel.Size = new System.Drawing.Size(90, 18);
             this.timeIndexLabel.TabIndex = 1;
@@ -80,9 +73,8 @@ namespace ElectronicJournalView
             // 
             // timeIndexComboBox
             // 
-            this.timeIndexComboBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             this.timeIndexComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.timeIndexComboBox.Location = new System.Drawing.Point(105, 492);
+            this.timeIndexComboBox.Location = new System.Drawing.Point(105, 10);
             this.timeIndexComboBox.Name = "timeIndexComboBox";
             this.timeIndexComboBox.Size = new System.Drawing.Size(124, 21);
             this.timeIndexComboBox.TabIndex = 2;
@@ -90,9 +82,8 @@ namespace ElectronicJournalView
             // 
             // diagramTypeComboBox
             // 
-            this.diagramTypeComboBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             this.diagramTypeComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.diagramTypeComboBox.Location = new System.Drawing.Point(235, 492);
+            this.diagramTypeComboBox.Location = new System.Drawing.Point(235, 10);
             this.diagramTypeComboBox.Name = "diagramTypeComboBox";
             this.diagramTypeComboBox.Size = new System.Drawing.Size(124, 21);
             this.diagramTypeComboBox.TabIndex = 3;
@@ -100,9 +91,8 @@ namespace ElectronicJournalView
             // 
             // topOrFlopComboBox
             // 
-            this.topOrFlopComboBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             this.topOrFlopComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.topOrFlopComboBox.Location = new System.Drawing.Point(105, 519);
+            this.topOrFlopComboBox.Location = new System.Drawing.Point(105, 37);
             this.topOrFlopComboBox.Name = "topOrFlopComboBox";
             this.topOrFlopComboBox.Size = new System.Drawing.Size(124, 21);
             this.topOrFlopComboBox.TabIndex = 4;
@@ -110,9 +100,8 @@ namespace ElectronicJournalView
             // 
             // quantityOrAmountComboBox
             // 
-            this.quantityOrAmountComboBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             this.quantityOrAmountComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.quantityOrAmountComboBox.Location = new System.Drawing.Point(235, 519);
+            this.quantityOrAmountComboBox.Location = new System.Drawing.Point(235, 37);
             this.quantityOrAmountComboBox.Name = "quantityOrAmountComboBox";
             this.quantityOrAmountComboBox.Size = new System.Drawing.Size(124, 21);
             this.quantityOrAmountComboBox.TabIndex = 5;
@@ -120,8 +109,7 @@ namespace ElectronicJournalView
             // 
             // maxArticlesLabel
             // 
-            this.maxArticlesLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.maxArticlesLabel.Location = new System.Drawing.Point(365, 522);
+            this.maxArticlesLabel.Location = new System.Drawing.Point(365, 40);
             this.maxArticlesLabel.Name = "maxArticlesLabel";
             this.maxArticlesLabel.Size = new System.Drawing.Size(140, 18);
             this.maxArticlesLabel.TabIndex = 6;
@@ -129,8 +117,7 @@ namespace ElectronicJournalView
             // 
             // maxArticlesNumericUpDown
             // 
-            this.maxArticlesNumericUpDown.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.maxArticlesNumericUpDown.Location = new System.Drawing.Point(511, 520);
+            this.maxArticlesNumericUpDown.Location = new System.Drawing.Point(511, 38);
             this.maxArticlesNumericUpDown.Maximum = new decimal(new int[] { 10, 0, 0, 0 });
             this.maxArticlesNumericUpDown.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
             this.maxArticlesNumericUpDown.Name = "maxArticlesNumericUpDown";
@@ -139,12 +126,25 @@ namespace ElectronicJournalView
             this.maxArticlesNumericUpDown.Value = new decimal(new int[] { 5, 0, 0, 0 });
             this.maxArticlesNumericUpDown.ValueChanged += new System.EventHandler(this.settings_Changed);
             // 
+            // settingsPanel
+            // 
+            this.settingsPanel.Controls.Add(this.timeIndexLabel);
+            this.settingsPanel.Controls.Add(this.timeIndexComboBox);
+            this.settingsPanel.Controls.Add(this.diagramTypeComboBox);
+            this.settingsPanel.Controls.Add(this.topOrFlopComboBox);
+            this.settingsPanel.Controls.Add(this.quantityOrAmountComboBox);
+            this.settingsPanel.Controls.Add(this.maxArticlesLabel);
+            this.settingsPanel.Controls.Add(this.maxArticlesNumericUpDown);
+            this.settingsPanel.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.settingsPanel.Name = "settingsPanel";
+            this.settingsPanel.Size = new System.Drawing.Size(784, 67);
+            this.settingsPanel.TabIndex = 1;
+            // 
             // statusStrip
             // 
             this.statusStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.toolStripStatusLabel,
             this.toolStripProgressBar});
-            this.statusStrip.Location = new System.Drawing.Point(0, 549);
             this.statusStrip.Name = "statusStrip";
             this.statusStrip.Size = new System.Drawing.Size(784, 22);
             this.statusStrip.TabIndex = 8;
@@ -170,13 +170,7 @@ namespace ElectronicJournalView
             this.ClientSize = new System.Drawing.Size(784, 571);
             this.Controls.Add(this.zedGraphControl);
             this.Controls.Add(this.noGraphicsLabel);
-            this.Controls.Add(this.timeIndexLabel);
-            this.Controls.Add(this.timeIndexComboBox);
-            this.Controls.Add(this.diagramTypeComboBox);
-            this.Controls.Add(this.topOrFlopComboBox);
-            this.Controls.Add(this.quantityOrAmountComboBox);
-            this.Controls.Add(this.maxArticlesLabel);
-            this.Controls.Add(this.maxArticlesNumericUpDown);
+            this.Controls.Add(this.settingsPanel);
             this.Controls.Add(this.statusStrip);
             this.MinimumSize = new System.Drawing.Size(600, 400);
             this.Name = "TopsFlopsForm";
@@ -184,6 +178,7 @@ namespace ElectronicJournalView
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.TopsFlopsForm_FormClosing);
             this.Shown += new System.EventHandler(this.TopsFlopsForm_Shown);
             ((System.ComponentModel.ISupportInitialize)(this.maxArticlesNumericUpDown)).EndInit();
+            this.settingsPanel.ResumeLayout(false);
             this.statusStrip.ResumeLayout(false);
             this.statusStrip.PerformLayout();
             this.ResumeLayout(false);
@@ -202,6 +197,7 @@ namespace ElectronicJournalView
         private System.Windows.Forms.ComboBox quantityOrAmountComboBox;
         private System.Windows.Forms.Label maxArticlesLabel;
         private System.Windows.Forms.NumericUpDown maxArticlesNumericUpDown;
+        private System.Windows.Forms.Panel settingsPanel;
         private System.Windows.Forms.StatusStrip statusStrip;
         private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel;
         private System.Windows.Forms.ToolStripProgressBar toolStripProgressBar;

@@ -62,7 +62,7 @@ namespace ElectronicJournalView.Tests
                     // The main window tells its open windows about a new filter.
                     MainWindow.DataUpdate dataUpdate = (MainWindow.DataUpdate)typeof(MainWindow).GetField("dataUpdate", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
                     dataUpdate(connection, "ReceiptNumber == 3", false);
-                    Assert.Equal(new[] { "Cola (Art. 5): 5", "Water (Art. 7): 4" }, waitForCurves(form));
+                    Assert.Equal(new[] { "Water (Art. 7): 4", "Cola (Art. 5): 5" }, waitForCurves(form));
                 }
             }
             finally

@@ -55,7 +55,7 @@ namespace ElectronicJournalView
                 setDefault(TX.timeframe, "Timeframe", true);
                 setDefault(TX.articleNumber, "Art.", true);
                 setDefault(TX.departmentNumber, "Dep.", true);
-                setDefault(TX.noGraphicsAvailable, "The filter resulted in no article or department sales for the Tops and Flops window.", true);
+                setDefault(TX.noGraphicsAvailable, "The filter resulted in no article or department sales for the Tops and Flops window. Note: If the 'Invoices Only' check box in the main window is NOT activated this window will always be empty.", true);
 
                 setDefaultLanguageKey<MSG>("en");
                 setDefault(MSG.databaseErrorTitle, "Tops and Flops Database Error", true);
@@ -167,6 +167,12 @@ namespace ElectronicJournalView
         string whereExpression;
 
         /// <summary>
+        /// Holds the main window's invoices-only flag. Only then does the form read from the
+        /// database, since the lines of cancelled and preliminary receipts are no sales.
+        /// </summary>
+        bool suitableFilterSetting;
+
+        /// <summary>
         /// True if the form update should start again immediately after the running one finished.
         /// </summary>
         bool immediatelyReloadFromDb = false;
@@ -200,13 +206,15 @@ namespace ElectronicJournalView
         /// </summary>
         /// <param name="connection">Database connection.</param>
         /// <param name="whereExpression">WHERE expression of the main window's current filter.</param>
+        /// <param name="invoicesOnly">The main window's invoices-only flag.</param>
         /// <param name="profiles">The profiles, kept on the main window's profile.</param>
-        public TopsFlopsForm(SQLiteConnection connection, string whereExpression, TopsFlopsStatisticsWindowProfiles profiles)
+        public TopsFlopsForm(SQLiteConnection connection, string whereExpression, bool invoicesOnly, TopsFlopsStatisticsWindowProfiles profiles)
         {
             InitializeComponent();
 
             this.connection = connection;
             this.whereExpression = whereExpression;
+            suitableFilterSetting = invoicesOnly;
             this.profiles = profiles;
 
             statusToolbarHandler = new StatusToolbarHandler(toolStripProgressBar, toolStripStatusLabel);
@@ -266,6 +274,14 @@ namespace ElectronicJournalView
         /// </summary>
         private void startFormUpdate()
         {
+            // Without the invoices-only filter nothing is read, and the "no graphics" text
+            // explains why.
+            if (!suitableFilterSetting)
+            {
+                lastRead = null;
+                updateGraphics(lastRead);
+                return;
+            }
             if (connection == null)
                 return;
 
@@ -495,6 +511,7 @@ namespace ElectronicJournalView
             {
                 this.connection = connection;
                 this.whereExpression = whereExpression;
+                suitableFilterSetting = invoiceOnly;
 
                 startFormUpdate();
             };

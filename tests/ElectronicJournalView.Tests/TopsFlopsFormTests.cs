@@ -48,7 +48,7 @@ namespace ElectronicJournalView.Tests
 
                 TopsFlopsForm.TopsFlopsStatisticsWindowProfiles profiles = new TopsFlopsForm.TopsFlopsStatisticsWindowProfiles();
                 profiles.changeOrUpdateProfile("test");
-                using (TopsFlopsForm form = new TopsFlopsForm(connection, null, profiles))
+                using (TopsFlopsForm form = new TopsFlopsForm(connection, null, true, profiles))
                 {
                     form.Show();
                     // Cola and Water sold five each by quantity, Bakery two, over the two days that the guessed time index DAY gives.
@@ -61,8 +61,13 @@ namespace ElectronicJournalView.Tests
 
                     // The main window tells its open windows about a new filter.
                     MainWindow.DataUpdate dataUpdate = (MainWindow.DataUpdate)typeof(MainWindow).GetField("dataUpdate", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-                    dataUpdate(connection, "ReceiptNumber == 3", false);
+                    dataUpdate(connection, "ReceiptNumber == 3", true);
                     Assert.Equal(new[] { "Water (Art. 7): 4", "Cola (Art. 5): 5" }, waitForCurves(form));
+
+                    // Without invoices only, cancelled receipts would count as sales: nothing is shown.
+                    dataUpdate(connection, null, false);
+                    Assert.Empty(((ZedGraphControl)Dialogs.find(form, "zedGraphControl")).MasterPane.PaneList);
+                    Assert.True(Dialogs.find(form, "noGraphicsLabel").Visible);
                 }
             }
             finally

@@ -72,7 +72,7 @@ namespace ElectronicJournalView
             }
         }
 
-        private const string COM_PORT_NAME_PATTERN = @"COM\d+";
+        private const string COM_PORT_NAME_PATTERN = @"COM\d+|^/dev/tty";
 
         private RegisterConnectionType connectionType = RegisterConnectionType.COM;
         private string[] availableComPorts = null;
@@ -783,7 +783,7 @@ namespace ElectronicJournalView
         public string getComPortName()
         {
             // Throws when called before setData or OK, since comPortName starts as null.
-            return comPortName.ToUpper();
+            return normalizeComPortName(comPortName);
         }
 
         public BaudRate getBaudRate()
@@ -819,13 +819,22 @@ namespace ElectronicJournalView
             return password;
         }
 
+        /// <summary>
+        /// Windows port names are upper-cased ("COM3"); a device path as Mono lists the serial
+        /// ports on Unix ("/dev/ttyUSB0") is case-sensitive and stays as it is.
+        /// </summary>
+        private static string normalizeComPortName(string comPortName)
+        {
+            return comPortName.StartsWith("/dev/") ? comPortName : comPortName.ToUpper();
+        }
+
         public void setData(RegisterConnectionType connType, string comPortName, BaudRate baudRate, bool[] lanWanRegisterNumbers, string ipAddress, string hostname, bool deleteDataAfterDownload, string password)
         {
             this.connectionType = connType;
 
             // comPortName must not be null here, and lanWanRegisterNumbers must not be null
             // either, because setRegNumberCheckBoxValues reads its Length.
-            string tempComPortName = comPortName.ToUpper();
+            string tempComPortName = normalizeComPortName(comPortName);
             this.baudRate = baudRate;
             this.lanWanRegisterNumbers = lanWanRegisterNumbers;
             this.ipAddress = ipAddress;
@@ -833,9 +842,9 @@ namespace ElectronicJournalView
             this.deleteDataOnRegisterAfterDownload = deleteDataAfterDownload;
             this.password = password;
 
-            // Only names containing "COM" followed by digits are kept; anything else becomes
-            // empty, which getComPortName returns as "". The pattern has no anchors, so "XCOM3"
-            // also matches.
+            // Only names containing "COM" followed by digits, or a tty device path, are kept;
+            // anything else becomes empty, which getComPortName returns as "". The COM part has no
+            // anchors, so "XCOM3" also matches.
             if (Regex.IsMatch(tempComPortName, COM_PORT_NAME_PATTERN))
                 this.comPortName = tempComPortName;
             else

@@ -85,6 +85,19 @@ namespace ElectronicJournalView.Tests
         }
 
         [Fact]
+        public void SerialPortNamesKeepWindowsAndUnixForms()
+        {
+            using (RegisterConnectionSettingsForm form = new RegisterConnectionSettingsForm())
+            {
+                foreach (string[] names in new[] { new[] { "com3", "COM3" }, new[] { "/dev/ttyUSB0", "/dev/ttyUSB0" }, new[] { "LPT1", "" } })
+                {
+                    form.setData(RegisterConnectionType.COM, names[0], BaudRate.BAUD_RATE_0, new bool[24], "", "", false, "");
+                    Assert.Equal(names[1], form.getComPortName());
+                }
+            }
+        }
+
+        [Fact]
         public void DataImportSettingsAreReturnedOnlyWithAValidFunctionNumber()
         {
             using (DataImportSettingsForm form = new DataImportSettingsForm())

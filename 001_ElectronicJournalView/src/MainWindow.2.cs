@@ -647,8 +647,16 @@ namespace ElectronicJournalView
         ~MainWindow()
         {
             // cleanup-work
-            if ((dbConnection != null) && (dbConnection.State != System.Data.ConnectionState.Closed))
-                dbConnection.Close();
+            // The connection may have been finalized before this window; then State throws, and
+            // an exception on the finalizer thread would end the process.
+            try
+            {
+                if ((dbConnection != null) && (dbConnection.State != System.Data.ConnectionState.Closed))
+                    dbConnection.Close();
+            }
+            catch (ObjectDisposedException)
+            {
+            }
             // Set to null even if Close was skipped because the connection was already closed.
             dbConnection = null;
         }

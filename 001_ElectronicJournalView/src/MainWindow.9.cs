@@ -390,6 +390,8 @@ namespace ElectronicJournalView
                 if (titles.ContainsKey(column.Name))
                     column.HeaderText = Translator.get(titles[column.Name]);
             }
+            // Mono does not repaint the column headers when only their texts change.
+            dataGridView.Invalidate();
         }
 
         #endregion table

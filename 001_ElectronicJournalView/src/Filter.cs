@@ -65,8 +65,8 @@ namespace ElectronicJournalView
     }
 
     /// <summary>
-    /// Resets linking type, invoice-only flag and each listed field filter. The function number and
-    /// tender number filters are not cleared here, so they survive a call to this method.
+    /// Resets linking type, invoice-only flag and each listed field filter. The function number
+    /// filter is not cleared here, so it survives a call to this method.
     /// </summary>
     public void clearFilter()
     {
@@ -86,6 +86,7 @@ namespace ElectronicJournalView
       this.filterBuilder.clearModifierNumberFilter();
       this.filterBuilder.clearDiscountNumberFilter();
       this.filterBuilder.clearCorrectionNumberFilter();
+      this.filterBuilder.clearTenderNumberFilter();
       this.filterBuilder.clearPoRaNumberFilter();
       this.filterBuilder.clearFunctionTextFilter();
       this.filterBuilder.clearQuantityFilter();

@@ -307,6 +307,9 @@ namespace ElectronicJournalView {
             correctionNumberLowTextBox.Text = "";
             correctionNumberUpTextBox.Text = "";
 
+            tenderNumberLowTextBox.Text = "";
+            tenderNumberUpTextBox.Text = "";
+
             poRaNumberLowTextBox.Text = "";
             poRaNumberUpTextBox.Text = "";
 

@@ -630,6 +630,10 @@ namespace ElectronicJournalView
                     tenderNumberUpperBorder = filterBuilder.getTenderNumberBetweenFilterUpperBound();
                     tenderNumberLeqFilter = filterBuilder.getTenderNumberLeqFilter();
                     tenderNumberGeqFilter = filterBuilder.getTenderNumberGeqFilter();
+                    tenderNumberLowerBorder = filterBuilder.getTenderNumberBetweenFilterLowerBound();
+                    tenderNumberUpperBorder = filterBuilder.getTenderNumberBetweenFilterUpperBound();
+                    tenderNumberLeqFilter = filterBuilder.getTenderNumberLeqFilter();
+                    tenderNumberGeqFilter = filterBuilder.getTenderNumberGeqFilter();
                     poRaNumberLowerBorder = filterBuilder.getPoRaNumberBetweenFilterLowerBound();
                     poRaNumberUpperBorder = filterBuilder.getPoRaNumberBetweenFilterUpperBound();
                     poRaNumberLeqFilter = filterBuilder.getPoRaNumberLeqFilter();

@@ -472,6 +472,35 @@ namespace ElectronicJournalView
                     }
 
                     if (
+                        (this.tenderNumberLowerBorder != null) &&
+                        (this.tenderNumberUpperBorder != null)
+                        )
+                    {
+                        filterBuilder.setTenderNumberBetweenFilter(this.tenderNumberLowerBorder ?? 0,
+                            this.tenderNumberUpperBorder ?? 0);
+                        mainWindow.tenderNumberLowTextBox.Text = this.tenderNumberLowerBorder.ToString();
+                        mainWindow.tenderNumberUpTextBox.Text = this.tenderNumberUpperBorder.ToString();
+                    }
+                    else if (this.tenderNumberLeqFilter != null)
+                    {
+                        filterBuilder.setTenderNumberLeqFilter(this.tenderNumberLeqFilter ?? 0);
+                        mainWindow.tenderNumberLowTextBox.Text = String.Empty;
+                        mainWindow.tenderNumberUpTextBox.Text = this.tenderNumberLeqFilter.ToString();
+                    }
+                    else if (this.tenderNumberGeqFilter != null)
+                    {
+                        filterBuilder.setTenderNumberGeqFilter(this.tenderNumberGeqFilter ?? 0);
+                        mainWindow.tenderNumberLowTextBox.Text = this.tenderNumberGeqFilter.ToString();
+                        mainWindow.tenderNumberUpTextBox.Text = String.Empty;
+                    }
+                    else
+                    {
+                        filterBuilder.clearTenderNumberFilter();
+                        mainWindow.tenderNumberLowTextBox.Text = String.Empty;
+                        mainWindow.tenderNumberUpTextBox.Text = String.Empty;
+                    }
+
+                    if (
                         (this.poRaNumberLowerBorder != null) &&
                         (this.poRaNumberUpperBorder != null)
                         )

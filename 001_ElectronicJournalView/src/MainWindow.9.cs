@@ -156,8 +156,10 @@ namespace ElectronicJournalView
             }
 
             BackgroundWorker_getRecordFromDb_Input arg = new BackgroundWorker_getRecordFromDb_Input();
-            // The worker closes the connection it gets, so it works on a clone.
-            arg.connection = connection.Clone() as SQLiteConnection;
+            // The worker closes the connection it gets: the window's own is cloned for it, any
+            // other (a clone made for this read, as for the reload after a busy worker) is given
+            // as it is.
+            arg.connection = (connection == dbConnection) ? connection.Clone() as SQLiteConnection : connection;
             arg.filterString = filter.getSqlWhereExpression();
             arg.miniStatisticsFilterString = miniStatisticsFilter.getSqlWhereExpression();
             statusToolbarHandler.setLoading();
@@ -165,7 +167,7 @@ namespace ElectronicJournalView
 
             DataUpdate handler = dataUpdate;
             if (handler != null)
-                handler(connection, arg.filterString, filter.isInvoiceOnly());
+                handler(dbConnection, arg.filterString, filter.isInvoiceOnly());
         }
 
         /// <summary>

@@ -76,6 +76,7 @@ namespace ElectronicJournalView.Tests
             Translator.reset();
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", oldDataHome);
             SynchronizationContext.SetSynchronizationContext(oldContext);
+            Directory.Delete(folder, true);
         }
 
         [Fact]

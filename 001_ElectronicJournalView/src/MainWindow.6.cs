@@ -630,10 +630,6 @@ namespace ElectronicJournalView
                     tenderNumberUpperBorder = filterBuilder.getTenderNumberBetweenFilterUpperBound();
                     tenderNumberLeqFilter = filterBuilder.getTenderNumberLeqFilter();
                     tenderNumberGeqFilter = filterBuilder.getTenderNumberGeqFilter();
-                    tenderNumberLowerBorder = filterBuilder.getTenderNumberBetweenFilterLowerBound();
-                    tenderNumberUpperBorder = filterBuilder.getTenderNumberBetweenFilterUpperBound();
-                    tenderNumberLeqFilter = filterBuilder.getTenderNumberLeqFilter();
-                    tenderNumberGeqFilter = filterBuilder.getTenderNumberGeqFilter();
                     poRaNumberLowerBorder = filterBuilder.getPoRaNumberBetweenFilterLowerBound();
                     poRaNumberUpperBorder = filterBuilder.getPoRaNumberBetweenFilterUpperBound();
                     poRaNumberLeqFilter = filterBuilder.getPoRaNumberLeqFilter();

@@ -500,6 +500,7 @@ namespace ElectronicJournalView.Tests
         private List<string> answer(Action action, string path = null, string serial = null, bool tickHintBox = false)
         {
             List<string> dialogs = new List<string>();
+            Dialogs.startFileDialogsInAnExistingFolder();
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (sender, e) =>
             {

@@ -198,6 +198,7 @@ namespace ElectronicJournalView.Tests
         public static List<string> answer(Action action, string path = null)
         {
             List<string> messages = new List<string>();
+            startFileDialogsInAnExistingFolder();
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (sender, e) =>
             {
@@ -227,6 +228,18 @@ namespace ElectronicJournalView.Tests
                 timer.Dispose();
             }
             return messages;
+        }
+
+        /// <summary>
+        /// Mono's file dialog opens in the folder it used last, kept in ~/.mono/mwf_config; when a
+        /// test has removed that folder since, the dialog stops at a message that no timer tick
+        /// answers. It is pointed at the temp folder before a dialog opens.
+        /// </summary>
+        public static void startFileDialogsInAnExistingFolder()
+        {
+            typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig")
+                .GetMethod("SetValue", BindingFlags.Static | BindingFlags.Public)
+                .Invoke(null, new object[] { "FileDialog", "LastFolder", Path.GetTempPath() });
         }
 
         /// <summary>

@@ -506,11 +506,11 @@ namespace ElectronicJournalView.Tests
             {
                 foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(form => form.Modal).ToArray())
                 {
-                    object owner = monoField(dialog, "owner");
+                    object owner = Dialogs.field(dialog, "owner");
                     if (owner is FileDialog)
                     {
-                        ((ComboBox)monoField(owner, "fileNameComboBox")).Text = path;
-                        ((Button)monoField(owner, "openSaveButton")).PerformClick();
+                        ((ComboBox)Dialogs.field(owner, "fileNameComboBox")).Text = path;
+                        ((Button)Dialogs.field(owner, "openSaveButton")).PerformClick();
                         continue;
                     }
                     if (dialog is RegisterSerialNumberInputForm)
@@ -524,7 +524,7 @@ namespace ElectronicJournalView.Tests
                         dialogs.Add(dialog.Text + ": ");
                     }
                     else
-                        dialogs.Add(dialog.Text + ": " + monoField(dialog, "msgbox_text"));
+                        dialogs.Add(dialog.Text + ": " + Dialogs.field(dialog, "msgbox_text"));
                     dialog.DialogResult = DialogResult.OK;
                 }
             };
@@ -622,20 +622,6 @@ namespace ElectronicJournalView.Tests
         private object call(string method, params object[] arguments)
         {
             return typeof(MainWindow).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, arguments);
-        }
-
-        /// <summary>
-        /// A private field of Mono's Windows Forms classes, looked up through the base classes.
-        /// </summary>
-        private static object monoField(object target, string name)
-        {
-            for (Type type = target.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo fieldInfo = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (fieldInfo != null)
-                    return fieldInfo.GetValue(target);
-            }
-            return null;
         }
 
         #endregion helpers

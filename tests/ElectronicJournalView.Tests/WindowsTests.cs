@@ -245,7 +245,7 @@ namespace ElectronicJournalView.Tests
         /// <summary>
         /// A private field of Mono's Windows Forms classes, looked up through the base classes.
         /// </summary>
-        private static object field(object target, string name)
+        public static object field(object target, string name)
         {
             for (Type type = target.GetType(); type != null; type = type.BaseType)
             {

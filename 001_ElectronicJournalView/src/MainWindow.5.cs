@@ -27,7 +27,6 @@ namespace ElectronicJournalView {
 
         #region BackgroundWorker_getRecordFromDb
 
-
         private void backgroundWorker_getRecordFromDb_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
             BackgroundWorker_getRecordFromDb_Input argument = e.Argument as BackgroundWorker_getRecordFromDb_Input;
@@ -260,7 +259,6 @@ namespace ElectronicJournalView {
         #endregion
 
         #region BackgroundWorker_loadFromRegister
-
 
         private void backgroundWorker_loadFromRegister_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {

@@ -892,11 +892,48 @@ namespace ElectronicJournalView
         /// </summary>
         private void checkForSuitableTimeIndex()
         {
-            DateTime minimumTimestamp, maximumTimestamp;
-            if (StatisticsHelper.timeIndexNeedsReinit(connection, whereExpression, timeIndex, MAX_DATA_SAMPLES,
-                                                      Trans.get(Trans.MSG.tooManyDataSamplesMsg), Trans.get(Trans.MSG.tooManyDataSamplesTitle),
-                                                      out minimumTimestamp, out maximumTimestamp))
+            // With no connection both timestamps stay at tick 0, which gives a time span of zero.
+            DateTime minimumTimestamp = new DateTime(0);
+            DateTime maximumTimestamp = new DateTime(0);
+            if (connection != null)
+            {
+                DbHelper.getMinimumAndMaximumTimestamp(connection, whereExpression, out minimumTimestamp, out maximumTimestamp);
+            }
+
+            // NO_INDEX is never kept. It is always replaced below by an index guessed from the
+            // time range.
+            if (timeIndex != TimeIndex.NO_INDEX)
+            {
+                TimeSpan timeSpan = maximumTimestamp - minimumTimestamp;
+
+                // Asks the user only when the chosen step would give more than MAX_DATA_SAMPLES
+                // slots. For example, DAY over 150 days gives 150 > 100, and WEEK over 701 days
+                // gives 701 / 7 ≈ 100.1. MONTH counts 30-day months.
+                if (!(((timeIndex == TimeIndex.HOUR) && (timeSpan.TotalHours > MAX_DATA_SAMPLES)) ||
+                      ((timeIndex == TimeIndex.DAY) && (timeSpan.TotalDays > MAX_DATA_SAMPLES)) ||
+                      ((timeIndex == TimeIndex.WEEK) && ((timeSpan.TotalDays / 7) > MAX_DATA_SAMPLES)) ||
+                      ((timeIndex == TimeIndex.MONTH) && ((timeSpan.TotalDays / 30) > MAX_DATA_SAMPLES))))
+                {
+                    // amount of data samples is OK
+                }
+                else
+                {
+                    DialogResult autoGenTimeIndex = MessageBox.Show(Trans.get(Trans.MSG.tooManyDataSamplesMsg),
+                                                                    Trans.get(Trans.MSG.tooManyDataSamplesTitle),
+                                                                    MessageBoxButtons.YesNo,
+                                                                    MessageBoxIcon.Warning);
+
+                    // Choosing No keeps the selected index and the large data set.
+                    if (autoGenTimeIndex == DialogResult.Yes)
+                        reinitTheTimeIndex(minimumTimestamp, maximumTimestamp);
+                }
+            }
+            else
+            {
+                // Also hit for the start-up default NO_INDEX, which is how the first display gets
+                // a concrete step.
                 reinitTheTimeIndex(minimumTimestamp, maximumTimestamp);
+            }
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
 using QTranslator;
 using System;
 using System.Collections.Generic;
-using System.Data.SQLite;
 using System.Windows.Forms;
 using System.Globalization;
 
@@ -188,49 +187,6 @@ namespace ElectronicJournalView
                 return TimeIndex.MONTH;
             else
                 return TimeIndex.YEAR;
-        }
-
-        /**
-         * This method checks if the timeIndex would result in an unacceptably high number of
-         * data samples (more than maxDataSamples) for the time range of the filtered data.
-         * If this is true an option dialog with the given texts asks to auto select another
-         * time index. It returns true if the time index is to be replaced by a guess from the
-         * minimum and maximum timestamps handed out.
-         */
-        public static bool timeIndexNeedsReinit(SQLiteConnection connection, string whereExpression, TimeIndex timeIndex, int maxDataSamples, string tooManyDataSamplesMsg, string tooManyDataSamplesTitle, out DateTime minimumTimestamp, out DateTime maximumTimestamp)
-        {
-            // With no connection both timestamps stay at tick 0, which gives a time span of zero.
-            minimumTimestamp = new DateTime(0);
-            maximumTimestamp = new DateTime(0);
-            if (connection != null)
-            {
-                DbHelper.getMinimumAndMaximumTimestamp(connection, whereExpression, out minimumTimestamp, out maximumTimestamp);
-            }
-
-            // NO_INDEX is never kept. It is always replaced by an index guessed from the time
-            // range; this is also how the start-up default NO_INDEX gets a concrete step.
-            if (timeIndex == TimeIndex.NO_INDEX)
-                return true;
-
-            TimeSpan timeSpan = maximumTimestamp - minimumTimestamp;
-
-            // Asks the user only when the chosen step would give more than maxDataSamples
-            // slots. For example, with 100 samples DAY over 150 days gives 150 > 100, and WEEK
-            // over 701 days gives 701 / 7 ≈ 100.1. MONTH counts 30-day months.
-            if (!(((timeIndex == TimeIndex.HOUR) && (timeSpan.TotalHours > maxDataSamples)) ||
-                  ((timeIndex == TimeIndex.DAY) && (timeSpan.TotalDays > maxDataSamples)) ||
-                  ((timeIndex == TimeIndex.WEEK) && ((timeSpan.TotalDays / 7) > maxDataSamples)) ||
-                  ((timeIndex == TimeIndex.MONTH) && ((timeSpan.TotalDays / 30) > maxDataSamples))))
-            {
-                // amount of data samples is OK
-                return false;
-            }
-
-            // Choosing No keeps the selected index and the large data set.
-            return MessageBox.Show(tooManyDataSamplesMsg,
-                                   tooManyDataSamplesTitle,
-                                   MessageBoxButtons.YesNo,
-                                   MessageBoxIcon.Warning) == DialogResult.Yes;
         }
 
         /**

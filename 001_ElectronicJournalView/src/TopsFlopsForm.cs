@@ -37,9 +37,7 @@ namespace ElectronicJournalView
             public enum MSG
             {
                 databaseErrorTitle = 0,
-                databaseLoadErrorMsg,
-                tooManyDataSamplesTitle,
-                tooManyDataSamplesMsg
+                databaseLoadErrorMsg
             }
 
             public static void init()
@@ -61,8 +59,6 @@ namespace ElectronicJournalView
                 setDefault(MSG.databaseErrorTitle, "Tops and Flops Database Error", true);
                 // {0} receives the line break and {1} the exception message.
                 setDefault(MSG.databaseLoadErrorMsg, "Exception while trying to get the tops and flops from the database; the database file may be corrupt!{0}Exception message: {1}{0}Please chose another database file.", true);
-                setDefault(MSG.tooManyDataSamplesTitle, "Too many data samples in the Tops and Flops window", true);
-                setDefault(MSG.tooManyDataSamplesMsg, "The current time index setting of the Tops and Flops window may result in a data set with too many data samples to be of much use. Furthermore the computation and creation of the graphics view of this window may take a very long time or even fail. Do you want to use an auto generated time index value instead of the currently selected one?", true);
             }
         }
 
@@ -140,11 +136,6 @@ namespace ElectronicJournalView
         private const QuantityOrAmount DEFAULT_QUANTITY_OR_AMOUNT = QuantityOrAmount.QUANTITY;
         private const int DEFAULT_MAX_ARTICLES = 5;
         private const BarOrLine DEFAULT_DIAGRAM_TYPE = BarOrLine.BAR;
-
-        /// <summary>
-        /// Number of maximum data samples
-        /// </summary>
-        private const int MAX_DATA_SAMPLES = 100;
 
         /// <summary>
         /// One color per article or department, used in turn.
@@ -285,11 +276,10 @@ namespace ElectronicJournalView
             if (connection == null)
                 return;
 
-            DateTime minimumTimestamp, maximumTimestamp;
-            if (StatisticsHelper.timeIndexNeedsReinit(connection, whereExpression, timeIndex, MAX_DATA_SAMPLES,
-                                                      Trans.get(Trans.MSG.tooManyDataSamplesMsg), Trans.get(Trans.MSG.tooManyDataSamplesTitle),
-                                                      out minimumTimestamp, out maximumTimestamp))
+            if (timeIndex == TimeIndex.NO_INDEX)
             {
+                DateTime minimumTimestamp, maximumTimestamp;
+                DbHelper.getMinimumAndMaximumTimestamp(connection, whereExpression, out minimumTimestamp, out maximumTimestamp);
                 timeIndex = StatisticsHelper.makeAGoodGuessToInitTheTimeIndex(minimumTimestamp, maximumTimestamp);
                 updateGuiControls();
             }

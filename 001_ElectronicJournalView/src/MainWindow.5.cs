@@ -402,8 +402,6 @@ namespace ElectronicJournalView {
             }
             else
             {
-                // Registers read before the failure have been stored, so they are shown as well.
-                updateDataGridViewWithDbContent(dbConnection);
                 loadFromRegisterForm.setLoadFinished(Translator.get(Trans.TX.exceptionOccurred));
 
                 if (e.Error is SQLiteException)

@@ -13,19 +13,19 @@ namespace ElectronicJournalView
 
         private class Trans : QTranslator.Translator
         {
-            public static void init()
-            {
-                setDefaultLanguageKey<TX>("en");
-                setDefault(TX.ready, "Ready");
-                setDefault(TX.loading, "Loading data...");
-                setDefault(TX.exporting, "Exporting data...");
-            }
-
             public enum TX
             {
                 ready,
                 loading,
                 exporting
+            }
+
+            public static void init()
+            {
+                setDefaultLanguageKey<TX>("en");
+                setDefault(TX.ready, "Ready", true);
+                setDefault(TX.loading, "Loading data...", true);
+                setDefault(TX.exporting, "Exporting data...", true);
             }
         }
 

@@ -456,16 +456,10 @@ namespace ElectronicJournalView {
                 // ignored silently, and the logout below uses the same check so the two stay
                 // paired.
                 if (password.Length > 0 && password.Length <= 9) {
-                    QCommunication.QCommunicationReceiveHandler receiveHandlerLogin = new QCommunication.QCommunicationReceiveHandler(obviRo_OnIncomingLoginData);
-                    obviRo.OnIncomingData += receiveHandlerLogin;
                     obviRo.SendCommand("LI" + password);
-                    // The login reply is awaited like the others, so that a late one is not taken
-                    // for the reply to the next command.
-                    while (comStatusSync.ComLineReceiving && !comStatusSync.AbortRequested) {
-                        Thread.Sleep(100);
-                    }
-                    obviRo.OnIncomingData -= receiveHandlerLogin;
-                    comStatusSync.ComLineReceiving = true;
+                    // Gives the register time to handle the login before the next command, since
+                    // the login reply is not awaited here.
+                    Thread.Sleep(100);
                 }
                 
                 // With no manual serial number, D15 is sent and the header line is used to find
@@ -635,10 +629,6 @@ namespace ElectronicJournalView {
             // The reply uses the whole block, not the split lines, so the ACK check looks at the
             // first character received.
             sendReplyAndFindEndMessage(message);
-        }
-
-        private void obviRo_OnIncomingLoginData(object sender, TellaTraEventArgs e) {
-            sendReplyAndFindEndMessage(StringTools.changeStringEncoding(inputEncoding, unicodeEncoding, e.ReceiveMessageString));
         }
 
         private void obviRo_OnIncomingSystemData(object sender, TellaTraEventArgs e) {

@@ -7,7 +7,9 @@ namespace ObviRo
     /// <summary>
     /// The link to one cash register, over a serial port or over UDP (NetworkCom). Commands go
     /// out in a QFrame; each block that comes back is checked and raised without its frame, as
-    /// text in CommunicationTools' one-byte-per-char form and as bytes.
+    /// text in CommunicationTools' one-byte-per-char form and as bytes. A command that gets no
+    /// answer before the next one is sent (a login) is not reported as timed out: the answer
+    /// to the next one is waited for instead.
     /// </summary>
     public class QCommunication
     {
@@ -31,9 +33,18 @@ namespace ObviRo
         private NetworkCom _networkCom;
         private SerialPort _serialPort;
         /// <summary>
-        /// Serial answers are read one after the other, in the order the commands went out.
+        /// Serial answers are read by one reader at a time, as long as an answer is due.
         /// </summary>
         private object _serialReadLock = new object();
+        private bool _serialAnswerDue;
+        private bool _serialReading;
+        /// <summary>
+        /// UDP commands waiting to go out until the exchange before them has ended, with its
+        /// answer or its timeout.
+        /// </summary>
+        private int _networkCommandsWaiting;
+        private AutoResetEvent _networkExchangeEnded = new AutoResetEvent(true);
+        private int _networkTimeout;
 
         /// <summary>
         /// Line speeds in bits per second, as the connection settings list them. BAUD_RATE_0
@@ -73,6 +84,7 @@ namespace ObviRo
         {
             _networkCom = new NetworkCom(ipAddress, port);
             _networkCom.TimeOutLength = timeout;
+            _networkTimeout = timeout;
             _networkCom.DataReceived += new NetworkCom.ReadingRecordEventHandler(_networkCom_DataReceived);
             _networkCom.TimeOut += new EventHandler(_networkCom_TimeOut);
         }
@@ -95,10 +107,29 @@ namespace ObviRo
         {
             byte[] frame = QFrame.pack(command);
             if (_networkCom != null)
-                _networkCom.sendData(frame);
+            {
+                Interlocked.Increment(ref _networkCommandsWaiting);
+                try
+                {
+                    // Bounded, in case an exchange ends with neither.
+                    _networkExchangeEnded.WaitOne(2 * _networkTimeout);
+                    _networkCom.sendData(frame);
+                }
+                finally
+                {
+                    Interlocked.Decrement(ref _networkCommandsWaiting);
+                }
+            }
             else
             {
-                _serialPort.Write(frame, 0, frame.Length);
+                lock (_serialReadLock)
+                {
+                    _serialPort.Write(frame, 0, frame.Length);
+                    _serialAnswerDue = true;
+                    if (_serialReading)
+                        return;
+                    _serialReading = true;
+                }
                 ThreadPool.QueueUserWorkItem(new WaitCallback(serialReceive));
             }
         }
@@ -122,22 +153,41 @@ namespace ObviRo
         #endregion
 
         #region Private Methods
+        /// <summary>
+        /// Reads blocks while an answer is due; a block answers the last command sent.
+        /// </summary>
         private void serialReceive(object state)
         {
-            byte[] frame = null;
-            lock (_serialReadLock)
+            while (true)
             {
+                byte[] frame = null;
                 try
                 {
                     frame = QFrame.readFrame(_serialPort.BaseStream);
                 }
                 // A read that times out or fails because the port was closed counts as no answer.
                 catch { }
-            }
-            if (frame == null)
-                ThreadSafe.Invoke(OnTimeOut, new object[] { this, EventArgs.Empty });
-            else
+                lock (_serialReadLock)
+                {
+                    _serialAnswerDue = false;
+                    _serialReading = frame != null;
+                }
+                if (frame == null)
+                {
+                    ThreadSafe.Invoke(OnTimeOut, new object[] { this, EventArgs.Empty });
+                    return;
+                }
+                // The handlers may send the next command, which makes another answer due.
                 received(frame);
+                lock (_serialReadLock)
+                {
+                    if (!_serialAnswerDue)
+                    {
+                        _serialReading = false;
+                        return;
+                    }
+                }
+            }
         }
 
         private void received(byte[] frame)
@@ -151,12 +201,16 @@ namespace ObviRo
 
         private void _networkCom_DataReceived(object sender, TellaTraEventArgs e)
         {
+            _networkExchangeEnded.Set();
             received(e.ReceiveMessageByte);
         }
 
         private void _networkCom_TimeOut(object sender, EventArgs e)
         {
-            ThreadSafe.Invoke(OnTimeOut, new object[] { this, EventArgs.Empty });
+            bool nextCommandWaiting = _networkCommandsWaiting > 0;
+            _networkExchangeEnded.Set();
+            if (!nextCommandWaiting)
+                ThreadSafe.Invoke(OnTimeOut, new object[] { this, EventArgs.Empty });
         }
         #endregion
     }

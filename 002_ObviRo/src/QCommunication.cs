@@ -7,9 +7,10 @@ namespace ObviRo
     /// <summary>
     /// The link to one cash register, over a serial port or over UDP (NetworkCom). Commands go
     /// out in a QFrame; each block that comes back is checked and raised without its frame, as
-    /// text in CommunicationTools' one-byte-per-char form and as bytes. A command that gets no
-    /// answer before the next one is sent (a login) is not reported as timed out: the answer
-    /// to the next one is waited for instead.
+    /// text in CommunicationTools' one-byte-per-char form and as bytes. Each command gets one
+    /// block back; a block or timeout that comes when a later command has already been sent (the
+    /// reply to a login, which is not awaited) is not passed on, so it is never taken for the
+    /// reply to the later command.
     /// </summary>
     public class QCommunication
     {
@@ -33,11 +34,11 @@ namespace ObviRo
         private NetworkCom _networkCom;
         private SerialPort _serialPort;
         /// <summary>
-        /// Serial answers are read by one reader at a time, as long as an answer is due.
+        /// Serial answers are read one after the other, in the order the commands went out.
         /// </summary>
         private object _serialReadLock = new object();
-        private bool _serialAnswerDue;
-        private bool _serialReading;
+        private int _serialCommandsSent;
+        private int _serialAnswersRead;
         /// <summary>
         /// UDP commands waiting to go out until the exchange before them has ended, with its
         /// answer or its timeout.
@@ -122,14 +123,8 @@ namespace ObviRo
             }
             else
             {
-                lock (_serialReadLock)
-                {
-                    _serialPort.Write(frame, 0, frame.Length);
-                    _serialAnswerDue = true;
-                    if (_serialReading)
-                        return;
-                    _serialReading = true;
-                }
+                Interlocked.Increment(ref _serialCommandsSent);
+                _serialPort.Write(frame, 0, frame.Length);
                 ThreadPool.QueueUserWorkItem(new WaitCallback(serialReceive));
             }
         }
@@ -153,41 +148,26 @@ namespace ObviRo
         #endregion
 
         #region Private Methods
-        /// <summary>
-        /// Reads blocks while an answer is due; a block answers the last command sent.
-        /// </summary>
         private void serialReceive(object state)
         {
-            while (true)
+            byte[] frame = null;
+            bool laterCommandSent;
+            lock (_serialReadLock)
             {
-                byte[] frame = null;
                 try
                 {
                     frame = QFrame.readFrame(_serialPort.BaseStream);
                 }
                 // A read that times out or fails because the port was closed counts as no answer.
                 catch { }
-                lock (_serialReadLock)
-                {
-                    _serialAnswerDue = false;
-                    _serialReading = frame != null;
-                }
-                if (frame == null)
-                {
-                    ThreadSafe.Invoke(OnTimeOut, new object[] { this, EventArgs.Empty });
-                    return;
-                }
-                // The handlers may send the next command, which makes another answer due.
-                received(frame);
-                lock (_serialReadLock)
-                {
-                    if (!_serialAnswerDue)
-                    {
-                        _serialReading = false;
-                        return;
-                    }
-                }
+                laterCommandSent = ++_serialAnswersRead < _serialCommandsSent;
             }
+            if (laterCommandSent)
+                return;
+            if (frame == null)
+                ThreadSafe.Invoke(OnTimeOut, new object[] { this, EventArgs.Empty });
+            else
+                received(frame);
         }
 
         private void received(byte[] frame)
@@ -201,15 +181,17 @@ namespace ObviRo
 
         private void _networkCom_DataReceived(object sender, TellaTraEventArgs e)
         {
+            bool laterCommandSent = _networkCommandsWaiting > 0;
             _networkExchangeEnded.Set();
-            received(e.ReceiveMessageByte);
+            if (!laterCommandSent)
+                received(e.ReceiveMessageByte);
         }
 
         private void _networkCom_TimeOut(object sender, EventArgs e)
         {
-            bool nextCommandWaiting = _networkCommandsWaiting > 0;
+            bool laterCommandSent = _networkCommandsWaiting > 0;
             _networkExchangeEnded.Set();
-            if (!nextCommandWaiting)
+            if (!laterCommandSent)
                 ThreadSafe.Invoke(OnTimeOut, new object[] { this, EventArgs.Empty });
         }
         #endregion

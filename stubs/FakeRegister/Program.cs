@@ -1,14 +1,12 @@
 // Stand-in for a cash register device (no register can be had here). It answers what
 // ElectronicJournalView's CommunicationHelper sends through ObviRo.QCommunication, framed by
 // ObviRo.QFrame (compiled in from 002_ObviRo), over UDP or a serial line, from a journal file:
-//   LI<password>, LO          log in (no reply: the program does not await one) / out; after a
-//                             wrong password the commands that follow give error 58
+//   LI<password>, LO          log in / out; a wrong password gives error 58
 //   D15                       the header line (15;...; serial number in field 4)
 //   D17                       the system option lines (17;part;flags)
 //   RUX103001000              the journal (103;... lines); RUZ103001000 sends it, then clears it
 //   ACK / NAK                 next block / the last block again
-// Every other reply ends with a block of ACK and an error code (0: all went well; 6: unknown
-// command).
+// Every reply ends with a block of ACK and an error code (0: all went well; 6: unknown command).
 // Usage: mono FakeRegister.exe --journal FILE (--udp IP:PORT | --serial DEVICE [--baud N]) [--password PW]
 using System;
 using System.Collections.Generic;
@@ -113,7 +111,7 @@ namespace FakeRegister
             if (command.StartsWith("LI"))
             {
                 loggedIn = password == "" || command.Substring(2) == password;
-                return null;
+                return endBlock(loggedIn ? ERROR_OK : ERROR_LOGIN);
             }
             if (command == "LO")
             {

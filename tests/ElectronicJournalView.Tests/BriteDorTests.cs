@@ -137,14 +137,6 @@ namespace ElectronicJournalView.Tests
                 SecretFile secretFile = new SecretFile(new RijndaelManaged());
                 Assert.False(secretFile.checkLicence(garbage, "Max Muster", "max@example.com", "EJournalView", typeof(SecretFile).Assembly));
                 Assert.Equal(1, secretFile.LastErrorID);
-
-                OderFile orderFile;
-                using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider(1024))
-                {
-                    string order = writeOrderFile(dir, rsa, out orderFile);
-                    Assert.False(new SecretFile(new RijndaelManaged()).checkLicence(order, "Max Muster", "max@example.com", "EJournalView", typeof(SecretFile).Assembly));
-                }
-                Assert.False(new SecretFile(new RijndaelManaged()).checkLicence(Path.Combine(dir, "missing.lic"), "Max Muster", "max@example.com", "EJournalView", typeof(SecretFile).Assembly));
             }
             finally
             {

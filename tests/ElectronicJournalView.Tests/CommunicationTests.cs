@@ -9,15 +9,14 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using ObviRo;
 using Xunit;
 
 namespace ElectronicJournalView.Tests
 {
     /// <summary>
     /// Reading a register through CommunicationHelper against the stand-in register
-    /// (stubs/FakeRegister, a copy of its sample journal per test): over UDP on loopback and over
-    /// a socat pty pair.
+    /// (stubs/FakeRegister, a copy of its sample journal per test) over UDP on loopback; the
+    /// serial line is read in MainWindowTests.
     /// </summary>
     public class CommunicationTests : IDisposable
     {
@@ -104,23 +103,6 @@ namespace ElectronicJournalView.Tests
             Assert.Contains("Timeout while trying to access the register", result.errorMessageList);
         }
 
-        [Fact]
-        public void SerialReadGivesTheJournal()
-        {
-            string programSide = Path.Combine(dir, "ttyUSB0");
-            string registerSide = Path.Combine(dir, "ttyUSB1");
-            start("socat", "pty,raw,echo=0,link=" + programSide + " pty,raw,echo=0,link=" + registerSide);
-            for (int i = 0; i < 50 && !(File.Exists(programSide) && File.Exists(registerSide)); i++)
-                Thread.Sleep(100);
-            startRegister("--serial " + registerSide);
-
-            CommunicationHelper.ComReturnValue result = load(helper => helper.loadFromRegister(programSide, QCommunication.BaudRate.BAUD_RATE_9600, 1000, false, "", ""));
-
-            Assert.Empty(result.errorMessageList);
-            Assert.Equal(6, result.eJournalElementList.Count);
-            Assert.Equal("20240117", result.eJournalElementList[0].registerSerialNumber);
-        }
-
         /// <summary>
         /// Reads as MainWindow does: on a worker thread, with the user's formats (which the
         /// register's options replace); bounded in time.
@@ -135,24 +117,15 @@ namespace ElectronicJournalView.Tests
         }
 
         /// <summary>
-        /// Starts the stand-in register on the journal copy and returns the port it listens on
-        /// (0 for a serial line).
+        /// Starts the stand-in register on the journal copy and returns the UDP port it listens on.
         /// </summary>
         private int startRegister(string arguments)
         {
-            Process register = start("mono", "\"" + stubDir + "FakeRegister.exe\" --journal \"" + journal + "\" " + arguments);
+            Process register = Process.Start(new ProcessStartInfo("mono", "\"" + stubDir + "FakeRegister.exe\" --journal \"" + journal + "\" " + arguments) { UseShellExecute = false, RedirectStandardOutput = true });
+            processes.Add(register);
             string listening = register.StandardOutput.ReadLine();
             Assert.StartsWith("Listening on", listening);
-            return listening.Contains("UDP") ? int.Parse(listening.Substring(listening.LastIndexOf(':') + 1)) : 0;
-        }
-
-        private Process start(string file, string arguments)
-        {
-            ProcessStartInfo info = new ProcessStartInfo(file, arguments) { UseShellExecute = false, RedirectStandardOutput = true };
-            info.EnvironmentVariables["LD_PRELOAD"] = stubDir + "ptymodem.so";
-            Process process = Process.Start(info);
-            processes.Add(process);
-            return process;
+            return int.Parse(listening.Substring(listening.LastIndexOf(':') + 1));
         }
     }
 }

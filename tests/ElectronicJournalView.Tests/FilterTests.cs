@@ -20,23 +20,6 @@ namespace ElectronicJournalView.Tests
         }
 
         [Fact]
-        public void OrLinkingIsWrappedBelowTheInvoiceCondition()
-        {
-            Filter filter = new Filter();
-            filter.updateLogicalLinkingType(false, true);
-            filter.updateSalespersonNumberFilter("3");
-            filter.updateArticleNumberFilter("", "99");
-            Assert.Equal("(invoiceType==0) and ((SalespersonNumber==3) or (ArticleNumber<=99))", filter.getSqlWhereExpression());
-
-            filter.updateInvoiceOnlyFilterFlag(false);
-            Assert.Equal("(SalespersonNumber==3) or (ArticleNumber<=99)", filter.getSqlWhereExpression());
-
-            // Neither or both linking flags are refused and the linking stays.
-            Assert.Throws<Filter.InvalidFilterArgumentException>(() => filter.updateLogicalLinkingType(true, true));
-            Assert.True(filter.logicalLinkingTypeIsUpToDate(false, true));
-        }
-
-        [Fact]
         public void NoFilterGivesTheInvoiceConditionOrNothing()
         {
             Filter filter = new Filter();

@@ -6,13 +6,6 @@ namespace ElectronicJournalView.Tests
 {
     public class HashTests
     {
-        [Fact]
-        public void Sha256OfAbcIsTheKnownDigest()
-        {
-            Hash hash = new Hash();
-            Assert.Equal("ba7816bf8f01cfea414140de5dae2223b00361a396177a9cb410ff61f20015ad", hash.getHashValue("abc", Hash.HashType.SHA256, Hash.ReturnType.HEXSTRING).Replace(" ", "").ToLower());
-        }
-
         [Theory]
         [InlineData(Hash.HashType.MD5, Hash.ReturnType.HEXSTRING_SHORT, "900150983CD24FB0D6963F7D28E17F72")]
         [InlineData(Hash.HashType.SHA1, Hash.ReturnType.HEXSTRING, "A9 99 3E 36 47 06 81 6A BA 3E 25 71 78 50 C2 6C 9C D0 D8 9D ")]

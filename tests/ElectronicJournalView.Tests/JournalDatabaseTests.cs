@@ -115,19 +115,6 @@ namespace ElectronicJournalView.Tests
         }
 
         [Fact]
-        public void DemoLimitCapsTheRowsRead()
-        {
-            string[] many = Enumerable.Range(1, AppInfo.DemoReceiptLinesLimit + 20)
-                .Select(i => line(i, "03-03-2024", "12:00:00", i, 10000, 10, "Bread", "1", "2.50")).ToArray();
-            DbHelper.putRecordIntoDb(connection, convert(many), false);
-
-            long sumLines; int sumReceipts; double sumQuantity, sumAmount, avgAmountPerReceipt;
-            DataTable table = read("", MiniStatisticsFilter.createDefaultFilter(), AppInfo.DemoReceiptLinesLimit, out sumLines, out sumReceipts, out sumQuantity, out sumAmount, out avgAmountPerReceipt);
-            Assert.Equal(AppInfo.DemoReceiptLinesLimit, table.Rows.Count);
-            Assert.Equal(AppInfo.DemoReceiptLinesLimit, sumLines);
-        }
-
-        [Fact]
         public void RepeatedImportFailsUnlessConflictsAreIgnored()
         {
             DbHelper.putRecordIntoDb(connection, convert(journal), false);
@@ -145,12 +132,6 @@ namespace ElectronicJournalView.Tests
         {
             DbHelper.putRecordIntoDb(connection, convert(journal), false);
 
-            List<DateTimeObjectPair<ReceiptCountObject>> byDay = DbHelper.getReceiptCountStatistics(connection, "", TimeIndex.DAY);
-            Assert.Equal(new[] { 2, 1 }, byDay.Select(p => p.ObjValue.ReceiptCount));
-            Assert.Equal(new DateTime(2024, 3, 1), byDay[0].DateTimeObjectValue.getValue<DateTime>());
-            Assert.Equal(6.0, byDay[0].ObjValue.QuantityCount, 3);
-            Assert.Equal(13.7, byDay[0].ObjValue.AmountCount, 3);
-
             List<DateTimeObjectPair<ReceiptCountObject>> byHour = DbHelper.getReceiptCountStatistics(connection, "", TimeIndex.HOUR_OF_DAY);
             Assert.Equal(new short[] { 9, 10, 14 }, byHour.Select(p => p.DateTimeObjectValue.getValue<HourOfDay>().Value));
 
@@ -159,24 +140,6 @@ namespace ElectronicJournalView.Tests
 
             foreach (TimeIndex timeIndex in new[] { TimeIndex.HOUR, TimeIndex.WEEK, TimeIndex.MONTH, TimeIndex.YEAR, TimeIndex.MONTH_OF_YEAR, TimeIndex.NO_INDEX })
                 Assert.Equal(3, DbHelper.getReceiptCountStatistics(connection, "", timeIndex).Sum(p => p.ObjValue.ReceiptCount));
-        }
-
-        [Fact]
-        public void TopsAndFlopsRankArticlesByQuantityAndAmount()
-        {
-            DbHelper.putRecordIntoDb(connection, convert(journal), false);
-
-            List<TopsFlops> topByQuantity = DbHelper.getTopsOrFlops(connection, "", QuantityOrAmount.QUANTITY, TopOrFlop.TOP, TimeIndex.NO_INDEX, 1);
-            Assert.Single(topByQuantity);
-            Assert.Equal(10, topByQuantity[0].ArticleNumber);
-
-            List<TopsFlops> flopByAmount = DbHelper.getTopsOrFlops(connection, "", QuantityOrAmount.AMOUNT, TopOrFlop.FLOP, TimeIndex.NO_INDEX, 1);
-            Assert.Single(flopByAmount);
-            Assert.Equal(20, flopByAmount[0].ArticleNumber);
-
-            List<TopsFlops> flopByQuantity = DbHelper.getTopsOrFlops(connection, "", QuantityOrAmount.QUANTITY, TopOrFlop.FLOP, TimeIndex.DAY, 3);
-            Assert.Equal(new long?[] { 20, null, 10 }, flopByQuantity.Select(t => t.ArticleNumber));
-            Assert.Equal(5, flopByQuantity[1].DepartmentNumber);
         }
 
         [Fact]

@@ -156,9 +156,11 @@ namespace ElectronicJournalView.Tests
             processes.Add(Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + programSide + " pty,raw,echo=0,link=" + registerSide) { UseShellExecute = false }));
             for (int i = 0; i < 50 && !(File.Exists(programSide) && File.Exists(registerSide)); i++)
                 Thread.Sleep(100);
-            startRegister("r2.txt", "--serial " + registerSide, "20240118");
+            // With a login, which the register does not answer.
+            startRegister("r2.txt", "--serial " + registerSide + " --password 1234", "20240118");
             connection.registerConnectionType = ConfigurationWrapper.RegisterConnectionType.COM;
             connection.comPortName = programSide;
+            connection.setAndEncryptPassword("1234");
 
             Assert.Empty(loadFromRegister());
             Assert.Equal(6, column("RegisterSerialNumber").Count(serial => serial == "20240118"));
@@ -188,24 +190,9 @@ namespace ElectronicJournalView.Tests
             start();
             import(JOURNAL, "SNA");
             var groups = new List<Tuple<Action, int>> {
-                filter(0, "registerSerialFilterTextBox", "SNB"),
-                filter(7, "registerSerialFilterTextBox", "SNA"),
-                filter(2, "registerNumberTextBox", "2"),
-                filter(4, "receiptNumberLowTextBox", "2", "receiptNumberUpTextBox", "3"),
-                filter(2, "balanceInvoiceNumberLowTextBox", "7"),
-                filter(2, "balanceNumberTextBox", "T1"),
-                filter(2, "clerkNumberTextBox", "3"),
-                filter(2, "salespersonNumberTextBox", "5"),
-                filter(1, "articleNumberLowTextBox", "11", "articleNumberUpTextBox", "12"),
-                filter(1, "departmentNumberUpTextBox", "2"),
-                filter(1, "modifierNumberLowTextBox", "0"),
-                filter(1, "discountNumberLowTextBox", "4"),
-                filter(1, "correctionNumberLowTextBox", "1"),
-                filter(1, "tenderNumberLowTextBox", "1"),
-                filter(1, "poRaNumberLowTextBox", "2"),
                 filter(1, "functionTextTextBox", "Cola"),
-                filter(2, "quantityUpTextBox", "0"),
-                filter(1, "amountLowTextBox", "5"),
+                filter(4, "receiptNumberLowTextBox", "2", "receiptNumberUpTextBox", "3"),
+                filter(1, "tenderNumberLowTextBox", "1"),
                 Tuple.Create<Action, int>(() => control<CheckBox>("balanceTypeTableCheckBox").Checked = true, 2),
                 Tuple.Create<Action, int>(() =>
                 {

@@ -93,7 +93,7 @@ namespace ElectronicJournalView.Tests
             using (ReceiptCountStatisticsForm form = new ReceiptCountStatisticsForm(connection, null, true, profiles))
             {
                 form.Show();
-                Assert.Contains("Receipt Count: 2 1", waitForCurves(form));
+                Assert.Equal(new[] { "Average Quantity per Receipt: 3 6", "Average Amount per Receipt: 7.25 9", "Receipt Count: 2 1", "Quantity Count: 6 6", "Amount Count: 14.5 9" }, waitForCurves(form));
 
                 mainWindowEvent<MainWindow.DataUpdate>("dataUpdate")(connection, "ReceiptNumber == 3", true);
                 Assert.Contains("Receipt Count: 1", waitForCurves(form));

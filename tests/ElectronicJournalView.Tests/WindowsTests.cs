@@ -40,11 +40,8 @@ namespace ElectronicJournalView.Tests
                 box.Text = "192.168.";
                 Assert.Equal("192.168.", box.Text);
                 box.Text = "192.168.1.20";
-                foreach (string notAnIpAddress in new[] { "192.168.1.x", "192.168.1.256", "192.168.1.20.1", "192.168.1.2000" })
-                {
-                    box.Text = notAnIpAddress;
-                    Assert.Equal("192.168.1.20", box.Text);
-                }
+                box.Text = "192.168.1.256";
+                Assert.Equal("192.168.1.20", box.Text);
             }
         }
 

@@ -409,11 +409,10 @@ namespace ElectronicJournalView
             Translator.setLanguageKey(language);
             config.language = language;
             toolStripLanguageDropDownButton.Text = language;
-            foreach (ToolStripItem item in toolStripLanguageDropDownButton.DropDownItems)
-            {
-                if (item.Text == language)
-                    toolStripLanguageDropDownButton.Image = item.Image;
-            }
+            // From the mapping, as where the language menu is filled: at the start the menu is
+            // still empty.
+            string country = languageCountryMapping.getCountry(language);
+            toolStripLanguageDropDownButton.Image = country != null ? new Flags().getFlag(country) : null;
             initStaticLanguageSpecificTextElements();
 
             LanguageUpdate handler = languageUpdate;

@@ -59,7 +59,7 @@ namespace ElectronicJournalView.Tests
             // The test host is not beside the program's files, so they are given as the user's
             // copies in the config folder, which the window reads first.
             string beside = AppDomain.CurrentDomain.BaseDirectory;
-            foreach (string file in new[] { "dictionary.xml", "languageCountryMap.xml" })
+            foreach (string file in new[] { "dictionary.xml", "languageCountryMap.xml", "EJournalViewHelp_en.chm" })
                 File.Copy(Path.Combine(beside, file), AppInfo.ConfigPath + file);
         }
 
@@ -321,6 +321,8 @@ namespace ElectronicJournalView.Tests
         public void LanguageButtonSwitchesTheTextsAndTellsTheOtherWindows()
         {
             start();
+            call("topsFlopsToolStripMenuItem_Click", null, EventArgs.Empty);
+            TopsFlopsForm topsFlops = field<TopsFlopsForm>("topsFlopForm");
             int languageEvents = 0;
             MainWindow.LanguageUpdate listener = () => languageEvents++;
             MainWindow.onLanguageChange += listener;
@@ -339,6 +341,33 @@ namespace ElectronicJournalView.Tests
             Assert.Equal("Kassen-SN", control<DataGridView>("dataGridView").Columns["RegisterSerialNumber"].HeaderText);
             Assert.Equal("Filter Artikel-Nr.", control<GroupBox>("articleNumberGroupBox").Text);
             Assert.Equal("de", config().language);
+            Assert.Equal("Tops und Flops", topsFlops.Text);
+            topsFlops.Close();
+        }
+
+        [Fact]
+        public void HelpHandsTheHelpFileToTheViewer()
+        {
+            start();
+            string viewer = Path.Combine(folder, "viewer");
+            string shown = Path.Combine(folder, "shown");
+            File.WriteAllText(viewer, "#!/bin/sh\necho \"$1\" > \"" + shown + "\"\n");
+            Process.Start("chmod", "+x \"" + viewer + "\"").WaitForExit();
+            Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", viewer);
+            try
+            {
+                call("helpToolStripMenuItem_Click", null, EventArgs.Empty);
+                pump(() => File.Exists(shown));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", null);
+            }
+
+            string helpFile = File.ReadAllText(shown).Trim();
+            Assert.EndsWith("EJournalViewHelp_en.chm", helpFile);
+            Assert.True(File.Exists(helpFile));
+            Assert.True(window.Visible);
         }
 
         [Fact]

@@ -45,7 +45,6 @@ namespace ObviRo
         /// </summary>
         private int _networkCommandsWaiting;
         private AutoResetEvent _networkExchangeEnded = new AutoResetEvent(true);
-        private int _networkTimeout;
 
         /// <summary>
         /// Line speeds in bits per second, as the connection settings list them. BAUD_RATE_0
@@ -85,7 +84,6 @@ namespace ObviRo
         {
             _networkCom = new NetworkCom(ipAddress, port);
             _networkCom.TimeOutLength = timeout;
-            _networkTimeout = timeout;
             _networkCom.DataReceived += new NetworkCom.ReadingRecordEventHandler(_networkCom_DataReceived);
             _networkCom.TimeOut += new EventHandler(_networkCom_TimeOut);
         }
@@ -113,7 +111,7 @@ namespace ObviRo
                 try
                 {
                     // Bounded, in case an exchange ends with neither.
-                    _networkExchangeEnded.WaitOne(2 * _networkTimeout);
+                    _networkExchangeEnded.WaitOne(2 * _networkCom.TimeOutLength);
                     _networkCom.sendData(frame);
                 }
                 finally

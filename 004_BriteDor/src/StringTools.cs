@@ -76,7 +76,7 @@ namespace BriteDor
 
         public static bool checkEmailGuilty(string email)
         {
-            if (Regex.IsMatch(email, @"\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*"))
+            if (Regex.IsMatch(email, @"^\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*$"))
             {
                 return true;
             }

@@ -123,8 +123,9 @@ namespace BriteDor.GUIElements
                 {
                     if(MessageBox.Show("Do you want delete the Log file?","Quetion",MessageBoxButtons.YesNo,MessageBoxIcon.Question) == DialogResult.Yes)
                     {
-                        // Only the shown text and the stored path are cleared; the file on disk is
-                        // left as it is. With the path reset, a second click does nothing.
+                        // The file, the shown text and the stored path are cleared. With the path
+                        // reset, a second click does nothing.
+                        File.Delete(this._logfile);
                         this.logText.Clear();
                         this._logfile = String.Empty;
                     }

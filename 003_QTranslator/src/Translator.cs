@@ -146,10 +146,15 @@ namespace QTranslator
                 File.Delete(fileName);
             }
             FileStream fileStream = File.OpenWrite(fileName);
-            StreamWriter streamWriter = new StreamWriter(fileStream, System.Text.Encoding.UTF8);
-            Translator.writeCurrentTranslationInfosToStream(streamWriter, emptyStubEntriesForAllKnownLanguages);
-
-            fileStream.Close();
+            try
+            {
+                StreamWriter streamWriter = new StreamWriter(fileStream, System.Text.Encoding.UTF8);
+                Translator.writeCurrentTranslationInfosToStream(streamWriter, emptyStubEntriesForAllKnownLanguages);
+            }
+            finally
+            {
+                fileStream.Close();
+            }
 		}
 
         /// <summary>

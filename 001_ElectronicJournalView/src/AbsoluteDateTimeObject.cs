@@ -55,8 +55,7 @@ namespace ElectronicJournalView
 
         public override string ToString()
         {
-            // The default label pattern "yyyy-MM-dd HH:mm" drops the seconds, so the 60 steps
-            // within a minute get the same label.
+            // The label keeps the seconds, the resolution of increasedByOneValue.
             return getValue<DateTime>().ToString(
                 Trans.get(Trans.TX.dateTimeFormat));
         }
@@ -66,7 +65,7 @@ namespace ElectronicJournalView
             public static void init()
             {
                 setDefaultLanguageKey<TX>("en");
-                setDefault(TX.dateTimeFormat, "yyyy-MM-dd HH:mm",
+                setDefault(TX.dateTimeFormat, "yyyy-MM-dd HH:mm:ss",
                     true);
             }
 

@@ -171,9 +171,8 @@ namespace ElectronicJournalView
 
         public override int GetHashCode()
         {
-            // This hash comes from the list instance itself and not from its contents. Two records
-            // that Equals treats as equal can therefore get different hash codes.
-            return entryList.GetHashCode()
+            // Built only from what Equals compares, so equal records get equal hash codes.
+            return NumberOfEntries.GetHashCode()
                 ^(articleNumber!=null ? articleNumber.GetHashCode() : 0)
                 ^(departmentNumber != null ? departmentNumber.GetHashCode() : 0)
                 ^functionText.GetHashCode()

@@ -103,6 +103,17 @@ namespace ElectronicJournalView.Tests
             }
         }
 
+        [Fact]
+        public void AbsoluteTimeStepsAreLabelledToTheSecondAndEqualTopsFlopsRecordsHashAlike()
+        {
+            DateTimeObject step = DateTimeObjectFactory.createNewDateTimeObject(new DateTime(2020, 1, 2, 10, 0, 0));
+            Assert.NotEqual(step.ToString(), step.increasedByOneValue().ToString());
+
+            // The same article read twice, as two queries build it.
+            Func<TopsFlops> read = () => new TopsFlops(5, null, "Cola").addEntry(step, 3, 7.5).addEntry(step.increasedByOneValue(), 2, 5);
+            Assert.Contains(read(), new HashSet<TopsFlops> { read() });
+        }
+
         /// <summary>
         /// The delegate behind one of the main window's static events, to raise it as the main
         /// window does.

@@ -11,9 +11,11 @@ namespace ElectronicJournalView {
         }
 
         public string Format(string format, object arg, IFormatProvider formatProvider) {
+            // Any other argument is formatted as it would be without this provider.
+            if (!(arg is BalanceType))
+                return (arg is IFormattable) ? ((IFormattable)arg).ToString(format, null) : Convert.ToString(arg);
             try{
-                // The cast throws for null or a non-BalanceType argument; the catch turns that,
-                // and any translation failure, into empty text, as for unknown categories.
+                // A translation failure gives empty text, as for unknown categories.
                 switch ((BalanceType)arg) {
                     case BalanceType.TABLE: return Translator.get(Trans.TX.table);
                     case BalanceType.ROOM: return Translator.get(Trans.TX.room);

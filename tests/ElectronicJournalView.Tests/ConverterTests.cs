@@ -82,6 +82,12 @@ namespace ElectronicJournalView.Tests
             Assert.Equal(EJournalInvoiceType.PRELIMINARY, e.invoiceType);
         }
 
+        [Fact]
+        public void BalanceTypesAreNamedAndOtherValuesFormattedAsUsual()
+        {
+            Assert.Equal("Table 12 T5 2.50", string.Format(new BalanceTypeFormatProvider(), "{0} {1} {2} {3:0.00}", BalanceType.TABLE, 12, "T5", 2.5));
+        }
+
         [Theory]
         [InlineData("101;17;1205;24-12-2019;18:05:30;4711;3;12;249;\"T5\";8;1;1100;\"Cola\";2;1.5")]
         [InlineData("103;17;1205;24-12-2019;18:05:30;4711;3;12;249;\"T5\";8;1;1100;\"Co;la\";2;1.5")]

@@ -65,8 +65,7 @@ namespace ElectronicJournalView
     }
 
     /// <summary>
-    /// Resets linking type, invoice-only flag and each listed field filter. The function number
-    /// filter is not cleared here, so it survives a call to this method.
+    /// Resets linking type, invoice-only flag and each field filter.
     /// </summary>
     public void clearFilter()
     {
@@ -89,6 +88,7 @@ namespace ElectronicJournalView
       this.filterBuilder.clearTenderNumberFilter();
       this.filterBuilder.clearPoRaNumberFilter();
       this.filterBuilder.clearFunctionTextFilter();
+      this.filterBuilder.clearFunctionNumberFilter();
       this.filterBuilder.clearQuantityFilter();
       this.filterBuilder.clearAmountFilter();
     }

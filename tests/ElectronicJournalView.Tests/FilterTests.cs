@@ -112,6 +112,8 @@ namespace ElectronicJournalView.Tests
             filter.updateDiscountNumberFilter("3", "");
             filter.updateCorrectionNumberFilter("", "4");
             filter.updatePoRaNumberFilter("5", "5");
+            filter.updateTenderNumberFilter("1", "");
+            filter.updateFunctionNumberFilter("", "700");
             filter.updateBalanceTypeFilter(false, false, true, false);
 
             filter.clearFilter();

@@ -599,17 +599,19 @@ namespace ElectronicJournalView {
         private void dataGridView_CellPainting( object sender, DataGridViewCellPaintingEventArgs e ) {
             if( e.RowIndex >= 0 && e.RowIndex < dataGridView.Rows.Count ) {
                 try {
-                    // Rows with a non-zero invoiceType get muted colours. Cells with a null value,
-                    // or a column missing while the grid is being rebuilt or closed, throw
-                    // exceptions that are caught here and leave the default style.
+                    // Rows with a non-zero invoiceType get muted colours. Cells with a null or
+                    // database null value, or a column missing while the grid is being rebuilt or
+                    // closed, throw exceptions that are caught here and leave the default style.
                     if( Convert.ToInt32( dataGridView.Rows[e.RowIndex].Cells["invoiceType"].Value.ToString() ) != 0 ) {
                         e.CellStyle.BackColor = System.Drawing.Color.FromArgb( 240, 240, 230 );
                         e.CellStyle.ForeColor = System.Drawing.Color.FromArgb( 100, 100, 80 );
                     }
                 } catch( NullReferenceException ) {
                     // Not a problem to be ignored
-                } catch( ArgumentOutOfRangeException ) {
+                } catch( ArgumentException ) {
                     // Not a problem to be ignored (especially during exit...)
+                } catch( FormatException ) {
+                    // A database null reads as an empty text
                 }
             }
         }

@@ -234,11 +234,10 @@ namespace ElectronicJournalView {
         {
             BackgroundWorker_exportRecordData_Input argument = e.Argument as BackgroundWorker_exportRecordData_Input;
 
-            // If exportRecordData throws, the writer is not closed here. The error reaches the
+            // The writer is closed even when exportRecordData throws. The error reaches the
             // completed handler through e.Error.
-            StreamWriter file = new StreamWriter(argument.fileName, false, csvExportEncoding);
-            exportRecordData(file, argument.table);
-            file.Close();
+            using (StreamWriter file = new StreamWriter(argument.fileName, false, csvExportEncoding))
+                exportRecordData(file, argument.table);
         }
 
         private void backgroundWorker_exportRecordData_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
@@ -301,8 +300,8 @@ namespace ElectronicJournalView {
                             || registerSerialNumberInputForm.IsDisposed)
                             registerSerialNumberInputForm = new RegisterSerialNumberInputForm();
                         registerSerialNumberInputForm.RegisterSerialNumber = registerNumber.ToString();
-                        // This modal dialog is shown from the worker thread, not the UI thread.
-                        registerSerialNumberInputForm.ShowDialog();
+                        // The modal dialog is shown on the UI thread, in front of the main window.
+                        this.Invoke((MethodInvoker)delegate { registerSerialNumberInputForm.ShowDialog(this); });
                         if (registerSerialNumberInputForm.DialogResult == System.Windows.Forms.DialogResult.OK)
                             useThisRegisterSerialNumber = registerSerialNumberInputForm.RegisterSerialNumber;
                         else

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Data.SQLite;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -151,6 +152,12 @@ namespace ElectronicJournalView.Tests
             Assert.Empty(loadFromRegister());
             Assert.Equal(6, column("RegisterSerialNumber").Count(serial => serial == "20240117"));
 
+            // The serial number asked for in front of the main window.
+            config().importSettings.manualRegisterSerialNumberInput = true;
+            Assert.Equal(new[] { "serial: SN9" }, loadFromRegister("SN9"));
+            Assert.Equal(6, column("RegisterSerialNumber").Count(serial => serial == "SN9"));
+            config().importSettings.manualRegisterSerialNumberInput = false;
+
             string programSide = Path.Combine(folder, "ttyUSB0");
             string registerSide = Path.Combine(folder, "ttyUSB1");
             processes.Add(Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + programSide + " pty,raw,echo=0,link=" + registerSide) { UseShellExecute = false }));
@@ -237,6 +244,17 @@ namespace ElectronicJournalView.Tests
             control<CheckBox>("invoiceOnlyCheckBox").Checked = false;
             waitForGrid();
             Assert.Equal(new[] { "Cola", "Void", "Cash", "Water" }, column("FunctionText"));
+
+            // A receipt whose invoice type is a database null is drawn like an invoice.
+            using (SQLiteCommand command = field<SQLiteConnection>("dbConnection").CreateCommand())
+            {
+                command.CommandText = "update receipt set invoiceType = null where ReceiptNumber = 5";
+                command.ExecuteNonQuery();
+            }
+            call("applyButton_Click", null, EventArgs.Empty);
+            waitForGrid();
+            control<DataGridView>("dataGridView").Refresh();
+            Assert.Equal(4, control<DataGridView>("dataGridView").Rows.Count);
         }
 
         [Fact]
@@ -482,14 +500,14 @@ namespace ElectronicJournalView.Tests
         /// The menu's Import from register; returns the messages shown and checks the progress
         /// window's end state.
         /// </summary>
-        private List<string> loadFromRegister()
+        private List<string> loadFromRegister(string serial = null)
         {
             List<string> messages = answer(() =>
             {
                 call("loadFromRegisterToolStripMenuItem_Click", null, EventArgs.Empty);
                 pump(() => !worker("backgroundWorker_loadFromRegister").IsBusy, 30000);
                 waitForGrid();
-            });
+            }, serial: serial);
             LoadFromRegisterForm progress = field<LoadFromRegisterForm>("loadFromRegisterForm");
             Assert.Equal("Finished.", progress.Controls.Find("statusLabel", true).Single().Text);
             progress.Close();
@@ -532,7 +550,7 @@ namespace ElectronicJournalView.Tests
                     if (dialog is RegisterSerialNumberInputForm)
                     {
                         ((RegisterSerialNumberInputForm)dialog).RegisterSerialNumber = serial;
-                        dialogs.Add("serial: " + serial);
+                        dialogs.Add("serial: " + serial + (dialog.InvokeRequired ? " (off the UI thread)" : ""));
                     }
                     else if (dialog is HintBoxForm)
                     {

@@ -852,10 +852,9 @@ namespace ElectronicJournalView
 
             recalculateAvailableComPorts();
 
-            // This checks the raw parameter, not the uppercased field, so a stored name with
-            // different casing is not preselected.
-            if(comPortNameComboBox.Items.Contains(comPortName))
-                comPortNameComboBox.SelectedItem = comPortName;
+            // The uppercased field is looked up, as the ports are listed in that form.
+            if(comPortNameComboBox.Items.Contains(this.comPortName))
+                comPortNameComboBox.SelectedItem = this.comPortName;
 
             baudRateComboBox.SelectedItem = baudRate;
 
@@ -1152,10 +1151,10 @@ namespace ElectronicJournalView
                 this.lanWanRegisterNumbers[0] = true;
             }
 
-            // The IP check also runs for COM and WAN, so an invalid IP text blocks OK in every
-            // mode. This happens after the fields above are already stored; when the check fails,
-            // the stored values stay changed while the dialog remains open.
-            if (ipAddressIsValid(ipAddress, lanWanRegisterNumbers))
+            // Only LAN uses the IP address, so only there an invalid IP text blocks OK. This happens
+            // after the fields above are already stored; when the check fails, the stored values
+            // stay changed while the dialog remains open.
+            if (connectionType != RegisterConnectionType.LAN || ipAddressIsValid(ipAddress, lanWanRegisterNumbers))
             {
                 this.DialogResult = DialogResult.OK;
                 this.Close();

@@ -79,6 +79,16 @@ namespace ElectronicJournalView.Tests
                 Assert.True(form.DeleteDataFromRegisterAfterDownload);
                 Assert.Equal("other", form.getPassword());
             }
+
+            // No IP address is needed for a serial line.
+            using (RegisterConnectionSettingsForm form = new RegisterConnectionSettingsForm())
+            {
+                form.setData(RegisterConnectionType.COM, "COM1", baudRate, registerNumbers, "", "", false, "");
+                form.Show();
+                Application.DoEvents();
+                Assert.Empty(Dialogs.answer(() => ((Button)Dialogs.find(form, "okButton")).PerformClick()));
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+            }
         }
 
         [Fact]

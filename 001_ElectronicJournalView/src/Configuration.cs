@@ -61,7 +61,8 @@ namespace ElectronicJournalView
 
         /// <summary>
         /// Any exception while opening or deserializing the read file falls back to a default
-        /// instance. That covers a missing file, a locked file and malformed XML.
+        /// instance. That covers a missing file, a locked file and malformed XML. A file that
+        /// exists but could not be read is not overwritten by that instance.
         /// ConfigurationFileException is thrown only when the type has no public parameterless
         /// constructor.
         /// </summary>
@@ -73,13 +74,16 @@ namespace ElectronicJournalView
             {
                 // FileMode.Open throws when the file is missing, which sends a first run into the
                 // default-instance path below.
-                FileStream fileStream = new FileStream(configFileNameRead, FileMode.Open,
-                    FileAccess.Read);
-                applicationConfiguration = (CONF_WRAPPER)applicationConfigurationSerializer.Deserialize(fileStream);
-                fileStream.Close();
+                using (FileStream fileStream = new FileStream(configFileNameRead, FileMode.Open,
+                    FileAccess.Read))
+                    applicationConfiguration = (CONF_WRAPPER)applicationConfigurationSerializer.Deserialize(fileStream);
             }
             catch (Exception e)
             {
+                // Saving the defaults over a file that is there but locked or malformed would
+                // replace the user's settings and profiles, so that instance gets no write path.
+                if (File.Exists(configFileNameRead) && configFileNameWrite == configFileNameRead)
+                    configFileNameWrite = null;
                 logger.Warn("Could not load config file '" + configFileNameRead
                         + "', using default instance. IMPORTANT: This is to be expected at the first run of the application" +
                             " (or the first use of an application part with its own configuration file), because some config files" +
@@ -121,9 +125,8 @@ namespace ElectronicJournalView
                 try
                 {
                     // FileMode.Create truncates an existing file before serialization starts.
-                    FileStream fileStream = new FileStream(configFileNameWrite, FileMode.Create);
-                    applicationConfigurationSerializer.Serialize(fileStream, this);
-                    fileStream.Close();
+                    using (FileStream fileStream = new FileStream(configFileNameWrite, FileMode.Create))
+                        applicationConfigurationSerializer.Serialize(fileStream, this);
                 }
                 catch (Exception e)
                 {

@@ -43,5 +43,16 @@ namespace ElectronicJournalView.Tests
             // The newest file first, each file once.
             Assert.Equal(new[] { "a.db", "b.db" }, loaded.databaseFileNameHistory);
         }
+
+        [Fact]
+        public void AFileThatCannotBeReadIsNotOverwrittenWithTheDefaults()
+        {
+            File.WriteAllText(configFile, "<ConfigurationWrapper><language>de</language>");
+            ConfigurationWrapper config = Configuration.loadConfiguration<ConfigurationWrapper>(configFile);
+            Assert.Equal("en", config.language);
+
+            config.saveConfiguration();
+            Assert.Equal("<ConfigurationWrapper><language>de</language>", File.ReadAllText(configFile));
+        }
     }
 }

@@ -953,10 +953,9 @@ namespace ElectronicJournalView
 
             whereExpressionBuilder = new StringBuilder();
             // 'miniStatisticsWhereExpression' must not be null, since its Length is read directly.
-            // In this branch the same applies to 'whereExpression'.
             if (showAllLines && miniStatisticsWhereExpression.Length == 0)
             {
-                if (whereExpression.Length > 0)
+                if (whereExpression != null && whereExpression.Length > 0)
                     whereExpressionBuilder.Append("where (").Append(whereExpression).Append(")");
             }
             else
@@ -1021,9 +1020,9 @@ namespace ElectronicJournalView
             queryStatement.Append(", sum(");
             queryStatement.Append("Amount").Append("*1000)/1000 as 'sumAmount'");
             queryStatement.Append(", count(distinct ");
-            // Receipts are counted by ReceiptNumber alone, so equal numbers from different
-            // registers or times count once.
-            queryStatement.Append("ReceiptNumber").Append(" ) as 'sumReceipts'");
+            // Receipts are counted by their id, so equal numbers from different registers or
+            // times count apart.
+            queryStatement.Append("receiptId").Append(" ) as 'sumReceipts'");
             queryStatement.Append(", avg(");
             queryStatement.Append("Quantity").Append("*1000)/1000 as 'avgQty'");
             queryStatement.Append(", avg(");
@@ -1034,6 +1033,7 @@ namespace ElectronicJournalView
             string queryStatementFinalWithMiniStatistics = queryStatement.ToString();
 
             long availablePhysicalMb = 0;
+            bool transactionBegun = false;
             try
             {
                 //query the mini statistics
@@ -1104,6 +1104,7 @@ namespace ElectronicJournalView
                 // The transaction covers only the main table load; the finally block below commits
                 // it.
                 beginStatement.ExecuteNonQuery();
+                transactionBegun = true;
                 logger.Debug("getRecordFromDb: exec SQL: " + command.CommandText);
                 SQLiteDataReader readerMainTable = command.ExecuteReader();
 
@@ -1143,8 +1144,12 @@ namespace ElectronicJournalView
             }
             finally
             {
-                logger.Debug("getRecordFromDb: exec SQL: " + endStatement.CommandText);
-                endStatement.ExecuteNonQuery();
+                // A mini statistics query that failed left no transaction to commit.
+                if (transactionBegun)
+                {
+                    logger.Debug("getRecordFromDb: exec SQL: " + endStatement.CommandText);
+                    endStatement.ExecuteNonQuery();
+                }
             }
 
             return table;

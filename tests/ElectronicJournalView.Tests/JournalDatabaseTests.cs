@@ -52,8 +52,8 @@ namespace ElectronicJournalView.Tests
         }
 
         /// <summary>
-        /// Three receipts on two days: article 10 twice, article 20 once, department 5 once and a
-        /// tender line on each receipt.
+        /// Three receipts on two days, the first and the last with the same number: article 10
+        /// twice, article 20 once, department 5 once and a tender line on each receipt.
         /// </summary>
         private static readonly string[] journal = {
             line(1, "01-03-2024", "09:15:00", 1, 10000, 10, "Bread", "2", "5.00"),
@@ -61,8 +61,8 @@ namespace ElectronicJournalView.Tests
             line(3, "01-03-2024", "09:15:00", 1, 700, 1, "Cash", "", "6.20"),
             line(4, "01-03-2024", "14:40:00", 2, 10000, 10, "Bread", "3", "7.50"),
             line(5, "01-03-2024", "14:40:00", 2, 700, 1, "Cash", "", "7.50"),
-            line(6, "02-03-2024", "10:05:00", 3, 5000, 5, "Fruit", "4", "2.00"),
-            line(7, "02-03-2024", "10:05:00", 3, 700, 1, "Cash", "", "2.00"),
+            line(6, "02-03-2024", "10:05:00", 1, 5000, 5, "Fruit", "4", "2.00"),
+            line(7, "02-03-2024", "10:05:00", 1, 700, 1, "Cash", "", "2.00"),
         };
 
         private DataTable read(string whereExpression, MiniStatisticsFilter miniStatisticsFilter, int? limit, out long sumLines, out int sumReceipts, out double sumQuantity, out double sumAmount, out double avgAmountPerReceipt)
@@ -112,6 +112,12 @@ namespace ElectronicJournalView.Tests
             read("", tenders, null, out sumLines, out sumReceipts, out sumQuantity, out sumAmount, out avgAmountPerReceipt);
             Assert.Equal(3, sumLines);
             Assert.Equal(15.7, sumAmount, 3);
+
+            // All lines shown, with no condition at all.
+            double avgQuantity, avgAmount, avgQuantityPerReceipt;
+            table = DbHelper.getRecordFromDb(connection, null, "", out sumLines, out avgQuantity, out avgAmount,
+                out sumReceipts, out avgQuantityPerReceipt, out avgAmountPerReceipt, out sumQuantity, out sumAmount, true, false, null);
+            Assert.Equal(7, table.Rows.Count);
         }
 
         [Fact]

@@ -584,26 +584,21 @@ namespace ElectronicJournalView
                     {
                         config.databaseFileName = movedDatabaseFiles[key];
                     }
-                    else
+                    for (int i = 0; i < config.databaseFileNameHistory.Count; ++i)
                     {
-                        for (int i = 0; i < config.databaseFileNameHistory.Count; ++i)
+                        if (key == config.databaseFileNameHistory[i])
                         {
-                            if (key == config.databaseFileNameHistory[i])
-                            {
-                                config.databaseFileNameHistory[i] = movedDatabaseFiles[key];
-                            }
+                            config.databaseFileNameHistory[i] = movedDatabaseFiles[key];
                         }
-
                     }
                 }
 
-                // Directory.Delete without recursion only succeeds on an empty directory. It fails
-                // when moveDirectory could not delete a file or left subfolders behind, and the
-                // failure is only logged.
+                // Everything in the old folder has been copied by now, so it is deleted with its
+                // subfolders; a failure, such as a file still in use, is only logged.
                 try
                 {
                     /* delete all old directories */
-                    Directory.Delete(allUserDir);
+                    Directory.Delete(allUserDir, true);
                 }
                 catch (Exception ex)
                 {

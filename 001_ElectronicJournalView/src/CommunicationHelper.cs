@@ -723,12 +723,12 @@ namespace ElectronicJournalView {
                 return;
             }
             /// <summary>
-            /// Returns the live list, not a copy; callers copy it, as getCopyOfErrorMessagesList
-            /// does.
+            /// Returns a copy taken under the lock, so an error added meanwhile (a timeout) does not
+            /// change the list while the caller walks through it.
             /// </summary>
             public List<string> getErrorList() {
                 lock (sync) {
-                    return errorList;
+                    return new List<string>(errorList);
                 }
             }
             public void clearErrorList() {

@@ -416,9 +416,7 @@ namespace ElectronicJournalView
 
         public bool UseCommaAsDecimalSeparator
         {
-            // Unlike the other getters this reads the checkbox itself, so it reflects the box even
-            // after Cancel; the backing field is written but not read here.
-            get { return useCommaAsDecimalSeparatorCheckBox.Checked; }
+            get { return useCommaAsDecimalSeparator; }
             set { useCommaAsDecimalSeparator = value; useCommaAsDecimalSeparatorCheckBox.Checked = useCommaAsDecimalSeparator; }
         }
 
@@ -449,10 +447,10 @@ namespace ElectronicJournalView
 
         private void okButton_Click(object sender, EventArgs e)
         {
-            // TryParse writes the field directly, so on failure it is set to 0 and the dialog
-            // stays open; the other settings are only copied back after a valid number, e.g. "12"
-            // gives 12 and "12a" shows the error.
-            if (!Int32.TryParse(functionNumberOnReceiptCancelTextBox.Text, out functionNumberOnReceiptCancel))
+            // On failure the dialog stays open and the field keeps its value; the settings are only
+            // copied back after a valid number, e.g. "12" gives 12 and "12a" shows the error.
+            int functionNumber;
+            if (!Int32.TryParse(functionNumberOnReceiptCancelTextBox.Text, out functionNumber))
             {
                 MessageBox.Show(Trans.get(Trans.MSG.functionNumberOnReceiptCancelMustBeANumberMsg),Trans.get(Trans.MSG.invalidInputTitle),
                                 MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -460,7 +458,9 @@ namespace ElectronicJournalView
             else
             {
                 // The values are copied from the controls only on Ok, so after Cancel the getters
-                // (apart from UseCommaAsDecimalSeparator) still return what the caller set.
+                // still return what the caller set.
+                functionNumberOnReceiptCancel = functionNumber;
+                useCommaAsDecimalSeparator = useCommaAsDecimalSeparatorCheckBox.Checked;
                 ignoreDbConflicts = ignoreDbConflictsCheckBox.Checked;
                 useAutomaticRegisterSettingsIfPossible = useAutomaticRegisterSettingIfPossibleCheckBox.Checked;
                 useManualRegisterSerialNumber = manualRegisterSerialNumberCheckBox.Checked;

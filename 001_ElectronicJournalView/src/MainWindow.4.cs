@@ -297,8 +297,8 @@ namespace ElectronicJournalView {
       if(mainWindowProfiles.getProfileKeys().Contains(typedText)) {
         changeProfile(typedText);
       }
-      else {
-        // An empty or blank entry also lands here and becomes a profile with an empty name.
+      else if(typedText != String.Empty) {
+        // An empty or blank entry creates no profile.
         createNewProfile(typedText);
       }
     }

@@ -803,7 +803,8 @@ namespace ElectronicJournalView
             zedGraphControl.MasterPane.IsFontsScaled = false;
 
             // ExplicitCol12 lays out the single pane using the form's own graphics context.
-            zedGraphControl.MasterPane.SetLayout(this.CreateGraphics(), PaneLayout.ExplicitCol12);
+            using (Graphics graphics = this.CreateGraphics())
+                zedGraphControl.MasterPane.SetLayout(graphics, PaneLayout.ExplicitCol12);
 
             // AxisChange recalculates the axis ranges from the new curves before repainting.
             zedGraphControl.AxisChange(); // update axes

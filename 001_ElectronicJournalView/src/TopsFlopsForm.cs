@@ -371,7 +371,8 @@ namespace ElectronicJournalView
             }
             zedGraphControl.MasterPane.Margin.All = 10;
             zedGraphControl.MasterPane.Fill = new Fill(Color.LightGray);
-            zedGraphControl.MasterPane.SetLayout(this.CreateGraphics(), PaneLayout.SingleColumn);
+            using (Graphics graphics = this.CreateGraphics())
+                zedGraphControl.MasterPane.SetLayout(graphics, PaneLayout.SingleColumn);
             zedGraphControl.AxisChange();
             zedGraphControl.Refresh();
 

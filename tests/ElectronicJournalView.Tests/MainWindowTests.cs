@@ -308,6 +308,7 @@ namespace ElectronicJournalView.Tests
             call("addFilterProfileButton_Click", null, EventArgs.Empty);
             Assert.Equal("Mine", windowProfiles.getCurrentProfileKey());
             control<TextBox>("clerkNumberTextBox").Text = "3";
+            control<TextBox>("tenderNumberLowTextBox").Text = "1";
             call("applyButton_Click", null, EventArgs.Empty);
             call("saveFilterProfileButton_Click", null, EventArgs.Empty);
             waitForGrid();
@@ -316,10 +317,12 @@ namespace ElectronicJournalView.Tests
             waitForGrid();
             Assert.Equal(7, rows().Count);
             Assert.Equal("", control<TextBox>("clerkNumberTextBox").Text);
+            Assert.Equal("", control<TextBox>("tenderNumberLowTextBox").Text);
             profiles.SelectedItem = "Mine";
             waitForGrid();
-            Assert.Equal(2, rows().Count);
+            Assert.Equal(new[] { "Cash" }, column("FunctionText"));
             Assert.Equal("3", control<TextBox>("clerkNumberTextBox").Text);
+            Assert.Equal("1", control<TextBox>("tenderNumberLowTextBox").Text);
 
             call("removeFilterProfileButton_Click", null, EventArgs.Empty);
             waitForGrid();

@@ -146,7 +146,7 @@ namespace ObviRo
             // needs no address, and only datagrams from that endpoint are received.
             if (_udpClient == null)
             {
-                _udpClient = new UdpClient();
+                _udpClient = new UdpClient(_ipEndPoint.AddressFamily);
                 _udpClient.Connect(_ipEndPoint);
             }
             _messageReceived = false;

@@ -103,6 +103,17 @@ namespace ElectronicJournalView.Tests
             Assert.Contains("Timeout while trying to access the register", result.errorMessageList);
         }
 
+        [Fact]
+        public void UdpReadOverIpv6GivesTheJournal()
+        {
+            int port = startRegister("--udp ::1:0");
+
+            CommunicationHelper.ComReturnValue result = load(helper => helper.loadFromRegister("::1", port, 1000, false, "", ""));
+
+            Assert.Empty(result.errorMessageList);
+            Assert.Equal(6, result.eJournalElementList.Count);
+        }
+
         /// <summary>
         /// Reads as MainWindow does: on a worker thread, with the user's formats (which the
         /// register's options replace); bounded in time.

@@ -14,9 +14,9 @@ namespace ObviRo
         public event ReadingRecordEventHandler DataReceived;
         public event EventHandler TimeOut;
         /// <summary>
-        /// Static, so this flag is shared by every instance.
+        /// Set when the last exchange ended without a reply.
         /// </summary>
-        private static bool _isTimeOut = false;
+        private bool _isTimeOut = false;
         private bool _noWaiting = false;
         private bool _messageReceived;
         private int _timeOut = 500;

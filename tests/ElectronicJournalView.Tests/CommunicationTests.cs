@@ -9,6 +9,8 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Windows.Forms;
+using ObviRo;
 using Xunit;
 
 namespace ElectronicJournalView.Tests
@@ -16,7 +18,8 @@ namespace ElectronicJournalView.Tests
     /// <summary>
     /// Reading a register through CommunicationHelper against the stand-in register
     /// (stubs/FakeRegister, a copy of its sample journal per test) over UDP on loopback; the
-    /// serial line is read in MainWindowTests.
+    /// serial line is read in MainWindowTests. NetworkCom's exchanges are tried against a UDP
+    /// peer in the test that answers as each case needs.
     /// </summary>
     public class CommunicationTests : IDisposable
     {
@@ -25,6 +28,8 @@ namespace ElectronicJournalView.Tests
         private readonly string dir = Path.Combine(Path.GetTempPath(), "ejv-com-" + Guid.NewGuid().ToString("N"));
         private readonly string journal;
         private readonly List<Process> processes = new List<Process>();
+        private readonly List<IDisposable> links = new List<IDisposable>();
+        private readonly SynchronizationContext oldContext = SynchronizationContext.Current;
 
         /// <summary>
         /// The test host keeps the thread pool's minimum of threads busy, and Mono adds one only
@@ -44,6 +49,9 @@ namespace ElectronicJournalView.Tests
 
         public void Dispose()
         {
+            SynchronizationContext.SetSynchronizationContext(oldContext);
+            foreach (IDisposable link in links)
+                link.Dispose();
             foreach (Process process in processes)
             {
                 if (!process.HasExited)
@@ -112,6 +120,77 @@ namespace ElectronicJournalView.Tests
 
             Assert.Empty(result.errorMessageList);
             Assert.Equal(6, result.eJournalElementList.Count);
+        }
+
+        [Fact]
+        public void TimeoutOnOneLinkKeepsTheReplyOnAnother()
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            List<string> silentEvents = new List<string>();
+            List<string> events = new List<string>();
+            NetworkCom silent = connect(startPeer((i, request, send) => { }), 300, silentEvents);
+            NetworkCom com = connect(startPeer((i, request, send) => send(i, "re:" + request)), 2000, events);
+
+            silent.sendData("A");
+            com.sendData("B");
+            // The timeout is raised on the worker's thread; the reply waits for the message loop.
+            Assert.True(SpinWait.SpinUntil(() => silentEvents.Count == 1, 3000));
+            pump(() => events.Count == 1);
+
+            Assert.Equal(new[] { "re:B" }, events);
+        }
+
+        /// <summary>
+        /// A link to port on loopback that records its replies and timeouts in events.
+        /// </summary>
+        private NetworkCom connect(int port, int timeout, List<string> events)
+        {
+            NetworkCom com = new NetworkCom("127.0.0.1", port);
+            links.Add(com);
+            com.TimeOutLength = timeout;
+            com.DataReceived += (sender, e) => { lock (events) events.Add(e.ReceiveMessageString); };
+            com.TimeOut += (sender, e) => { lock (events) events.Add("timeout"); };
+            return com;
+        }
+
+        /// <summary>
+        /// Starts a UDP peer on loopback that hands each request, numbered from 0, to answer
+        /// together with send(n, text), which sends text to the sender of request n.
+        /// </summary>
+        private int startPeer(Action<int, string, Action<int, string>> answer)
+        {
+            UdpClient peer = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
+            links.Add(peer);
+            List<IPEndPoint> senders = new List<IPEndPoint>();
+            Action<int, string> send = (n, text) => peer.Send(Encoding.ASCII.GetBytes(text), text.Length, senders[n]);
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        IPEndPoint sender = new IPEndPoint(IPAddress.Any, 0);
+                        string request = Encoding.ASCII.GetString(peer.Receive(ref sender));
+                        senders.Add(sender);
+                        answer(senders.Count - 1, request, send);
+                    }
+                }
+                catch (Exception) { }
+            }) { IsBackground = true }.Start();
+            return ((IPEndPoint)peer.Client.LocalEndPoint).Port;
+        }
+
+        /// <summary>
+        /// Runs the message loop until done() holds or timeoutMs have passed.
+        /// </summary>
+        private static void pump(Func<bool> done, int timeoutMs = 3000)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!done() && watch.ElapsedMilliseconds < timeoutMs)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
         }
 
         /// <summary>

@@ -266,7 +266,13 @@ namespace ObviRo
                         TimeOut(this, new EventArgs());
                     _messageReceived = false;
                 }
-            }catch{}
+            }catch
+            {
+                // A failure, such as a send after close(), is reported as a timeout too, unless the
+                // timeout was already raised and its handler threw.
+                if ((!_isTimeOut) && (TimeOut != null))
+                    TimeOut(this, new EventArgs());
+            }
         }
 
 

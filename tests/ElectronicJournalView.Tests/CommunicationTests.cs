@@ -123,6 +123,21 @@ namespace ElectronicJournalView.Tests
         }
 
         [Fact]
+        public void SendAfterCloseGivesATimeout()
+        {
+            List<string> events = new List<string>();
+            NetworkCom com = connect(startPeer((i, request, send) => send(i, "re:" + request)), 2000, events);
+            Task.Run(() => com.sendData("A")).Wait();
+            pump(() => events.Count == 1);
+
+            com.close();
+            Task.Run(() => com.sendData("B")).Wait();
+            pump(() => events.Count == 2);
+
+            Assert.Equal(new[] { "re:A", "timeout" }, events);
+        }
+
+        [Fact]
         public void TimeoutOnOneLinkKeepsTheReplyOnAnother()
         {
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());

@@ -19,6 +19,10 @@ namespace ObviRo
         private bool _isTimeOut = false;
         private bool _noWaiting = false;
         private bool _messageReceived;
+        /// <summary>
+        /// Set from a waiting send until the end of its DoWork.
+        /// </summary>
+        private bool _isWorking = false;
         private int _timeOut = 500;
         private byte[] _incomingData;
         private BackgroundWorker _workerThread;
@@ -154,15 +158,16 @@ namespace ObviRo
             if (!_noWaiting)
             {
                 int timeOutCount = 0;
-                // Waits up to _timeOut ms in 10 ms steps for the previous exchange to finish; with
-                // the default 500 that is at most 50 polls. RunWorkerAsync throws on a worker that
-                // is still busy.
-                while ((_workerThread.IsBusy) && (timeOutCount < _timeOut))
+                // Waits up to _timeOut ms in 10 ms steps for the DoWork of the previous exchange to
+                // end; with the default 500 that is at most 50 polls. IsBusy would also wait for
+                // RunWorkerCompleted, which a UI thread waiting here never runs. RunWorkerAsync
+                // throws on a worker that is still busy.
+                while ((_isWorking) && (timeOutCount < _timeOut))
                 {
                     Thread.Sleep(10);
                     timeOutCount += 10;
                 }
-                if ((timeOutCount) >= _timeOut)
+                if (_workerThread.IsBusy)
                 {
                     // If the worker is still busy after the wait, it is replaced. It is set to
                     // null first because initWorkerThread only creates a worker when the field is
@@ -171,6 +176,7 @@ namespace ObviRo
                     _workerThread = null;
                     initWorkerThread();
                 }
+                _isWorking = true;
                 _workerThread.RunWorkerAsync(data);
             }
             else if (data != null)
@@ -273,6 +279,10 @@ namespace ObviRo
                 if ((!_isTimeOut) && (TimeOut != null))
                     TimeOut(this, new EventArgs());
             }
+            finally
+            {
+                _isWorking = false;
+            }
         }
 
 
@@ -285,10 +295,11 @@ namespace ObviRo
         {
             // DataReceived fires only when a non-empty reply arrived in time and no no-wait send
             // has since set _noWaiting. RunWorkerCompleted runs on the thread that started the
-            // worker if it has a synchronization context, such as the Windows Forms UI thread.
-            if ((!_isTimeOut) && (!_noWaiting) && (_messageReceived) && (e.Result != null) && (((byte[])e.Result).Length > 0))
+            // worker if it has a synchronization context, such as the Windows Forms UI thread, and
+            // may then come after the next exchange has begun; so it goes by its own result, not
+            // by the flags, which belong to that exchange by then.
+            if ((!_noWaiting) && (e.Result != null) && (((byte[])e.Result).Length > 0))
             {
-                _messageReceived = false;
                 string tempResult = CommunicationTools.byteArrayToString((byte[])e.Result);
 
                 if (DataReceived != null)

@@ -137,6 +137,28 @@ namespace ElectronicJournalView.Tests
             Assert.Equal(new[] { "re:A", "timeout" }, events);
         }
 
+        /// <summary>
+        /// On a UI thread each exchange reports through the message loop, which does not run
+        /// while the thread sends.
+        /// </summary>
+        [Fact]
+        public void TwoSendsInARowOnAUiThreadGoOutAtOnceAndEachReplyComesOnce()
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            List<string> events = new List<string>();
+            NetworkCom com = connect(startPeer((i, request, send) => send(i, "re:" + request)), 5000, events);
+
+            Stopwatch watch = Stopwatch.StartNew();
+            com.sendData("A");
+            com.sendData("B");
+            long sending = watch.ElapsedMilliseconds;
+            pump(() => events.Count == 2);
+            pump(() => false, 300);
+
+            Assert.InRange(sending, 0, 2500);
+            Assert.Equal(new[] { "re:A", "re:B" }, events);
+        }
+
         [Fact]
         public void TimeoutOnOneLinkKeepsTheReplyOnAnother()
         {

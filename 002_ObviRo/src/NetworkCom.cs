@@ -153,19 +153,17 @@ namespace ObviRo
                 _udpClient = new UdpClient(_ipEndPoint.AddressFamily);
                 _udpClient.Connect(_ipEndPoint);
             }
-            _messageReceived = false;
-            _isTimeOut = false;
             if (!_noWaiting)
             {
-                int timeOutCount = 0;
-                // Waits up to _timeOut ms in 10 ms steps for the DoWork of the previous exchange to
-                // end; with the default 500 that is at most 50 polls. IsBusy would also wait for
+                // Waits in 10 ms steps for the DoWork of the previous exchange to end, so that the
+                // two never share the client and the flags. It ends a little over _timeOut ms
+                // after it starts, which the thread pool may delay; a TimeOut handler runs inside
+                // it and so must not send with waiting. IsBusy would also wait for
                 // RunWorkerCompleted, which a UI thread waiting here never runs. RunWorkerAsync
                 // throws on a worker that is still busy.
-                while ((_isWorking) && (timeOutCount < _timeOut))
+                while (_isWorking)
                 {
                     Thread.Sleep(10);
-                    timeOutCount += 10;
                 }
                 if (_workerThread.IsBusy)
                 {
@@ -176,6 +174,8 @@ namespace ObviRo
                     _workerThread = null;
                     initWorkerThread();
                 }
+                _messageReceived = false;
+                _isTimeOut = false;
                 _isWorking = true;
                 _workerThread.RunWorkerAsync(data);
             }

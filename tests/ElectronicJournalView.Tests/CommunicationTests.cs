@@ -160,6 +160,26 @@ namespace ElectronicJournalView.Tests
         }
 
         [Fact]
+        public void SendDuringAnUnansweredExchangeGoesOutAfterItsTimeoutAndGetsItsOwnReply()
+        {
+            List<string> events = new List<string>();
+            NetworkCom com = connect(startPeer((i, request, send) =>
+            {
+                if (i > 0)
+                {
+                    lock (events) events.Add("sent " + request);
+                    send(i, "re:" + request);
+                }
+            }), 1000, events);
+
+            Task.Run(() => { com.sendData("A"); com.sendData("B"); }).Wait();
+            pump(() => events.Count == 3);
+            pump(() => false, 300);
+
+            Assert.Equal(new[] { "timeout", "sent B", "re:B" }, events);
+        }
+
+        [Fact]
         public void TimeoutOnOneLinkKeepsTheReplyOnAnother()
         {
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());

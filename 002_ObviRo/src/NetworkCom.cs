@@ -146,8 +146,9 @@ namespace ObviRo
         /// <param name="data">Dataarray-Data to send</param>
         private void sending(byte[] data)
         {
-            // The client is created and connected once. Connect fixes the remote endpoint, so Send
-            // needs no address, and only datagrams from that endpoint are received.
+            // The client is created and connected at the first send; DoWork replaces it after a
+            // timeout. Connect fixes the remote endpoint, so Send needs no address, and only
+            // datagrams from that endpoint are received.
             if (_udpClient == null)
             {
                 _udpClient = new UdpClient(_ipEndPoint.AddressFamily);
@@ -198,6 +199,10 @@ namespace ObviRo
         {
             try
             {
+                // A receive on a client closed at a timeout belongs to an ended exchange and must
+                // not touch the reply of the current one.
+                if (((UdpState)(ar.AsyncState)).u != _udpClient)
+                    return;
                 // Cleared first so a failed receive cannot pass on data from an earlier reply.
                 _incomingData = null;
 
@@ -248,6 +253,12 @@ namespace ObviRo
                     
                     if (!_messageReceived)
                     {
+                        // Closing the client ends the pending receive, so a reply that comes after
+                        // the timeout cannot be taken for the next request's; the next exchange
+                        // uses a new client.
+                        _udpClient.Close();
+                        _udpClient = new UdpClient(_ipEndPoint.AddressFamily);
+                        _udpClient.Connect(_ipEndPoint);
                         _isTimeOut = true;
                         // DoWork runs on a pool thread, so TimeOut is raised there and not on the
                         // caller's thread.

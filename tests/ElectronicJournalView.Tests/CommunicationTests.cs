@@ -180,6 +180,29 @@ namespace ElectronicJournalView.Tests
         }
 
         [Fact]
+        public void ReplyAfterTheTimeoutIsNotTakenForTheNextRequest()
+        {
+            List<string> events = new List<string>();
+            NetworkCom com = connect(startPeer((i, request, send) =>
+            {
+                if (i == 1)
+                {
+                    send(0, "late");
+                    Thread.Sleep(50);
+                    send(1, "re:" + request);
+                }
+            }), 1000, events);
+
+            Task.Run(() => com.sendData("A")).Wait();
+            pump(() => events.Count == 1);
+            Task.Run(() => com.sendData("B")).Wait();
+            pump(() => events.Count == 2);
+            pump(() => false, 300);
+
+            Assert.Equal(new[] { "timeout", "re:B" }, events);
+        }
+
+        [Fact]
         public void TimeoutOnOneLinkKeepsTheReplyOnAnother()
         {
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());

@@ -14,11 +14,15 @@ namespace ObviRo
         public event ReadingRecordEventHandler DataReceived;
         public event EventHandler TimeOut;
         /// <summary>
-        /// Static, so this flag is shared by every instance.
+        /// Set when the last exchange ended without a reply.
         /// </summary>
-        private static bool _isTimeOut = false;
+        private bool _isTimeOut = false;
         private bool _noWaiting = false;
         private bool _messageReceived;
+        /// <summary>
+        /// Set from a waiting send until the end of its DoWork.
+        /// </summary>
+        private bool _isWorking = false;
         private int _timeOut = 500;
         private byte[] _incomingData;
         private BackgroundWorker _workerThread;
@@ -142,27 +146,27 @@ namespace ObviRo
         /// <param name="data">Dataarray-Data to send</param>
         private void sending(byte[] data)
         {
-            // The client is created and connected once. Connect fixes the remote endpoint, so Send
-            // needs no address, and only datagrams from that endpoint are received.
+            // The client is created and connected at the first send; DoWork replaces it after a
+            // timeout. Connect fixes the remote endpoint, so Send needs no address, and only
+            // datagrams from that endpoint are received.
             if (_udpClient == null)
             {
-                _udpClient = new UdpClient();
+                _udpClient = new UdpClient(_ipEndPoint.AddressFamily);
                 _udpClient.Connect(_ipEndPoint);
             }
-            _messageReceived = false;
-            _isTimeOut = false;
             if (!_noWaiting)
             {
-                int timeOutCount = 0;
-                // Waits up to _timeOut ms in 10 ms steps for the previous exchange to finish; with
-                // the default 500 that is at most 50 polls. RunWorkerAsync throws on a worker that
-                // is still busy.
-                while ((_workerThread.IsBusy) && (timeOutCount < _timeOut))
+                // Waits in 10 ms steps for the DoWork of the previous exchange to end, so that the
+                // two never share the client and the flags. It ends a little over _timeOut ms
+                // after it starts, which the thread pool may delay; a TimeOut handler runs inside
+                // it and so must not send with waiting. IsBusy would also wait for
+                // RunWorkerCompleted, which a UI thread waiting here never runs. RunWorkerAsync
+                // throws on a worker that is still busy.
+                while (_isWorking)
                 {
                     Thread.Sleep(10);
-                    timeOutCount += 10;
                 }
-                if ((timeOutCount) >= _timeOut)
+                if (_workerThread.IsBusy)
                 {
                     // If the worker is still busy after the wait, it is replaced. It is set to
                     // null first because initWorkerThread only creates a worker when the field is
@@ -171,6 +175,9 @@ namespace ObviRo
                     _workerThread = null;
                     initWorkerThread();
                 }
+                _messageReceived = false;
+                _isTimeOut = false;
+                _isWorking = true;
                 _workerThread.RunWorkerAsync(data);
             }
             else if (data != null)
@@ -192,6 +199,10 @@ namespace ObviRo
         {
             try
             {
+                // A receive on a client closed at a timeout belongs to an ended exchange and must
+                // not touch the reply of the current one.
+                if (((UdpState)(ar.AsyncState)).u != _udpClient)
+                    return;
                 // Cleared first so a failed receive cannot pass on data from an earlier reply.
                 _incomingData = null;
 
@@ -242,6 +253,12 @@ namespace ObviRo
                     
                     if (!_messageReceived)
                     {
+                        // Closing the client ends the pending receive, so a reply that comes after
+                        // the timeout cannot be taken for the next request's; the next exchange
+                        // uses a new client.
+                        _udpClient.Close();
+                        _udpClient = new UdpClient(_ipEndPoint.AddressFamily);
+                        _udpClient.Connect(_ipEndPoint);
                         _isTimeOut = true;
                         // DoWork runs on a pool thread, so TimeOut is raised there and not on the
                         // caller's thread.
@@ -266,7 +283,17 @@ namespace ObviRo
                         TimeOut(this, new EventArgs());
                     _messageReceived = false;
                 }
-            }catch{}
+            }catch
+            {
+                // A failure, such as a send after close(), is reported as a timeout too, unless the
+                // timeout was already raised and its handler threw.
+                if ((!_isTimeOut) && (TimeOut != null))
+                    TimeOut(this, new EventArgs());
+            }
+            finally
+            {
+                _isWorking = false;
+            }
         }
 
 
@@ -279,10 +306,11 @@ namespace ObviRo
         {
             // DataReceived fires only when a non-empty reply arrived in time and no no-wait send
             // has since set _noWaiting. RunWorkerCompleted runs on the thread that started the
-            // worker if it has a synchronization context, such as the Windows Forms UI thread.
-            if ((!_isTimeOut) && (!_noWaiting) && (_messageReceived) && (e.Result != null) && (((byte[])e.Result).Length > 0))
+            // worker if it has a synchronization context, such as the Windows Forms UI thread, and
+            // may then come after the next exchange has begun; so it goes by its own result, not
+            // by the flags, which belong to that exchange by then.
+            if ((!_noWaiting) && (e.Result != null) && (((byte[])e.Result).Length > 0))
             {
-                _messageReceived = false;
                 string tempResult = CommunicationTools.byteArrayToString((byte[])e.Result);
 
                 if (DataReceived != null)

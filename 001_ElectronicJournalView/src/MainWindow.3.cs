@@ -518,8 +518,6 @@ namespace ElectronicJournalView {
 
         private void addFilterProfileButton_Click( object sender, EventArgs e ) {
             string newKey = profilesComboBox.Text.Trim();
-            // An empty or blank name adds nothing.
-            if( newKey == String.Empty ) return;
             // Adding under a name that already exists is refused, so an existing profile cannot be
             // replaced silently.
             if( !mainWindowProfiles.getProfileKeys().Contains( newKey ) ) {

@@ -252,6 +252,9 @@ namespace ElectronicJournalView {
     /// </summary>
     void createNewProfile(string newFilterProfileName)
     {
+      // An empty or blank name, as the trimmed text of an empty profile box, creates no profile.
+      if(newFilterProfileName == String.Empty)
+        return;
       // Saving must come before switching, since switching to a name that has no saved settings
       // yet would have nothing to load.
       mainWindowProfiles.saveCurrentSettingToProfile(newFilterProfileName);
@@ -297,8 +300,7 @@ namespace ElectronicJournalView {
       if(mainWindowProfiles.getProfileKeys().Contains(typedText)) {
         changeProfile(typedText);
       }
-      else if(typedText != String.Empty) {
-        // An empty or blank entry creates no profile.
+      else {
         createNewProfile(typedText);
       }
     }

@@ -1,6 +1,6 @@
 // Stand-in for a cash register device (no register can be had here). It answers what
 // ElectronicJournalView's CommunicationHelper sends through ObviRo.QCommunication, framed by
-// ObviRo.QFrame (compiled in from 002_ObviRo), over UDP or a serial line, from a journal file:
+// ObviRo.QFrame (compiled in from ObviRo/), over UDP or a serial line, from a journal file:
 //   LI<password>, LO          log in / out; a wrong password gives error 58
 //   D15                       the header line (15;...; serial number in field 4)
 //   D17                       the system option lines (17;part;flags)

@@ -13,15 +13,15 @@ namespace ObviRo
         public static string byteArrayToString(byte[] data)
         {
             // A null array throws in foreach; an empty array returns an empty string.
-            string data_ = string.Empty;
+            string text = string.Empty;
             foreach (byte b in data)
             {
                 // Each byte becomes the char with the same numeric value (0..255), so the result
                 // round-trips through stringToByteArray. Repeated concatenation copies the string
                 // every time, so cost grows quadratically with length.
-                data_ += Convert.ToChar(b);
+                text += Convert.ToChar(b);
             }
-            return data_;
+            return text;
         }
 
         /// <summary>
@@ -41,15 +41,15 @@ namespace ObviRo
         {
             // One byte per char, so the output length always equals the input length; an empty
             // string gives an empty array.
-            byte[] data_ = new byte[data.Length];
+            byte[] bytes = new byte[data.Length];
             for (int i = 0; i < data.Length; i++)
             {
                 // Convert.ToByte throws OverflowException for any char above 255, so only strings
                 // built from single bytes (for example by byteArrayToString) may be passed here.
                 // Use unicodeStringToASCIIByteArray for general text.
-                data_[i] = Convert.ToByte(data[i]);
+                bytes[i] = Convert.ToByte(data[i]);
             }
-            return data_;
+            return bytes;
         }
 
         /// <summary>

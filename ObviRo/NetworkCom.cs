@@ -80,8 +80,7 @@ namespace ObviRo
             try
             {
                 _noWaiting = false;
-                byte[] Databuffer = CommunicationTools.stringToByteArray(data);
-                sending(Databuffer);
+                sending(CommunicationTools.stringToByteArray(data));
             }
             catch (Exception e)
             {
@@ -97,8 +96,7 @@ namespace ObviRo
             try
             {
                 _noWaiting = true;
-                byte[] Databuffer = CommunicationTools.stringToByteArray(data);
-                sending(Databuffer);
+                sending(CommunicationTools.stringToByteArray(data));
             }
             catch (Exception e)
             {
@@ -211,8 +209,7 @@ namespace ObviRo
                 // Any exception from EndReceive, for example after the client is closed, is
                 // swallowed and leaves _messageReceived false. The waiting loop then reports a
                 // timeout.
-                byte[] receiveBytes = c.EndReceive(ar, ref e);
-                _incomingData = receiveBytes;
+                _incomingData = c.EndReceive(ar, ref e);
                 _messageReceived = true;
             }catch{}
         }

@@ -71,10 +71,10 @@ namespace QTranslator
             // Languages are collected from every text of every type, so a key counts as available
             // once any single value has it. Example: "de" on one value and "fr" on another gives
             // ["de", "fr"].
-            foreach (Dictionary<Object, Dictionary<string, string>> value in Translator.dict.Values)
+            foreach (Dictionary<Object, Dictionary<string, string>> typeTranslations in Translator.dict.Values)
             {
-                foreach(Dictionary<string, string> v2 in value.Values)
-                    foreach (String key in v2.Keys)
+                foreach(Dictionary<string, string> objectTranslations in typeTranslations.Values)
+                    foreach (String key in objectTranslations.Keys)
                     {
                         if (!availableLangKeys.Contains(key)) {
                             // The default key is only skipped when omitDefaultKey is true;

@@ -171,8 +171,7 @@ namespace QTranslator
                 throw new Translator.TranslatorException("The new default language key is '" + newDefaultLanguageKey + "'. Null or empty default language key is not allowed!");
             }
 
-            String oldDefaultLanguageKey = null;
-            if (Translator.defaultLanguageKeys.TryGetValue (enumType, out oldDefaultLanguageKey))
+            if (Translator.defaultLanguageKeys.ContainsKey (enumType))
             {
                 // Dictionary.Add throws on a duplicate key, so an existing entry is removed before
                 // the new one is added.
@@ -208,8 +207,6 @@ namespace QTranslator
 				typeTranslations.Add(enumObject, objectTranslations);
 			}
 
-			String oldText = null;
-			objectTranslations.TryGetValue(DEFAULT_LANGUAGE_KEY, out oldText);
 			if (overwrite)
 			{
 				if (objectTranslations.ContainsKey(DEFAULT_LANGUAGE_KEY))
@@ -228,8 +225,6 @@ namespace QTranslator
             // The type's registered default language gets the same text, so asking for that
             // language returns it directly without going through the fallback.
             if (Translator.defaultLanguageKeys.TryGetValue (enumObject.GetType(), out langKey) && langKey != "") {
-                oldText = null;
-                objectTranslations.TryGetValue(langKey, out oldText);
                 if (overwrite)
                 {
                     if (objectTranslations.ContainsKey(langKey))

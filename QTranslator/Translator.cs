@@ -221,22 +221,22 @@ namespace QTranslator
 				objectTranslations.Add(DEFAULT_LANGUAGE_KEY, defaultText);
 			}
 
-            String langKey = null;
+            String typeDefaultLangKey = null;
             // The type's registered default language gets the same text, so asking for that
             // language returns it directly without going through the fallback.
-            if (Translator.defaultLanguageKeys.TryGetValue (enumObject.GetType(), out langKey) && langKey != "") {
+            if (Translator.defaultLanguageKeys.TryGetValue (enumObject.GetType(), out typeDefaultLangKey) && typeDefaultLangKey != "") {
                 if (overwrite)
                 {
-                    if (objectTranslations.ContainsKey(langKey))
+                    if (objectTranslations.ContainsKey(typeDefaultLangKey))
                     {
-                        objectTranslations.Remove(langKey);
+                        objectTranslations.Remove(typeDefaultLangKey);
                     }
 
-                    objectTranslations.Add(langKey, defaultText);
+                    objectTranslations.Add(typeDefaultLangKey, defaultText);
                 }
-                else if (!objectTranslations.ContainsKey(langKey))
+                else if (!objectTranslations.ContainsKey(typeDefaultLangKey))
                 {
-                    objectTranslations.Add(langKey, defaultText);
+                    objectTranslations.Add(typeDefaultLangKey, defaultText);
                 }
             }
 		}

@@ -591,16 +591,11 @@ namespace QTranslator
                             {
                                 //get all enum entries as value objects
                                 Array enumValues = Enum.GetValues(nestedClass);
-                                List<System.Object> enumEntryKeyObjects = new List<System.Object>();
-                                foreach (System.Object enumValue in enumValues)
-                                {
-                                    enumEntryKeyObjects.Add(enumValue);
-                                }
 
                                 // Values sharing one number are equal as enum objects, so they
                                 // share a single entry whose default is the name of the first
                                 // value returned.
-                                foreach (System.Object enumEntryKey in enumEntryKeyObjects)
+                                foreach (System.Object enumEntryKey in enumValues)
                                 {
 
                                     Dictionary<Object, Dictionary<string, string>> localTypeTranslations = null;

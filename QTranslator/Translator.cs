@@ -1,8 +1,6 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Collections.Generic;
-using ThreadState = System.Threading.ThreadState;
 using log4net;
 using System.Xml;
 using System.Reflection;

@@ -1,8 +1,6 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Collections.Generic;
-using ThreadState = System.Threading.ThreadState;
 using log4net;
 using System.Xml;
 using System.Reflection;
@@ -71,10 +69,10 @@ namespace QTranslator
             // Languages are collected from every text of every type, so a key counts as available
             // once any single value has it. Example: "de" on one value and "fr" on another gives
             // ["de", "fr"].
-            foreach (Dictionary<Object, Dictionary<string, string>> value in Translator.dict.Values)
+            foreach (Dictionary<Object, Dictionary<string, string>> typeTranslations in Translator.dict.Values)
             {
-                foreach(Dictionary<string, string> v2 in value.Values)
-                    foreach (String key in v2.Keys)
+                foreach(Dictionary<string, string> objectTranslations in typeTranslations.Values)
+                    foreach (String key in objectTranslations.Keys)
                     {
                         if (!availableLangKeys.Contains(key)) {
                             // The default key is only skipped when omitDefaultKey is true;
@@ -171,8 +169,7 @@ namespace QTranslator
                 throw new Translator.TranslatorException("The new default language key is '" + newDefaultLanguageKey + "'. Null or empty default language key is not allowed!");
             }
 
-            String oldDefaultLanguageKey = null;
-            if (Translator.defaultLanguageKeys.TryGetValue (enumType, out oldDefaultLanguageKey))
+            if (Translator.defaultLanguageKeys.ContainsKey (enumType))
             {
                 // Dictionary.Add throws on a duplicate key, so an existing entry is removed before
                 // the new one is added.
@@ -208,8 +205,6 @@ namespace QTranslator
 				typeTranslations.Add(enumObject, objectTranslations);
 			}
 
-			String oldText = null;
-			objectTranslations.TryGetValue(DEFAULT_LANGUAGE_KEY, out oldText);
 			if (overwrite)
 			{
 				if (objectTranslations.ContainsKey(DEFAULT_LANGUAGE_KEY))
@@ -224,24 +219,22 @@ namespace QTranslator
 				objectTranslations.Add(DEFAULT_LANGUAGE_KEY, defaultText);
 			}
 
-            String langKey = null;
+            String typeDefaultLangKey = null;
             // The type's registered default language gets the same text, so asking for that
             // language returns it directly without going through the fallback.
-            if (Translator.defaultLanguageKeys.TryGetValue (enumObject.GetType(), out langKey) && langKey != "") {
-                oldText = null;
-                objectTranslations.TryGetValue(langKey, out oldText);
+            if (Translator.defaultLanguageKeys.TryGetValue (enumObject.GetType(), out typeDefaultLangKey) && typeDefaultLangKey != "") {
                 if (overwrite)
                 {
-                    if (objectTranslations.ContainsKey(langKey))
+                    if (objectTranslations.ContainsKey(typeDefaultLangKey))
                     {
-                        objectTranslations.Remove(langKey);
+                        objectTranslations.Remove(typeDefaultLangKey);
                     }
 
-                    objectTranslations.Add(langKey, defaultText);
+                    objectTranslations.Add(typeDefaultLangKey, defaultText);
                 }
-                else if (!objectTranslations.ContainsKey(langKey))
+                else if (!objectTranslations.ContainsKey(typeDefaultLangKey))
                 {
-                    objectTranslations.Add(langKey, defaultText);
+                    objectTranslations.Add(typeDefaultLangKey, defaultText);
                 }
             }
 		}
@@ -596,16 +589,11 @@ namespace QTranslator
                             {
                                 //get all enum entries as value objects
                                 Array enumValues = Enum.GetValues(nestedClass);
-                                List<System.Object> enumEntryKeyObjects = new List<System.Object>();
-                                foreach (System.Object enumValue in enumValues)
-                                {
-                                    enumEntryKeyObjects.Add(enumValue);
-                                }
 
                                 // Values sharing one number are equal as enum objects, so they
                                 // share a single entry whose default is the name of the first
                                 // value returned.
-                                foreach (System.Object enumEntryKey in enumEntryKeyObjects)
+                                foreach (System.Object enumEntryKey in enumValues)
                                 {
 
                                     Dictionary<Object, Dictionary<string, string>> localTypeTranslations = null;

@@ -191,7 +191,7 @@ namespace ElectronicJournalView {
 				AppInfo.LicencedAssemblyVersionInRegistry = AppInfo.AssemblyVersion.ToString();
 
 				// create order file:
-				OderFile orderFile = new OderFile(
+				OrderFile orderFile = new OrderFile(
 					name,
 					eMail,
 					company,

@@ -76,12 +76,12 @@ namespace ElectronicJournalView.Tests
         /// Writes an order file as RegisterForm does (folder path with a trailing backslash) and
         /// returns its path; the RSA key pair stands in for the program's embedded public key.
         /// </summary>
-        private static string writeOrderFile(string dir, RSACryptoServiceProvider rsa, out OderFile orderFile)
+        private static string writeOrderFile(string dir, RSACryptoServiceProvider rsa, out OrderFile orderFile)
         {
-            orderFile = new OderFile("Max Muster", "max@example.com", "Muster GmbH", "0123 456", "Hauptstr. 1",
+            orderFile = new OrderFile("Max Muster", "max@example.com", "Muster GmbH", "0123 456", "Hauptstr. 1",
                 "Berlin", "Germany", "10115", "DE123", "", "Distributor", "EJournalView", "1.2.0.0", "EJV");
             MemoryStream publicKey = new MemoryStream(Encoding.UTF8.GetBytes(rsa.ToXmlString(false)));
-            Assert.True(orderFile.saveOrderFile(dir + @"\", publicKey, typeof(OderFile).Assembly));
+            Assert.True(orderFile.saveOrderFile(dir + @"\", publicKey, typeof(OrderFile).Assembly));
             string[] files = Directory.GetFiles(dir, "*.ord");
             Assert.Single(files);
             return files[0];
@@ -95,7 +95,7 @@ namespace ElectronicJournalView.Tests
             {
                 using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider(1024))
                 {
-                    OderFile orderFile;
+                    OrderFile orderFile;
                     string file = writeOrderFile(dir, rsa, out orderFile);
 
                     Assert.Equal(orderFile.ConsumterID + "_Max Muster.ord", Path.GetFileName(file));

@@ -4,7 +4,7 @@ using System.IO;
 
 namespace BriteDor
 {
-    public class OderFile
+    public class OrderFile
     {
         private System.Security.SecureString _consumer_name;
         private System.Security.SecureString _consumer_email;
@@ -69,7 +69,7 @@ namespace BriteDor
         public string ProgramShortID { set { _programShortID = Security.writeInSecureString(value); } }
         public string ConsumterID { get { return _consumerID; } }
 
-        public OderFile( string consumer_name
+        public OrderFile( string consumer_name
                        , string consumer_email
                        , string consumer_firma
                        , string consumer_telephone
@@ -104,7 +104,7 @@ namespace BriteDor
             _orderFileVersion = Security.writeInSecureString("1.0");
         }
 
-        public OderFile(string consumer_name
+        public OrderFile(string consumer_name
                        , string consumer_email
                        , string consumer_firma
                        , string consumer_telephone

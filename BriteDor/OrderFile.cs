@@ -37,7 +37,7 @@ namespace BriteDor
         public string ConsumerName { set { _consumer_name = Security.writeInSecureString(value); } }
         public string ConsumerEmail { set { _consumer_email = Security.writeInSecureString(value); } }
         public string ConsumerTelephone { set { _consumer_telephone = Security.writeInSecureString(value); } }
-        public string ConsumerSteet { set { _consumer_street = Security.writeInSecureString(value); } }
+        public string ConsumerStreet { set { _consumer_street = Security.writeInSecureString(value); } }
         public string ConsumerStreet2nd { set { _consumer_street_2nd = Security.writeInSecureString(value); } }
         public string ConsumerCity { set { _consumer_city = Security.writeInSecureString(value); } }
         public string ConsumerCountry { set { _consumer_country = Security.writeInSecureString(value); } }
@@ -67,7 +67,7 @@ namespace BriteDor
         public string ProgramName { set { _programName = Security.writeInSecureString(value); } }
         public string ProgramVersion { set { _programVersion = Security.writeInSecureString(value); } }
         public string ProgramShortID { set { _programShortID = Security.writeInSecureString(value); } }
-        public string ConsumterID { get { return _consumerID; } }
+        public string ConsumerID { get { return _consumerID; } }
 
         public OrderFile( string consumer_name
                        , string consumer_email
@@ -125,7 +125,7 @@ namespace BriteDor
             ConsumerEmail = consumer_email;
             ConsumerCompanyName = consumer_firma;
             ConsumerTelephone = consumer_telephone;
-            ConsumerSteet = consumer_street;
+            ConsumerStreet = consumer_street;
             ConsumerStreet2nd = consumer_street_2nd;
             ConsumerCity = consumer_city;
             ConsumerCountry = consumer_country;

@@ -47,7 +47,7 @@ namespace BriteDor
         {
         }
 
-        public bool loadTranlsationFile(string filename)
+        public bool loadTranslationFile(string filename)
         {
             XmlTextReader xmlTextReader = null;
             try

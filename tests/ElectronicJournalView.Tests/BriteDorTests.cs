@@ -35,7 +35,7 @@ namespace ElectronicJournalView.Tests
                 Assert.True(handler.saveTranslationFile(file), handler.LastError);
 
                 TranslationHandler loaded = new TranslationHandler();
-                Assert.True(loaded.loadTranlsationFile(file), loaded.LastError);
+                Assert.True(loaded.loadTranslationFile(file), loaded.LastError);
 
                 Assert.Equal("EJournalView", loaded.ProgramName);
                 Assert.Equal("Deutsch", loaded.Language);
@@ -62,9 +62,9 @@ namespace ElectronicJournalView.Tests
                 string file = Path.Combine(dir, "empty.xml");
                 File.WriteAllText(file, "<trans><program>EJournalView</program></trans>");
                 TranslationHandler handler = new TranslationHandler();
-                Assert.False(handler.loadTranlsationFile(file));
+                Assert.False(handler.loadTranslationFile(file));
                 Assert.Contains("Wrong or defect file", handler.LastError);
-                Assert.False(handler.loadTranlsationFile(Path.Combine(dir, "missing.xml")));
+                Assert.False(handler.loadTranslationFile(Path.Combine(dir, "missing.xml")));
             }
             finally
             {
@@ -98,8 +98,8 @@ namespace ElectronicJournalView.Tests
                     OrderFile orderFile;
                     string file = writeOrderFile(dir, rsa, out orderFile);
 
-                    Assert.Equal(orderFile.ConsumterID + "_Max Muster.ord", Path.GetFileName(file));
-                    Assert.StartsWith("EJV", orderFile.ConsumterID);
+                    Assert.Equal(orderFile.ConsumerID + "_Max Muster.ord", Path.GetFileName(file));
+                    Assert.StartsWith("EJV", orderFile.ConsumerID);
                     string[] lines = File.ReadAllLines(file);
                     Assert.Equal(new[] { "EJournalView", "----------", "----------", "----------" }, new[] { lines[0], lines[1], lines[3], lines[5] });
 
@@ -113,7 +113,7 @@ namespace ElectronicJournalView.Tests
                         string order = Encoding.UTF8.GetString(decryptor.TransformFinalBlock(cipher, 0, cipher.Length));
                         string[] fields = order.Split(';');
                         Assert.Equal(new[] { "Max Muster", "max@example.com", "Muster GmbH" }, fields.Take(3));
-                        Assert.Equal(orderFile.ConsumterID, fields[10]);
+                        Assert.Equal(orderFile.ConsumerID, fields[10]);
                         Assert.Equal("EJournalView", fields[13]);
                         Assert.Equal("5c1f3a52-8e0d-4b7a-9f43-2d6b1e7c9a10", fields[15]);
                         Assert.Equal("1.0", fields.Last());

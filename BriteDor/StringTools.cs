@@ -74,7 +74,7 @@ namespace BriteDor
             return to.GetString(converted);
         }
 
-        public static bool checkEmailGuilty(string email)
+        public static bool checkEmailValid(string email)
         {
             if (Regex.IsMatch(email, @"^\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*$"))
             {

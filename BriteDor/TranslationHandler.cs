@@ -62,7 +62,7 @@ namespace BriteDor
             xmlTextReader.XmlResolver = null;
 
             _translations = new List<TranslationHandler.Translation>();
-            TranslationHandler.Translation xLevel = null;
+            TranslationHandler.Translation translation = null;
 
             string sType;
             try
@@ -94,22 +94,22 @@ namespace BriteDor
                         }
                         else if (xmlTextReader.Name == "translation")
                         {
-                            xLevel = new Translation();
-                            _translations.Add(xLevel);
-                            xLevel.ID = int.Parse(xmlTextReader.GetAttribute("id"));
+                            translation = new Translation();
+                            _translations.Add(translation);
+                            translation.ID = int.Parse(xmlTextReader.GetAttribute("id"));
                         }
                         else if (xmlTextReader.Name == "standardtext")
                         {
                             if (xmlTextReader.MoveToContent() != XmlNodeType.None)
                             {
-                                xLevel.StandardText = getFormatGUIText(xmlTextReader.ReadString());
+                                translation.StandardText = getFormatGUIText(xmlTextReader.ReadString());
                             }
                         }
                         else if (xmlTextReader.Name == "translationtext")
                         {
                             if (xmlTextReader.MoveToContent() != XmlNodeType.None)
                             {
-                                xLevel.TranslationText = getFormatGUIText(xmlTextReader.ReadString());
+                                translation.TranslationText = getFormatGUIText(xmlTextReader.ReadString());
                             }
                         }
                         else if (xmlTextReader.Name == "translationtype" && xmlTextReader.MoveToContent() != XmlNodeType.None)
@@ -118,31 +118,31 @@ namespace BriteDor
                             switch (sType)
                             {
                                 case "standard":
-                                    xLevel.Type = TextType.Standard;
+                                    translation.Type = TextType.Standard;
                                     break;
                                 case "tooltips":
-                                    xLevel.Type = TextType.ToolTips;
+                                    translation.Type = TextType.ToolTips;
                                     break;
                                 case "error":
-                                    xLevel.Type = TextType.Error;
+                                    translation.Type = TextType.Error;
                                     break;
                                 case "status":
-                                    xLevel.Type = TextType.Status;
+                                    translation.Type = TextType.Status;
                                     break;
                                 case "button":
-                                    xLevel.Type = TextType.Button;
+                                    translation.Type = TextType.Button;
                                     break;
                                 case "menu":
-                                    xLevel.Type = TextType.Menu;
+                                    translation.Type = TextType.Menu;
                                     break;
                                 case "text":
-                                    xLevel.Type = TextType.Text;
+                                    translation.Type = TextType.Text;
                                     break;
                                 case "message":
-                                    xLevel.Type = TextType.Message;
+                                    translation.Type = TextType.Message;
                                     break;
                                 default:
-                                    xLevel.Type = TextType.Standard;
+                                    translation.Type = TextType.Standard;
                                     break;
 
                             }
@@ -175,11 +175,11 @@ namespace BriteDor
 
         public string getStandardText(int ID)
         {
-            foreach (Translation xLevel in _translations)
+            foreach (Translation translation in _translations)
             {
-                if (xLevel.ID == ID)
+                if (translation.ID == ID)
                 {
-                    return xLevel.StandardText;
+                    return translation.StandardText;
                 }
             }
 
@@ -188,17 +188,17 @@ namespace BriteDor
 
         public string getTranslationText(int ID)
         {
-            foreach (Translation xLevel in _translations)
+            foreach (Translation translation in _translations)
             {
-                if (xLevel.ID == ID)
+                if (translation.ID == ID)
                 {
-                    if (xLevel.TranslationText != string.Empty)
+                    if (translation.TranslationText != string.Empty)
                     {
-                        return xLevel.TranslationText;
+                        return translation.TranslationText;
                     }
                     else
                     {
-                        return xLevel.StandardText;
+                        return translation.StandardText;
                     }
                 }
             }
@@ -208,17 +208,17 @@ namespace BriteDor
 
         public string getText(int ID)
         {
-            foreach (Translation xLevel in _translations)
+            foreach (Translation translation in _translations)
             {
-                if (xLevel.ID == ID)
+                if (translation.ID == ID)
                 {
-                    if (xLevel.TranslationText != string.Empty)
+                    if (translation.TranslationText != string.Empty)
                     {
-                        return xLevel.TranslationText;
+                        return translation.TranslationText;
                     }
                     else
                     {
-                        return xLevel.StandardText;
+                        return translation.StandardText;
                     }
                 }
             }
@@ -242,13 +242,13 @@ namespace BriteDor
                 xmlTextWriter.WriteElementString("language", _Language);
                 xmlTextWriter.WriteElementString("TLD", _TLD);
 
-                foreach (Translation xLevel in _translations)
+                foreach (Translation translation in _translations)
                 {
                     xmlTextWriter.WriteStartElement("translation");
-                    xmlTextWriter.WriteAttributeString("id", xLevel.ID.ToString());
-                    xmlTextWriter.WriteElementString("standardtext", getFormatXMLText(xLevel.StandardText));
-                    xmlTextWriter.WriteElementString("translationtext", getFormatXMLText(xLevel.TranslationText));
-                    xmlTextWriter.WriteElementString("translationtype", xLevel.Type.ToString());
+                    xmlTextWriter.WriteAttributeString("id", translation.ID.ToString());
+                    xmlTextWriter.WriteElementString("standardtext", getFormatXMLText(translation.StandardText));
+                    xmlTextWriter.WriteElementString("translationtext", getFormatXMLText(translation.TranslationText));
+                    xmlTextWriter.WriteElementString("translationtype", translation.Type.ToString());
                     xmlTextWriter.WriteEndElement();
                 }
 

@@ -270,16 +270,12 @@ namespace BriteDor
 
         private string getFormatXMLText(string input)
         {
-            string value = string.Empty;
-            value = input.Replace("\n", "\\n");
-            return value;
+            return input.Replace("\n", "\\n");
         }
 
         private string getFormatGUIText(string input)
         {
-            string value = string.Empty;
-            value = input.Replace("\\n", "\n");
-            return value;
+            return input.Replace("\\n", "\n");
         }
     }
 }

@@ -54,7 +54,7 @@ namespace BriteDor.GUIElements
             // Natif error definirung over Exception
             try
             {
-                using(CenterWinDialog uc = new CenterWinDialog(this))
+                using(new CenterWinDialog(this))
                 {
                     // Test if the log file exist
                     if(File.Exists(logFile))

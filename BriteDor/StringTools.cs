@@ -9,12 +9,12 @@ namespace BriteDor
     {
         public static String byteArrayToString(byte[] data)
         {
-            String coverted = string.Empty;
+            String converted = string.Empty;
             foreach (byte b in data)
             {
-                coverted += Convert.ToChar(b);
+                converted += Convert.ToChar(b);
             }
-            return coverted;
+            return converted;
         }
 
         public static string byteToString(byte sign)
@@ -24,12 +24,12 @@ namespace BriteDor
 
         public static Byte[] stringToByteArray(string data)
         {
-            byte[] coverted = new byte[data.Length];
+            byte[] converted = new byte[data.Length];
             for(int i = 0; i<data.Length;i++)
             {
-                coverted[i] = Convert.ToByte(data[i]);
+                converted[i] = Convert.ToByte(data[i]);
             }
-            return coverted;
+            return converted;
         }
 
         public static string ByteArrayToHexString(byte[] data)

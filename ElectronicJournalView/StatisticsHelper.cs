@@ -72,9 +72,8 @@ namespace ElectronicJournalView
                 // A timestamp before the first point maps to the first point. One after the last
                 // point falls through the loop and maps to the last point.
                 DateTime previousTimeAxisDateTime = timeAxis.TimeAxisDateTime[0].getValue<DateTime>();
-                foreach (DateTimeObject dateTimeObject in timeAxis.TimeAxisDateTime)
+                foreach (DateTimeObject currentTimeAxisDateTimeObject in timeAxis.TimeAxisDateTime)
                 {
-                    DateTimeObject currentTimeAxisDateTimeObject = dateTimeObject;
                     DateTime currentTimeAxisDateTime = currentTimeAxisDateTimeObject.getValue<DateTime>();
                     previousTimeAxisDateTime = currentTimeAxisDateTime;
                     if (timestampDateTime.CompareTo(currentTimeAxisDateTime) <= 0)
@@ -88,13 +87,12 @@ namespace ElectronicJournalView
                 Object previousTimestamp = timeAxis.TimeAxisDateTime[0].getValue<Object>();
                 // Relative values are not shifted; each timestamp maps to the first axis value
                 // equal to or after it, or to the last value.
-                foreach (DateTimeObject dateTimeObject in timeAxis.TimeAxisDateTime)
+                foreach (DateTimeObject timeAxisDateTimeObject in timeAxis.TimeAxisDateTime)
                 {
-                    DateTimeObject timestampTmp = dateTimeObject;
-                    Object timeAxisTimestamp = timestampTmp.getValue<Object>();
+                    Object timeAxisTimestamp = timeAxisDateTimeObject.getValue<Object>();
                     previousTimestamp = timeAxisTimestamp;
 
-                    if (timestampTmp.isAfter(timestamp) || timestampTmp.Equals(timestamp))
+                    if (timeAxisDateTimeObject.isAfter(timestamp) || timeAxisDateTimeObject.Equals(timestamp))
                         return DateTimeObjectFactory.createNewDateTimeObject(timeAxisTimestamp);
                 }
                 return DateTimeObjectFactory.createNewDateTimeObject(previousTimestamp);

@@ -46,11 +46,11 @@ namespace ElectronicJournalView
         {
             // Make a new local variable for increase via DateTime.Ticks instead of property for better
             // distribution.
-            DateTime tmpDateTime = new DateTime(getValue<DateTime>().Ticks);
+            DateTime dateTime = new DateTime(getValue<DateTime>().Ticks);
             // Resolution is seconds!
-            tmpDateTime = tmpDateTime.AddSeconds(1.0);
+            dateTime = dateTime.AddSeconds(1.0);
 
-            return DateTimeObjectFactory.createNewDateTimeObject(tmpDateTime);
+            return DateTimeObjectFactory.createNewDateTimeObject(dateTime);
         }
 
         public override string ToString()

@@ -42,12 +42,12 @@ namespace ElectronicJournalView
 
         public override DateTimeObject increasedByOneValue()
         {
-            DayOfWeek tmp = this.getValue<DayOfWeek>();
+            DayOfWeek dayOfWeek = this.getValue<DayOfWeek>();
             // Saturday wraps to Sunday, keeping the value inside the seven defined days; the other
             // days use ++, which adds 1.
-            tmp = tmp == DayOfWeek.Saturday ? DayOfWeek.Sunday : ++tmp;
+            dayOfWeek = dayOfWeek == DayOfWeek.Saturday ? DayOfWeek.Sunday : ++dayOfWeek;
 
-            return DateTimeObjectFactory.createNewDateTimeObject(tmp);
+            return DateTimeObjectFactory.createNewDateTimeObject(dayOfWeek);
         }
 
         public override string ToString()

@@ -37,10 +37,10 @@ namespace ElectronicJournalView
         public override DateTimeObject increasedByOneValue()
         {
             // A copy is incremented so that the value stored in this object is never changed.
-            HourOfDay tmp = new HourOfDay(this.getValue<HourOfDay>().Value);
+            HourOfDay hourOfDay = new HourOfDay(this.getValue<HourOfDay>().Value);
             // ++ runs HourOfDay's own increment operator, so any wrap past the last hour is
             // decided there.
-            return DateTimeObjectFactory.createNewDateTimeObject(++tmp);
+            return DateTimeObjectFactory.createNewDateTimeObject(++hourOfDay);
         }
     }
 }

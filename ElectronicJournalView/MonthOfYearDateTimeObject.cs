@@ -40,12 +40,12 @@ namespace ElectronicJournalView
 
         public override DateTimeObject increasedByOneValue()
         {
-            Month tmp = this.getValue<Month>();
+            Month month = this.getValue<Month>();
             // December wraps to January; the other months step with ++, so the Month values must
             // be consecutive for this to stay in range.
-            tmp = tmp == Month.December ? Month.January : ++tmp;
+            month = month == Month.December ? Month.January : ++month;
 
-            return DateTimeObjectFactory.createNewDateTimeObject(tmp);
+            return DateTimeObjectFactory.createNewDateTimeObject(month);
         }
 
         public override string ToString()

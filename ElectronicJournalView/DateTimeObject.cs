@@ -100,7 +100,7 @@ namespace ElectronicJournalView
                 return false;
             // This == is reference equality, since no operator is overloaded; it is only a
             // shortcut before the value comparison.
-            if (this == (DateTimeObject)obj)
+            if (this == obj)
                 return true;
 
             DateTimeObject dateTimeObjectToCompare = (DateTimeObject)obj;

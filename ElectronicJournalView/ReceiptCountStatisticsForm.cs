@@ -638,20 +638,20 @@ namespace ElectronicJournalView
                     {
                         // Fill value, because actual element found.
                         if (showReceiptCount)
-                            receiptCountPointPairList.Add(new PointPair(0, (double)receiptCountList[currentIndex].ObjValue.ReceiptCount));
+                            receiptCountPointPairList.Add(new PointPair(0, receiptCountList[currentIndex].ObjValue.ReceiptCount));
                         if (showQuantityCount)
-                            quantityPointPairList.Add(new PointPair(0, (double)receiptCountList[currentIndex].ObjValue.QuantityCount));
+                            quantityPointPairList.Add(new PointPair(0, receiptCountList[currentIndex].ObjValue.QuantityCount));
                         if (showAmountCount)
-                            amountPointPairList.Add(new PointPair(0, (double)receiptCountList[currentIndex].ObjValue.AmountCount));
+                            amountPointPairList.Add(new PointPair(0, receiptCountList[currentIndex].ObjValue.AmountCount));
 
                         // Average per slot is quantity divided by receipt count, computed in
                         // double. For example, 30 items on 12 receipts give 2.5.
                         if (showAverageQuantityPerReceipt)
-                            averageQuantityPerReceiptPointPairList.Add(new PointPair(0, (double)receiptCountList[currentIndex].ObjValue.QuantityCount / (double)receiptCountList[currentIndex].ObjValue.ReceiptCount));
+                            averageQuantityPerReceiptPointPairList.Add(new PointPair(0, receiptCountList[currentIndex].ObjValue.QuantityCount / receiptCountList[currentIndex].ObjValue.ReceiptCount));
                         // Average amount per receipt is computed the same way. For example, an
                         // amount of 90 on 12 receipts gives 7.5.
                         if (showAverageAmountPerReceipt)
-                            averageAmountPerReceiptPointPairList.Add(new PointPair(0, (double)receiptCountList[currentIndex].ObjValue.AmountCount / (double)receiptCountList[currentIndex].ObjValue.ReceiptCount));
+                            averageAmountPerReceiptPointPairList.Add(new PointPair(0, receiptCountList[currentIndex].ObjValue.AmountCount / receiptCountList[currentIndex].ObjValue.ReceiptCount));
 
                         ++currentIndex;
                     }

@@ -591,9 +591,9 @@ namespace ElectronicJournalView
                     // index 0.
                     if (y2axisLocation > 0)
                     {
-                        Y2Axis ya_btcperday = new Y2Axis(Trans.get(Trans.TX.averageAmountPerReceipt));
-                        ya_btcperday.IsVisible = true;
-                        statisticGraph.Y2AxisList.Add(ya_btcperday);
+                        Y2Axis averageAmountPerReceiptAxis = new Y2Axis(Trans.get(Trans.TX.averageAmountPerReceipt));
+                        averageAmountPerReceiptAxis.IsVisible = true;
+                        statisticGraph.Y2AxisList.Add(averageAmountPerReceiptAxis);
                     }
                     else
                     {

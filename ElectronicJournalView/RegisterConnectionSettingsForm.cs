@@ -1028,7 +1028,7 @@ namespace ElectronicJournalView
             // Index of the last checked register number plus one, or 0 when none is checked. With
             // only 24 checkboxes the ">= 24" branch cannot be reached from this form's own array.
             // Example: boxes 1 and 5 checked gives lastRegIndex 4, so the value is 5.
-            int numberCountMinusOne = (lastRegIndex < 0 || lastRegIndex >= 24) ? 0 : lastRegIndex + 1;
+            int highestRegisterNumber = (lastRegIndex < 0 || lastRegIndex >= 24) ? 0 : lastRegIndex + 1;
 
             // Whitespace and empty blocks make int.TryParse fail, so an address with a missing
             // block such as "192.168..1" is rejected.
@@ -1052,7 +1052,7 @@ namespace ElectronicJournalView
             // after parsing all of them. The range from the last block over the highest register
             // number must stay within 255. Example: last block 250 with register 8 as the highest
             // gives 250 + 8 - 1 = 257, which is rejected; last block 248 gives 255, which passes.
-            if (numberCountMinusOne != 0 && blockValue + numberCountMinusOne - 1 > 255)
+            if (highestRegisterNumber != 0 && blockValue + highestRegisterNumber - 1 > 255)
                 return false;
 
             return true;

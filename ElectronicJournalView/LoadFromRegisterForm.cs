@@ -153,8 +153,8 @@ namespace ElectronicJournalView
             if (registerList.Count > 1) {
                 pos = registerList.FindIndex(
                     0,
-                    delegate(int e) {
-                        return e.Equals(currentRegister);
+                    delegate(int registerNumber) {
+                        return registerNumber.Equals(currentRegister);
                     }
                      );
 

@@ -280,8 +280,7 @@ namespace ElectronicJournalView
             try
             {
                 // short.Parse accepts the leading zero of '%H', e.g. '08' gives 8.
-                HourOfDay xDic = new HourOfDay(short.Parse(hourOfDayDb));
-                return xDic;
+                return new HourOfDay(short.Parse(hourOfDayDb));
             }
             catch
             {
@@ -302,8 +301,7 @@ namespace ElectronicJournalView
             try
             {
                 // '%m' yields '01' to '12', e.g. '03' gives 3.
-                Month xDic = (Month)int.Parse(monthDb);
-                return xDic;
+                return (Month)int.Parse(monthDb);
             }
             catch
             {

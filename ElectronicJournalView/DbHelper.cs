@@ -1030,7 +1030,7 @@ namespace ElectronicJournalView
             queryStatement.Append(whereExpressionFunctionTypeAvailableWithMiniStatistics);
             string queryStatementFinalWithMiniStatistics = queryStatement.ToString();
 
-            long availablePhysicalMb = 0;
+            long estimatedMemoryMb = 0;
             bool transactionBegun = false;
             try
             {
@@ -1110,16 +1110,16 @@ namespace ElectronicJournalView
                 long bytePerRecord = AppInfo.Is64Bit ? 1000 : 800; //byte
                 // This is an estimate of memory per record. With 2,000,000 lines on 64 bit, 1000 *
                 // 2000000 / 1048576 + 1 = 1908 MB. The '+1' keeps the request at least 1 MB.
-                availablePhysicalMb = (bytePerRecord * sumLines / 1048576) + 1;
+                estimatedMemoryMb = (bytePerRecord * sumLines / 1048576) + 1;
                 // Above 512 MB a full collection is forced before reserving memory.
-                if (availablePhysicalMb > 512)
+                if (estimatedMemoryMb > 512)
                 {
                     //give a manual hint to free memory
                     GC.Collect();
                 }
                 // 'MemoryFailPoint' throws 'InsufficientMemoryException' before loading if the
                 // estimated size cannot be reserved. The outer catch logs the estimate.
-                using (new MemoryFailPoint((int)availablePhysicalMb))
+                using (new MemoryFailPoint((int)estimatedMemoryMb))
                 {
                     try
                     {
@@ -1137,7 +1137,7 @@ namespace ElectronicJournalView
             }
             catch (InsufficientMemoryException exception)
             {
-                logger.Warn("Insufficient memory when loading main table; estimated memory: " + availablePhysicalMb + " MB; exception: " + exception.ToString());
+                logger.Warn("Insufficient memory when loading main table; estimated memory: " + estimatedMemoryMb + " MB; exception: " + exception.ToString());
                 throw exception;
             }
             finally
@@ -1193,8 +1193,8 @@ namespace ElectronicJournalView
 
                 int bytePerRow = 300; //estimated memory per result row
                 // 300 bytes per row, e.g. 1,000,000 rows give 300000000 / 1048576 + 1 = 287 MB.
-                long availablePhysicalMb = (bytePerRow * countRows / 1048576) + 1;
-                selectMemoryFailPoint = new MemoryFailPoint((int)availablePhysicalMb);
+                long estimatedMemoryMb = (bytePerRow * countRows / 1048576) + 1;
+                selectMemoryFailPoint = new MemoryFailPoint((int)estimatedMemoryMb);
 
                 command.CommandText = selectStringFinal;
                 logger.Debug("getTopsOrFlops: exec SQL: " + command.CommandText);
@@ -1270,7 +1270,7 @@ namespace ElectronicJournalView
                 }
                 catch (InsufficientMemoryException exception)
                 {
-                    logger.Warn("Out of memory when loading tops/flops table; estimated memory " + availablePhysicalMb + " MB; exception: " + exception.ToString());
+                    logger.Warn("Out of memory when loading tops/flops table; estimated memory " + estimatedMemoryMb + " MB; exception: " + exception.ToString());
                     throw exception;
                 }
                 finally
@@ -1363,8 +1363,8 @@ namespace ElectronicJournalView
 
                 int bytePerRow = 200; //estimated memory per result row
                 // 200 bytes per row, e.g. 1,000,000 rows give 191 + 1 = 192 MB.
-                long availablePhysicalMb = (bytePerRow * countRows / 1048576) + 1;
-                selectMemoryFailPoint = new MemoryFailPoint((int)availablePhysicalMb);
+                long estimatedMemoryMb = (bytePerRow * countRows / 1048576) + 1;
+                selectMemoryFailPoint = new MemoryFailPoint((int)estimatedMemoryMb);
 
                 command.CommandText = selectStringFinal;
                 logger.Debug("getReceiptCountStatistics: exec SQL: " + command.CommandText);
@@ -1424,7 +1424,7 @@ namespace ElectronicJournalView
                 }
                 catch (InsufficientMemoryException exception)
                 {
-                    logger.Warn("Out of memory when loading tops/flops table; estimated memory " + availablePhysicalMb + " MB; exception: " + exception.ToString());
+                    logger.Warn("Out of memory when loading tops/flops table; estimated memory " + estimatedMemoryMb + " MB; exception: " + exception.ToString());
                     // On failure, no partial result stays in the list.
                     receiptCountDateTimeList.Clear();
                     throw exception;

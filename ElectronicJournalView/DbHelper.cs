@@ -59,7 +59,7 @@ namespace ElectronicJournalView
         /// <summary>
         /// used to determine whether a 'receipt_line' entry contains a cancellation, see 'createNewTablesIfNotExists(...)'
         /// </summary>
-        private const int LINE_CONTAINS_CORRECTION_NUMBER = 1100;
+        internal const int LINE_CONTAINS_CORRECTION_NUMBER = 1100;
 
         /// <summary>
         /// used to determine whether a 'receipt_line' entry contains a tender, see 'createNewTablesIfNotExists(...)'

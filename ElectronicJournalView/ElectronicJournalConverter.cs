@@ -701,7 +701,7 @@ namespace ElectronicJournalView
         {
             // Cancel is checked first, so a cancelling line is CANCELED even when it also meets
             // the preliminary condition.
-            if (eJournalValue.functionType == 1100 
+            if (eJournalValue.functionType == DbHelper.LINE_CONTAINS_CORRECTION_NUMBER 
                 && eJournalValue.functionNumber == functionNumberOnReceiptCancel)
                 return EJournalInvoiceType.CANCELED;
 

@@ -143,7 +143,7 @@ namespace ElectronicJournalView {
 		public string getRegisterSerialNumberFilter() {
 			// Returns null while the filter is inactive, even if a value was set before it was
 			// cleared.
-			return registerSerialNumberFilterActive ? registerSerialNumberFilter : (string)null;
+			return registerSerialNumberFilterActive ? registerSerialNumberFilter : null;
 		}
 
 		/// <summary>
@@ -311,7 +311,7 @@ namespace ElectronicJournalView {
 		}
 
 		public string getBalanceNumberFilter() {
-			return balanceNumberFilterActive ? balanceNumberFilter : (string)null;
+			return balanceNumberFilterActive ? balanceNumberFilter : null;
 		}
 
 		public void setClerkNumberFilter(int clerkNumber) {
@@ -665,7 +665,7 @@ namespace ElectronicJournalView {
 		}
 
 		public string getFunctionTextFilter() {
-			return functionTextFilterActive ? functionTextFilter : (string)null;
+			return functionTextFilterActive ? functionTextFilter : null;
 		}
 
 		/// <summary>

@@ -198,7 +198,7 @@ namespace ElectronicJournalView {
         private void tryToSendAck() {
             if (obviRo != null) {
                 try {
-                    obviRo.SendCommand(new byte[] { 6 });
+                    obviRo.SendCommand(new byte[] { QFrame.ACK });
                     logger.Debug("Sending ACK");
                 } catch (Exception e) {
                     logger.Warn("Error while sending ACK", e);
@@ -210,7 +210,7 @@ namespace ElectronicJournalView {
         private void tryToSendFinalAck() {
             if (obviRo != null) {
                 try {
-                    obviRo.SendCommandWithoutAnswerWaiting(new byte[] { 6 });
+                    obviRo.SendCommandWithoutAnswerWaiting(new byte[] { QFrame.ACK });
                     logger.Debug("Sending FINAL ACK");
                 } catch (Exception e) {
                     logger.Warn("Error while sending FINAL ACK", e);
@@ -387,7 +387,7 @@ namespace ElectronicJournalView {
             // The register marks the last block of a reply by starting it with ACK (6); the second
             // character is then the error code, with '\0' meaning success. Any other block is only
             // acknowledged so the register sends the next one.
-            if (messageCharArray.Length >= 2 && messageCharArray[0] == 6) {
+            if (messageCharArray.Length >= 2 && messageCharArray[0] == QFrame.ACK) {
                 //Function/feature is available...
                 comStatusSync.ComLineReceiving = false;
                 if (messageCharArray[1] != '\0') {
@@ -601,7 +601,7 @@ namespace ElectronicJournalView {
             if (obviRo != null) {
                 try {
                     //Send NAK...
-                    obviRo.SendCommand(new byte[] { 21 });
+                    obviRo.SendCommand(new byte[] { QFrame.NAK });
                 } catch (Exception ex) {
                     logger.Warn("Error while trying to send NAK to the register.", ex);
                 }

@@ -241,7 +241,7 @@ namespace ElectronicJournalView {
         }
 
         private void parseElementAndAddItToInternalReceiptList(string message) {
-            EJournalElement eJE = new EJournalElement();
+            EJournalElement element = new EJournalElement();
             ReceiptLineConverterSettings receiptLineConverterSettingsTempCopy = new ReceiptLineConverterSettings();
 
             lock (lockvar) {
@@ -257,9 +257,9 @@ namespace ElectronicJournalView {
                     receiptLineConverterSettingsTempCopy.numberGroupSeparator,
                     receiptLineConverterSettingsTempCopy.registerDateFormat,
                     receiptLineConverterSettingsTempCopy.registerTimeFormat,
-                    out eJE)) {
+                    out element)) {
                 lock (lockvar) {
-                    elementList.Add(eJE);
+                    elementList.Add(element);
                 }
                 //if there is anyone listening on onCommunicationUpdate event we send a notification...
                 CommunicationHelperUpdateDelegate updateMethod = onCommunicationUpdate;
@@ -300,10 +300,10 @@ namespace ElectronicJournalView {
                         // Values after the first two fields are flags in bit order; any value
                         // other than 0 or 1 is skipped, but its bit number is still used up.
                         for (uint i = 0; i < (splitMessage.Length - 2); i++) {
-                            int temp = int.Parse(splitMessage[i + 2]);
-                            if (temp == 1)
+                            int flagValue = int.Parse(splitMessage[i + 2]);
+                            if (flagValue == 1)
                                 returnValue.Add(i + startBit, true);
-                            else if (temp == 0)
+                            else if (flagValue == 0)
                                 returnValue.Add(i + startBit, false);
                         }
                     }
@@ -686,16 +686,16 @@ namespace ElectronicJournalView {
         private class ComStatusSync {
             private object sync = new object();
 
-            private bool comLineRecieving = false;
+            private bool comLineReceiving = false;
             public bool ComLineReceiving {
                 get {
                     lock (sync) {
-                        return comLineRecieving;
+                        return comLineReceiving;
                     }
                 }
                 set {
                     lock (sync) {
-                        comLineRecieving = value;
+                        comLineReceiving = value;
                     }
                 }
             }

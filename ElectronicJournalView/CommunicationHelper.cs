@@ -767,9 +767,9 @@ namespace ElectronicJournalView {
                 if (fourthAddressBlock > 255 || fourthAddressBlock < 0)
                     throw new CommunicationHelperException("IP address plus register number minus one is not between 0 and 255. Value: " + fourthAddressBlock.ToString());
                 StringBuilder returnValue = new StringBuilder();
-                returnValue.Append(ipAddressStringArray[0].ToString()).Append('.');
-                returnValue.Append(ipAddressStringArray[1].ToString()).Append('.');
-                returnValue.Append(ipAddressStringArray[2].ToString()).Append('.');
+                returnValue.Append(ipAddressStringArray[0]).Append('.');
+                returnValue.Append(ipAddressStringArray[1]).Append('.');
+                returnValue.Append(ipAddressStringArray[2]).Append('.');
                 returnValue.Append(fourthAddressBlock.ToString());
                 return returnValue.ToString();
             }

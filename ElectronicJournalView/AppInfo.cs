@@ -5,8 +5,6 @@ using System.Reflection;
 using System.Security.Cryptography;
 using System.Windows.Forms;
 using BriteDor;
-using logger = log4net;
-using logManager = log4net;
 
 namespace ElectronicJournalView
 {
@@ -43,7 +41,7 @@ namespace ElectronicJournalView
         #region Info about software-licence
         const string DEFAULT_ASSEMBLY_PRODUCT = "EJV";
 
-        private static readonly logger.ILog logger = logManager.LogManager.GetLogger(typeof(AppInfo));
+        private static readonly log4net.ILog logger = log4net.LogManager.GetLogger(typeof(AppInfo));
 
         private static string assemblyProduct = null;
         public static string AssemblyProduct

@@ -198,7 +198,7 @@ namespace ElectronicJournalView {
         private void tryToSendAck() {
             if (obviRo != null) {
                 try {
-                    obviRo.SendCommand(new byte[] { 6 });
+                    obviRo.SendCommand(new byte[] { QFrame.ACK });
                     logger.Debug("Sending ACK");
                 } catch (Exception e) {
                     logger.Warn("Error while sending ACK", e);
@@ -210,7 +210,7 @@ namespace ElectronicJournalView {
         private void tryToSendFinalAck() {
             if (obviRo != null) {
                 try {
-                    obviRo.SendCommandWithoutAnswerWaiting(new byte[] { 6 });
+                    obviRo.SendCommandWithoutAnswerWaiting(new byte[] { QFrame.ACK });
                     logger.Debug("Sending FINAL ACK");
                 } catch (Exception e) {
                     logger.Warn("Error while sending FINAL ACK", e);
@@ -241,7 +241,7 @@ namespace ElectronicJournalView {
         }
 
         private void parseElementAndAddItToInternalReceiptList(string message) {
-            EJournalElement eJE = new EJournalElement();
+            EJournalElement element = new EJournalElement();
             ReceiptLineConverterSettings receiptLineConverterSettingsTempCopy = new ReceiptLineConverterSettings();
 
             lock (lockvar) {
@@ -257,9 +257,9 @@ namespace ElectronicJournalView {
                     receiptLineConverterSettingsTempCopy.numberGroupSeparator,
                     receiptLineConverterSettingsTempCopy.registerDateFormat,
                     receiptLineConverterSettingsTempCopy.registerTimeFormat,
-                    out eJE)) {
+                    out element)) {
                 lock (lockvar) {
-                    elementList.Add(eJE);
+                    elementList.Add(element);
                 }
                 //if there is anyone listening on onCommunicationUpdate event we send a notification...
                 CommunicationHelperUpdateDelegate updateMethod = onCommunicationUpdate;
@@ -300,10 +300,10 @@ namespace ElectronicJournalView {
                         // Values after the first two fields are flags in bit order; any value
                         // other than 0 or 1 is skipped, but its bit number is still used up.
                         for (uint i = 0; i < (splitMessage.Length - 2); i++) {
-                            int temp = int.Parse(splitMessage[i + 2]);
-                            if (temp == 1)
+                            int flagValue = int.Parse(splitMessage[i + 2]);
+                            if (flagValue == 1)
                                 returnValue.Add(i + startBit, true);
-                            else if (temp == 0)
+                            else if (flagValue == 0)
                                 returnValue.Add(i + startBit, false);
                         }
                     }
@@ -387,7 +387,7 @@ namespace ElectronicJournalView {
             // The register marks the last block of a reply by starting it with ACK (6); the second
             // character is then the error code, with '\0' meaning success. Any other block is only
             // acknowledged so the register sends the next one.
-            if (messageCharArray.Length >= 2 && messageCharArray[0] == 6) {
+            if (messageCharArray.Length >= 2 && messageCharArray[0] == QFrame.ACK) {
                 //Function/feature is available...
                 comStatusSync.ComLineReceiving = false;
                 if (messageCharArray[1] != '\0') {
@@ -601,7 +601,7 @@ namespace ElectronicJournalView {
             if (obviRo != null) {
                 try {
                     //Send NAK...
-                    obviRo.SendCommand(new byte[] { 21 });
+                    obviRo.SendCommand(new byte[] { QFrame.NAK });
                 } catch (Exception ex) {
                     logger.Warn("Error while trying to send NAK to the register.", ex);
                 }
@@ -686,16 +686,16 @@ namespace ElectronicJournalView {
         private class ComStatusSync {
             private object sync = new object();
 
-            private bool comLineRecieving = false;
+            private bool comLineReceiving = false;
             public bool ComLineReceiving {
                 get {
                     lock (sync) {
-                        return comLineRecieving;
+                        return comLineReceiving;
                     }
                 }
                 set {
                     lock (sync) {
-                        comLineRecieving = value;
+                        comLineReceiving = value;
                     }
                 }
             }
@@ -767,9 +767,9 @@ namespace ElectronicJournalView {
                 if (fourthAddressBlock > 255 || fourthAddressBlock < 0)
                     throw new CommunicationHelperException("IP address plus register number minus one is not between 0 and 255. Value: " + fourthAddressBlock.ToString());
                 StringBuilder returnValue = new StringBuilder();
-                returnValue.Append(ipAddressStringArray[0].ToString()).Append('.');
-                returnValue.Append(ipAddressStringArray[1].ToString()).Append('.');
-                returnValue.Append(ipAddressStringArray[2].ToString()).Append('.');
+                returnValue.Append(ipAddressStringArray[0]).Append('.');
+                returnValue.Append(ipAddressStringArray[1]).Append('.');
+                returnValue.Append(ipAddressStringArray[2]).Append('.');
                 returnValue.Append(fourthAddressBlock.ToString());
                 return returnValue.ToString();
             }

@@ -74,28 +74,23 @@ namespace ElectronicJournalView {
         private void newDatabaseToolStripMenuItem_Click( object sender, EventArgs e ) {
             FileDialog fileDialog = new SaveFileDialog();
             fileDialog.Filter = Translator.get( Trans.TX.dbFile ) + " (*.db)|*.db";
-            DialogResult dR = fileDialog.ShowDialog();
-            if( dR == DialogResult.OK ) {
-                string fileName = fileDialog.FileName;
-                newDatabase( fileName );
+            if( fileDialog.ShowDialog() == DialogResult.OK ) {
+                newDatabase( fileDialog.FileName );
             }
         }
 
         private void changeDatabaseToolStripMenuItem_Click( object sender, EventArgs e ) {
             FileDialog fileDialog = new OpenFileDialog();
             fileDialog.Filter = Translator.get( Trans.TX.dbFile ) + " (*.db)|*.db";
-            DialogResult dR = fileDialog.ShowDialog();
-            if( dR == DialogResult.OK ) {
-                string fileName = fileDialog.FileName;
-                openDatabaseFile( fileName );
+            if( fileDialog.ShowDialog() == DialogResult.OK ) {
+                openDatabaseFile( fileDialog.FileName );
             }
         }
 
         private void importFromFileToolStripMenuItem_Click( object sender, EventArgs e ) {
             FileDialog fileDialog = new OpenFileDialog();
             fileDialog.Filter = Translator.get( Trans.TX.csvFile ) + " (*.csv)|*.csv|" + Translator.get( Trans.TX.allFiles ) + " (*.*)|*.*";
-            DialogResult dR = fileDialog.ShowDialog();
-            if( dR == DialogResult.OK ) {
+            if( fileDialog.ShowDialog() == DialogResult.OK ) {
                 string file = fileDialog.FileName;
 
                 // The serial number is asked for only when the import settings say so, as for
@@ -115,9 +110,7 @@ namespace ElectronicJournalView {
         private void cSVExportToolStripMenuItem_Click( object sender, EventArgs e ) {
             FileDialog fileDialog = new SaveFileDialog();
             fileDialog.Filter = Translator.get( Trans.TX.csvFile ) + " (*.csv)|*.csv";
-            DialogResult dialogResult = fileDialog.ShowDialog();
-
-            if( dialogResult == DialogResult.OK ) {
+            if( fileDialog.ShowDialog() == DialogResult.OK ) {
                 string file = fileDialog.FileName;
 
                 DataTable table = dataGridView.DataSource as DataTable;
@@ -367,8 +360,7 @@ namespace ElectronicJournalView {
         }
 
         private void toolStripDropDownButton_DropDownItemClicked( object sender, ToolStripItemClickedEventArgs e ) {
-            string clickedLanguageText = e.ClickedItem.Text;
-            setLanguage( clickedLanguageText );
+            setLanguage( e.ClickedItem.Text );
         }
 
         private void helpToolStripMenuItem_Click( object sender, EventArgs e ) {
@@ -684,8 +676,7 @@ namespace ElectronicJournalView {
             if( config.importSettings.useDefaultEncoding ) return System.Text.Encoding.Default;
 
             try {
-                System.Text.Encoding enc = System.Text.Encoding.GetEncoding( config.importSettings.useThisEncodingIfDefaultEncodingIsNotUsed );
-                return enc;
+                return System.Text.Encoding.GetEncoding( config.importSettings.useThisEncodingIfDefaultEncodingIsNotUsed );
             } catch( ArgumentException aex ) {
                 logger.Warn( "Could not find encoding '" + config.importSettings.useThisEncodingIfDefaultEncodingIsNotUsed + "'; using default encoding instead.", aex );
                 return System.Text.Encoding.Default;

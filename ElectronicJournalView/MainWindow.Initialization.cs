@@ -367,9 +367,8 @@ namespace ElectronicJournalView
                 helpProvider.HelpNamespace = AppInfo.StartupPath + Translator.get(Trans.TX.helpFileName);
 
             // update status toolbar with version info (there is not much space)
-            string versionInfoString = String.Format("{0} {1}", Translator.get(Trans.TX.version), AppInfo.VersionMajorMinorRevisionAddOnString);
             // The status bar has little room, so only a short version string is shown.
-            versionToolStripStatusLabel.Text = versionInfoString;
+            versionToolStripStatusLabel.Text = String.Format("{0} {1}", Translator.get(Trans.TX.version), AppInfo.VersionMajorMinorRevisionAddOnString);
 
             // tooltips
             toolTip.RemoveAll();

@@ -460,7 +460,7 @@ namespace ElectronicJournalView {
         /// </summary>
         private void profileChange(MainWindowProfiles.Profile theProfile)
         {
-            InvokeProfileChange asyncMethod = new InvokeProfileChange((MainWindowProfiles.Profile profile) =>
+            InvokeProfileChange invoker = new InvokeProfileChange((MainWindowProfiles.Profile profile) =>
             {
                 profile.filterSettings.restoreFilterSettings(this);
                 profile.miniStatisticsFilterSettings.restoreFilterSettings(this);
@@ -469,7 +469,7 @@ namespace ElectronicJournalView {
             });
             // Invoke blocks the caller until the profile has been applied on the UI thread. If the
             // form is already disposed, nothing happens.
-            if (!this.IsDisposed) this.Invoke(asyncMethod, new object[] { theProfile });
+            if (!this.IsDisposed) this.Invoke(invoker, new object[] { theProfile });
         }
 
         /// <summary>

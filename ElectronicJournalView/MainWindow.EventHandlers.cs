@@ -663,9 +663,9 @@ namespace ElectronicJournalView {
         private void dataGridView_CellFormatting( object sender, DataGridViewCellFormattingEventArgs e ) {
             // A FormatProvider that implements ICustomFormatter takes over formatting completely.
             // Setting FormattingApplied stops the grid from formatting the value again.
-            System.ICustomFormatter fmtinterface = e.CellStyle.FormatProvider as System.ICustomFormatter;
-            if( fmtinterface != null ) {
-                e.Value = fmtinterface.Format( e.CellStyle.Format, e.Value, e.CellStyle.FormatProvider );
+            System.ICustomFormatter customFormatter = e.CellStyle.FormatProvider as System.ICustomFormatter;
+            if( customFormatter != null ) {
+                e.Value = customFormatter.Format( e.CellStyle.Format, e.Value, e.CellStyle.FormatProvider );
                 e.FormattingApplied = true;
             }
         }

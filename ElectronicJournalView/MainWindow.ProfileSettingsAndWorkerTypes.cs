@@ -8,8 +8,6 @@ using ObviRo;
 using QTranslator;
 using BriteDor;
 using ZedGraph;
-using logger = log4net;
-using logManager = log4net;
 
 namespace ElectronicJournalView
 {

@@ -137,10 +137,9 @@ namespace ElectronicJournalView
         private class Trans : Translator
         {
             /// <summary>
-            /// The `new` modifier hides the base init, so each Trans class registers only its own
-            /// texts.
+            /// Found by its name and run by the Translator when it scans the assembly.
             /// </summary>
-            public static new void init()
+            public static void init()
             {
                 setDefaultLanguageKey<TX>("en");
                 setDefault(TX.hint, "Hint", true);

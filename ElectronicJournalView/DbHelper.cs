@@ -27,12 +27,12 @@ namespace ElectronicJournalView
         private static readonly ILog logger = LogManager.GetLogger(typeof(DbHelper));
 
         /// <summary>
-        /// the name of the view for each receipt - used in each static function, where reading access to table 'receipt' is required
+        /// the name of the view for each receipt line - used in each static function, where reading access to table 'receipt_line' is required
         /// </summary>
         private const string RECEIPT_LINE_VIEW_NAME = "receipt_line_view_3";
 
         /// <summary>
-        /// the name of the view for each receipt line - used in each static function, where reading access to table 'receipt_line' is required
+        /// the name of the view for each receipt - used in each static function, where reading access to table 'receipt' is required
         /// </summary>
         private const string RECEIPT_VIEW_NAME = "receipt_view_0";
 
